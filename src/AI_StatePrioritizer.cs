@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Declares nothing of its own; all behaviour comes from StateMachine.
+/// </summary>
+public class AI_StatePrioritizer : StateMachine {
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+using System.Collections;
+
+public class AttackControl : MonoBehaviour
+{
+	private AttackInput _combatInput = AttackInput.None;
+	public AttackInput input
+	{
+		get { return _combatInput; }
+		private set { _combatInput = value; }
+	}
+	
+	public void SetInput(AttackInput input)
+	{
+		// Input lasts for one frame; each new call restarts the one-frame reset.
+		this.input = input;
+		StopCoroutine("WaitAndReset");
+		StartCoroutine("WaitAndReset");
+	}
+	
+	private IEnumerator WaitAndReset()
+	{
+		// Waits one frame, so readers in the same frame still see the input.
+		yield return null;
+		input = AttackInput.None;
+	}
+}

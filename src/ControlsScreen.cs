@@ -1,0 +1,9 @@
+using UnityEngine;
+using Spaghetti;
+
+/// <summary>
+/// Adds nothing to its base screen.
+/// </summary>
+public class ControlsScreen : GUIInterfaceScreen
+{
+}

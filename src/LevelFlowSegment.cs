@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+public class LevelFlowSegment : DependentInterfaceScreen
+{
+	/// <summary>
+	/// Has no dependencies.
+	/// </summary>
+	public override List<InterfaceDependency> OnDefineDependencies ()
+	{
+		return new List<InterfaceDependency>();
+	}
+}

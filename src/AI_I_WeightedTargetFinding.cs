@@ -95,7 +95,7 @@ public class AI_I_WeightedTargetFinding : MonoBehaviour {
 	/// qualify.
 	/// </summary>
 	private bool IsPotentialTarget (Combatant comb) {
-		if (comb.gameStatus != GameUnitStatus.alive) {
+		if (comb.gameStatus != CharacterGameStatus.active) {
 			// Never go for dead combatants
 			return false;
 		}

@@ -89,7 +89,7 @@ public class CleanUpAfterDeath : MonoBehaviour
 		bob.AddForceAtPosition(forceVec, damageInfo.impactInfo.impactPoint);
 
 
-		if (damageInfo.damager != null && damageInfo.damager.entity.type == EntityType.player)
+		if (damageInfo.damager != null && damageInfo.damager.entity.type == Entity.Type.FRIENDLY)
 		{
 			BasicHitFlash flash = ragpop.GetComponentInChildren<BasicHitFlash>();
 			if (flash != null)

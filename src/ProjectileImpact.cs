@@ -60,7 +60,7 @@ public class ProjectileImpact : MonoBehaviour
         {
             DamageInfo info = combatDamageCollider.GetHit(weapon.damageInfo);
             info.hitDirection = HitDirection.none;
-            if (info.damageResult == DamageResult.hit)
+            if (info.damageResult == DamageResult.Success)
             {
                 PlaySound(fleshSounds);
 

@@ -1,0 +1,80 @@
+// The host's frame loop: loads a scene, applies the input file's lines on their frames, prints a status line once a second.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
+
+public class Player
+{
+	private readonly SortedDictionary<int, List<string[]>> input = new SortedDictionary<int, List<string[]>>();
+	private readonly string scene;
+	private int lastInputFrame;
+
+	public Player(string scene, string[] lines)
+	{
+		this.scene = scene;
+		foreach(string raw in lines)
+		{
+			string line = raw.Trim();
+			if(line.Length == 0 || line.StartsWith("#")) continue;
+			string[] parts = line.Split((char[])null, 3, StringSplitOptions.RemoveEmptyEntries);
+			int frame = int.Parse(parts[0]);
+			if(!input.ContainsKey(frame)) input[frame] = new List<string[]>();
+			input[frame].Add(parts);
+			lastInputFrame = System.Math.Max(lastInputFrame, frame);
+		}
+	}
+
+	public void Run()
+	{
+		Host.Reset();
+		Host.Load(() => Program.FindScene(scene).Invoke(null, null));
+		int end = lastInputFrame + Program.Tail;
+		while(!Host.quitRequested && Time.frameCount < end)
+		{
+			List<string[]> lines;
+			if(input.TryGetValue(Time.frameCount + 1, out lines))
+			{
+				foreach(string[] parts in lines) Apply(parts);
+			}
+			Host.Step();
+			if(Time.frameCount % 30 == 0) Host.Log("status: " + Status.Line());
+		}
+		Host.Log(Host.quitRequested ? "quit" : "end of input");
+	}
+
+	private static float F(string s)
+	{
+		return float.Parse(s, CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>Applies one input line: "frame verb rest".</summary>
+	private static void Apply(string[] parts)
+	{
+		string rest = parts.Length > 2 ? parts[2] : "";
+		string[] args = rest.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		switch(parts[1])
+		{
+		case "hold":
+			Host.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true), true);
+			break;
+		case "release":
+			Host.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true), false);
+			break;
+		case "touch":
+			Host.SetTouch(int.Parse(args[0]), new Vector2(F(args[1]), F(args[2])));
+			break;
+		case "lift":
+			Host.LiftTouch(int.Parse(args[0]));
+			break;
+		case "mouse":
+			Host.SetMouse(new Vector2(F(args[0]), F(args[1])));
+			break;
+		case "gui":
+			Host.PressGUIButton(rest);
+			break;
+		default:
+			throw new ArgumentException("unknown input line: " + string.Join(" ", parts));
+		}
+	}
+}

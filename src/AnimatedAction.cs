@@ -1,0 +1,39 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the character actions: gives them the character's transform and its Animation.
+/// </summary>
+public abstract class AnimatedAction : MonoBehaviour
+{
+	private CharacterRoot _character;
+	protected CharacterRoot character
+	{
+		get { return _character = _character ?? transform.GetComponentInParents<CharacterRoot>(); }
+	}
+
+	private Transform _trans;
+	protected Transform trans
+	{
+		get
+		{
+			if (_trans == null)
+			{
+				_trans = character.trans;
+			}
+			return _trans;
+		}
+	}
+
+	private Animation _animator;
+	protected Animation animator
+	{
+		get
+		{
+			if (_animator == null)
+			{
+				_animator = character.GetComponentInChildren<Animation>();
+			}
+			return _animator;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+public enum AttackInput
+{
+	None,
+	Attack1,
+	Attack2,
+	Attack3
+}

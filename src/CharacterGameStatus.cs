@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether a character takes part in the game or is dead.
+/// </summary>
+public enum CharacterGameStatus
+{
+	active,
+	dead
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// What dealt a hit.
+/// </summary>
+public enum DamageType
+{
+	melee,
+	shield
+}

@@ -1,0 +1,5 @@
+public enum DefenceInput
+{
+	None,
+	Block
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A node AStar can path through.
+/// </summary>
+public interface IAStarNode
+{
+}

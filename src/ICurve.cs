@@ -1,0 +1,6 @@
+/// <summary>
+/// A piece of a path: a Line or a Bezier.
+/// </summary>
+public interface ICurve
+{
+}

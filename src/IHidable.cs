@@ -1,0 +1,7 @@
+/// <summary>
+/// An element that can be hidden.
+/// </summary>
+public interface IHidable
+{
+	bool Hidden { get; set; }
+}

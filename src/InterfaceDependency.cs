@@ -1,0 +1,6 @@
+/// <summary>
+/// Something a DependentInterfaceScreen needs.
+/// </summary>
+public class InterfaceDependency
+{
+}

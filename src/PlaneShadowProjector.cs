@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// A character's flat shadow on the ground plane.
+/// </summary>
+public class PlaneShadowProjector : MonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The popup was cancelled.
+/// </summary>
+public class PopupCancelEvent
+{
+}

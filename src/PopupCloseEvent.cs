@@ -1,0 +1,6 @@
+/// <summary>
+/// The popup was closed.
+/// </summary>
+public class PopupCloseEvent
+{
+}

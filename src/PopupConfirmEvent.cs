@@ -1,0 +1,6 @@
+/// <summary>
+/// The popup was confirmed.
+/// </summary>
+public class PopupConfirmEvent
+{
+}

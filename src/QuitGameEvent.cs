@@ -1,0 +1,6 @@
+/// <summary>
+/// A flow event: the player quit the level.
+/// </summary>
+public class QuitGameEvent
+{
+}

@@ -1,0 +1,6 @@
+public enum RangeState
+{
+	TooClose,
+	InRange,
+	TooFar
+}

@@ -1,0 +1,57 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Velocity of a transform from its position change: sampled every frame when asked to, otherwise
+/// between reads.
+/// </summary>
+public class VelocityTracker
+{
+	private Transform target;
+	private bool sampleEveryFrame;
+	private Vector3 lastPosition;
+	private float lastTime;
+	private Vector3 _velocity;
+
+	public VelocityTracker(Transform target, bool sampleEveryFrame)
+	{
+		this.target = target;
+		this.sampleEveryFrame = sampleEveryFrame;
+		lastPosition = target.position;
+		lastTime = Time.time;
+		if(sampleEveryFrame)
+			PerSceneCoroutines.Run(SampleEveryFrame());
+	}
+
+	public Vector3 velocity
+	{
+		get
+		{
+			if(!sampleEveryFrame)
+				Sample();
+			return _velocity;
+		}
+	}
+
+	private IEnumerator SampleEveryFrame()
+	{
+		while(target != null)
+		{
+			Sample();
+			yield return null;
+		}
+	}
+
+	/// <summary>
+	/// No time passed (same frame or paused) keeps the last velocity.
+	/// </summary>
+	private void Sample()
+	{
+		float dt = Time.time - lastTime;
+		if(dt <= 0f)
+			return;
+		_velocity = (target.position - lastPosition) / dt;
+		lastPosition = target.position;
+		lastTime = Time.time;
+	}
+}

@@ -1,0 +1,34 @@
+// Stand-in for Unity's Application: platform flags, quitting and calls to the hosting web page, all through the host.
+namespace UnityEngine
+{
+	public static class Application
+	{
+		public static bool isEditor { get { return Host.isEditor; } }
+
+		public static bool isPlaying { get { return true; } }
+
+		public static bool isWebPlayer { get { return Host.isWebPlayer; } }
+
+		public static string absoluteURL { get { return Host.absoluteURL; } }
+
+		public static int targetFrameRate { get; set; } = -1;
+
+		public static void Quit()
+		{
+			Host.quitRequested = true;
+		}
+
+		public static void ExternalCall(string functionName, params object[] args)
+		{
+			if(Host.externalCall != null) Host.externalCall(functionName, args);
+		}
+	}
+
+	public static partial class Host
+	{
+		public static bool isWebPlayer;
+		public static string absoluteURL = "";
+		// Receives Application.ExternalCall as the hosting page would.
+		public static System.Action<string, object[]> externalCall;
+	}
+}

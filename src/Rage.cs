@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -58,10 +59,128 @@ public class Rage : MonoBehaviour
 	/// </summary>
 	public enum RageAttackType
 	{
+		Impale,
+		Behead
+	}
+
+	/// <summary>
+	/// The damage this character's hits must deal to fill rage.
+	/// </summary>
+	[SerializeField]
+	private float fullRage = 100f;
+
+	private float rage;
+	private bool infiniteRage;
+	private bool available;
+	private List<object> disallowers = new List<object>();
+
+	private Combatant _combatant;
+	private Combatant combatant
+	{
+		get { return _combatant = _combatant ?? transform.GetComponentInParents<Combatant>(); }
 	}
 
 	/// <summary>
 	/// Keeps rage full.
 	/// </summary>
-	public bool InfiniteRage { get; set; }
+	public bool InfiniteRage
+	{
+		get { return infiniteRage; }
+		set
+		{
+			infiniteRage = value;
+			SetRage(rage);
+		}
+	}
+
+	private void OnEnable()
+	{
+		GameEvents.Subscribe<DamageEvent>(OnDamage);
+		GameEvents.Subscribe<RageAllowEvent>(OnRageAllow);
+	}
+
+	private void OnDisable()
+	{
+		GameEvents.Unsubscribe<DamageEvent>(OnDamage);
+		GameEvents.Unsubscribe<RageAllowEvent>(OnRageAllow);
+	}
+
+	/// <summary>
+	/// Rage fills with the damage this character deals, except by its own rage kill.
+	/// </summary>
+	private void OnDamage(DamageEvent damageEvent)
+	{
+		DamageInfo damageInfo = damageEvent.damageInfo;
+		if (damageInfo.damager == combatant && damageInfo.damageResult == DamageResult.Success && !damageInfo.instantKill)
+		{
+			SetRage(rage + damageInfo.damage);
+		}
+	}
+
+	/// <summary>
+	/// Rage is disallowed while any requester disallows it.
+	/// </summary>
+	private void OnRageAllow(RageAllowEvent allowEvent)
+	{
+		disallowers.Remove(allowEvent.requester);
+		if (!allowEvent.allowed)
+		{
+			disallowers.Add(allowEvent.requester);
+		}
+		UpdateAvailable();
+	}
+
+	private void SetRage(float value)
+	{
+		rage = infiniteRage ? fullRage : Mathf.Clamp(value, 0f, fullRage);
+		GameEvents.Invoke(new RageChangedEvent(rage / fullRage));
+		UpdateAvailable();
+	}
+
+	private void UpdateAvailable()
+	{
+		bool nowAvailable = rage >= fullRage && disallowers.Count == 0;
+		if (nowAvailable == available)
+		{
+			return;
+		}
+
+		available = nowAvailable;
+		if (available)
+		{
+			GameEvents.Invoke(new RageBecameAvailableEvent());
+		}
+		else
+		{
+			GameEvents.Invoke(new RageBecameUnavailableEvent());
+		}
+	}
+
+	/// <summary>
+	/// True when rage is available and there is a target; otherwise the request is denied.
+	/// </summary>
+	public bool Request(Combatant target)
+	{
+		if (available && target != null)
+		{
+			return true;
+		}
+
+		GameEvents.Invoke(new RageDeniedEvent());
+		return false;
+	}
+
+	/// <summary>
+	/// Spends the rage on an attack on the target.
+	/// </summary>
+	public void Activate(Combatant target, RageAttackType attackType, DamageInfo damageInfo)
+	{
+		SetRage(0f);
+		GameEvents.Invoke(new RageActivatedEvent(target, attackType, damageInfo, combatant, target.position));
+	}
+
+	public void Deactivate()
+	{
+		GameEvents.Invoke(new RageDeactivatedEvent());
+	}
 }

@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class RageTests
+{
+	private readonly List<string> events = new List<string>();
+
+	private void OnChanged(RageChangedEvent e) { events.Add("changed " + e.percentage); }
+	private void OnAvailable(Rage.RageBecameAvailableEvent e) { events.Add("available"); }
+	private void OnUnavailable(Rage.RageBecameUnavailableEvent e) { events.Add("unavailable"); }
+	private void OnDenied(RageDeniedEvent e) { events.Add("denied"); }
+
+	/// <summary>Loads a lone player with Rage (full at 30 damage) and records the rage events while test runs.</summary>
+	private void WithRage(Action<Rage, Combatant> test)
+	{
+		Host.Reset();
+		Rage rage = null;
+		Combatant player = null;
+		Host.Load(() =>
+		{
+			GameObject go = Build.Object("Player");
+			player = go.AddComponent<Combatant>();
+			rage = Build.Add<Rage>(go, "fullRage", 30f);
+		});
+		GameEvents.Subscribe<RageChangedEvent>(OnChanged);
+		GameEvents.Subscribe<Rage.RageBecameAvailableEvent>(OnAvailable);
+		GameEvents.Subscribe<Rage.RageBecameUnavailableEvent>(OnUnavailable);
+		GameEvents.Subscribe<RageDeniedEvent>(OnDenied);
+		try
+		{
+			test(rage, player);
+		}
+		finally
+		{
+			GameEvents.Unsubscribe<RageChangedEvent>(OnChanged);
+			GameEvents.Unsubscribe<Rage.RageBecameAvailableEvent>(OnAvailable);
+			GameEvents.Unsubscribe<Rage.RageBecameUnavailableEvent>(OnUnavailable);
+			GameEvents.Unsubscribe<RageDeniedEvent>(OnDenied);
+			Host.Reset();
+		}
+	}
+
+	private static void Hit(Combatant damager, float damage, DamageResult result = DamageResult.Success, bool instantKill = false)
+	{
+		DamageInfo info = new DamageInfo(DamageType.melee, damage);
+		info.damager = damager;
+		info.damageResult = result;
+		info.instantKill = instantKill;
+		GameEvents.Invoke(new DamageEvent(info));
+	}
+
+	[Fact]
+	public void OnlyTheOwnersLandedHitsFillRageAndOnlyUpToFull()
+	{
+		WithRage((rage, player) =>
+		{
+			Hit(player, 15f);
+			Hit(null, 15f);
+			Hit(player, 15f, DamageResult.Blocked);
+			Hit(player, 15f, DamageResult.Success, true);
+			Hit(player, 20f);
+			Assert.Equal(new[] { "changed 0.5", "changed 1", "available" }, events);
+		});
+	}
+
+	[Fact]
+	public void RageStaysUnavailableWhileAnyRequesterDisallowsIt()
+	{
+		WithRage((rage, player) =>
+		{
+			object segment = new object(), cutscene = new object();
+			GameEvents.Invoke(new Rage.RageAllowEvent(segment, false));
+			GameEvents.Invoke(new Rage.RageAllowEvent(cutscene, false));
+			GameEvents.Invoke(new Rage.RageAllowEvent(cutscene, false));
+			Hit(player, 30f);
+			Assert.False(rage.Request(player));
+			GameEvents.Invoke(new Rage.RageAllowEvent(cutscene, true));
+			Assert.False(rage.Request(player));
+			GameEvents.Invoke(new Rage.RageAllowEvent(segment, true));
+			Assert.True(rage.Request(player));
+			Assert.False(rage.Request(null));
+			Assert.Equal(new[] { "changed 1", "denied", "denied", "available", "denied" }, events);
+		});
+	}
+
+	[Fact]
+	public void InfiniteRageRefillsAtOnceAndAfterEachRageAttack()
+	{
+		WithRage((rage, player) =>
+		{
+			rage.InfiniteRage = true;
+			rage.Activate(player, Rage.RageAttackType.Behead, new DamageInfo(DamageType.melee, 10f));
+			rage.InfiniteRage = false;
+			rage.Activate(player, Rage.RageAttackType.Behead, new DamageInfo(DamageType.melee, 10f));
+			Assert.Equal(new[] { "changed 1", "available", "changed 1", "changed 1", "changed 0", "unavailable" }, events);
+		});
+	}
+}

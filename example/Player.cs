@@ -73,6 +73,12 @@ public class Player
 		case "gui":
 			Host.PressGUIButton(rest);
 			break;
+		case "page":
+			Page.Answer(args[0], rest.Substring(args[0].Length).Trim());
+			break;
+		case "url":
+			Host.absoluteURL = rest;
+			break;
 		default:
 			throw new ArgumentException("unknown input line: " + string.Join(" ", parts));
 		}

@@ -3,6 +3,7 @@ using UnityEngine;
 public class RangeBase : MonoBehaviour, IRangeEntity
 {
     public float sleepRange;
+    public bool activator;
 
     private Transform _cached;
     protected Transform cachedTransform
@@ -32,6 +33,16 @@ public class RangeBase : MonoBehaviour, IRangeEntity
         {
             return sleepRange;
         }
+    }
+
+    void Start()
+    {
+        if (activator) RangeSystem.instance.SubscribeActivator(this); else RangeSystem.instance.SubscribeSleeper(this);
+    }
+
+    void OnDestroy()
+    {
+        if (activator) RangeSystem.instance.UnsbscribeActivator(this); else RangeSystem.instance.UnsubscribeSleeper(this);
     }
 
     public virtual void OnEnterRange(IRangeEntity other) {}

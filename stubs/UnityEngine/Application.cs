@@ -30,5 +30,13 @@ namespace UnityEngine
 		public static string absoluteURL = "";
 		// Receives Application.ExternalCall as the hosting page would.
 		public static System.Action<string, object[]> externalCall;
+
+		// The page's answer: SendMessage to an object by name, as the web player delivers it.
+		public static void SendMessage(string objectName, string methodName, string value)
+		{
+			GameObject go = GameObject.all.Find(g => g.name == objectName && g.activeInHierarchy);
+			if(go == null) Debug.LogError("SendMessage: object " + objectName + " not found!");
+			else go.SendMessage(methodName, value);
+		}
 	}
 }

@@ -28,6 +28,7 @@ public class Player
 	public void Run()
 	{
 		Host.Reset();
+		if(input.TryGetValue(0, out List<string[]> beforeLoad)) foreach(string[] parts in beforeLoad) Apply(parts);
 		Host.Load(() => Program.FindScene(scene).Invoke(null, null));
 		int end = lastInputFrame + Program.Tail;
 		while(!Host.quitRequested && Time.frameCount < end)
@@ -75,6 +76,9 @@ public class Player
 			break;
 		case "page":
 			Page.Answer(args[0], rest.Substring(args[0].Length).Trim());
+			break;
+		case "editor":
+			Host.isEditor = true;
 			break;
 		case "url":
 			Host.absoluteURL = rest;

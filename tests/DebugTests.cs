@@ -39,4 +39,12 @@ public class DebugTests
 		Assert.Contains("19: [ParameterGetter] Received 'mode': 'easy'", log);
 		Assert.DoesNotContain(log, l => l.Contains("parameter: bad") || l.Contains("Received 'odd"));
 	}
+
+	[Fact]
+	public void HoldingThreeFingersOnAnOpenMenuPausesOnceSoOneCloseResumesTime()
+	{
+		List<string> log = Run("5 touch 0 100 100", "5 touch 1 200 100", "5 touch 2 300 100", "150 lift 0", "150 lift 1", "150 lift 2", "160 hold I", "161 release I");
+		Assert.Contains(log, l => l.StartsWith("100: time scale 0,") && l.Contains("Button: Cheats"));
+		Assert.Contains(log, l => l.StartsWith("170: time scale 1,"));
+	}
 }

@@ -28,6 +28,7 @@ public class Player
 	public void Run()
 	{
 		Host.Reset();
+		Status.Reset();
 		Host.Load(() => Program.FindScene(scene).Invoke(null, null));
 		int end = lastInputFrame + Program.Tail;
 		while(!Host.quitRequested && Time.frameCount < end)
@@ -38,6 +39,7 @@ public class Player
 				foreach(string[] parts in lines) Apply(parts);
 			}
 			Host.Step();
+			Status.LogChanges();
 			if(Time.frameCount % 30 == 0) Host.Log("status: " + Status.Line());
 		}
 		Host.Log(Host.quitRequested ? "quit" : "end of input");
@@ -72,6 +74,10 @@ public class Player
 			break;
 		case "gui":
 			Host.PressGUIButton(rest);
+			break;
+		case "gizmos":
+			Host.RunGizmoPass();
+			Host.Log("gizmo lines drawn: " + Host.gizmosDrawn.Count);
 			break;
 		default:
 			throw new ArgumentException("unknown input line: " + string.Join(" ", parts));

@@ -1,10 +1,44 @@
-// The host's status line: what the log shows once a second.
+// The host's status line: what the log shows once a second, plus what a scene watches.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public static class Status
 {
+	/// <summary>A scene's part of the status line.</summary>
+	public static Func<string> scene;
+
+	private static readonly List<KeyValuePair<string, Func<object>>> watched = new List<KeyValuePair<string, Func<object>>>();
+	private static readonly Dictionary<string, string> shown = new Dictionary<string, string>();
+
 	public static string Line()
 	{
-		return "t=" + Time.time.ToString("0.0");
+		return "t=" + Time.time.ToString("0.0", CultureInfo.InvariantCulture) + (scene != null ? " " + scene() : "");
+	}
+
+	/// <summary>Logs the value under its name whenever it changes (looked at after every frame).</summary>
+	public static void Watch(string name, Func<object> value)
+	{
+		watched.Add(new KeyValuePair<string, Func<object>>(name, value));
+	}
+
+	public static void Reset()
+	{
+		scene = null;
+		watched.Clear();
+		shown.Clear();
+	}
+
+	public static void LogChanges()
+	{
+		foreach(KeyValuePair<string, Func<object>> w in watched)
+		{
+			string now = Convert.ToString(w.Value(), CultureInfo.InvariantCulture);
+			string before;
+			if(shown.TryGetValue(w.Key, out before) && before == now) continue;
+			shown[w.Key] = now;
+			Host.Log(w.Key + ": " + now);
+		}
 	}
 }

@@ -18,6 +18,8 @@ namespace UnityEngine
 	{
 		[SerializeField] private List<AnimationClip> clips = new List<AnimationClip>();
 		[SerializeField] private List<string> clipNames = new List<string>();
+		[SerializeField] private AnimationClip clip;
+		[SerializeField] private bool playAutomatically = true;
 		private List<AnimationState> _states;
 
 		private List<AnimationState> states
@@ -116,6 +118,12 @@ namespace UnityEngine
 			return state;
 		}
 
+		// The default clip starts when the object first becomes active, as Play Automatically does.
+		internal override void EngineAwake()
+		{
+			if(playAutomatically && clip != null) Play(clip.name);
+		}
+
 		internal override void EngineUpdate()
 		{
 			float dt = Time.deltaTime;
@@ -134,6 +142,7 @@ namespace UnityEngine
 				bool ends = (state.speed >= 0f ? state.time >= state.length : state.time <= 0f) && state.wrapMode != WrapMode.Loop && state.wrapMode != WrapMode.ClampForever;
 				FireEvents(state, Math.Min(from, state.time), Math.Max(from, state.time), ends);
 				if(ends) state.Stop();
+				else state.clip.Sample(transform, state.time, state.weight, state.mixingTransforms);
 			}
 		}
 
@@ -241,6 +250,7 @@ namespace UnityEngine
 	{
 		internal List<AnimationEvent> events = new List<AnimationEvent>();
 		internal WrapMode wrapMode;
+		private List<Tuple<string, Vector3, AnimationCurve>> curves = new List<Tuple<string, Vector3, AnimationCurve>>();
 
 		public float length { get; internal set; }
 
@@ -249,6 +259,30 @@ namespace UnityEngine
 		{
 			int i = events.FindLastIndex(e => e.time <= evt.time);
 			events.Insert(i + 1, evt);
+		}
+
+		/// <summary>Animates localPosition.x, .y or .z of the transform at relativePath below the animated object (the only properties the stand-in animates).</summary>
+		public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve)
+		{
+			char axis = propertyName[propertyName.Length - 1];
+			curves.Add(Tuple.Create(relativePath, axis == 'x' ? Vector3.right : axis == 'y' ? Vector3.up : Vector3.forward, curve));
+		}
+
+		public void SampleAnimation(GameObject go, float time)
+		{
+			Sample(go.transform, time, 1f, null);
+		}
+
+		/// <summary>Moves the animated transforms toward the clip's values at time by weight; with mixing transforms, only those (and their children when recursive).</summary>
+		internal void Sample(Transform root, float time, float weight, List<KeyValuePair<Transform, bool>> mixing)
+		{
+			if(wrapMode == WrapMode.Loop && length > 0f) time -= Mathf.FloorToInt(time / length) * length;
+			foreach(Tuple<string, Vector3, AnimationCurve> c in curves)
+			{
+				Transform t = c.Item1.Length == 0 ? root : root.Find(c.Item1);
+				if(mixing != null && mixing.Count > 0 && !mixing.Exists(m => t == m.Key || (m.Value && t.IsChildOf(m.Key)))) continue;
+				t.localPosition += c.Item2 * ((c.Item3.Evaluate(time) - Vector3.Dot(t.localPosition, c.Item2)) * weight);
+			}
 		}
 	}
 

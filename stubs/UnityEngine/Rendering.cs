@@ -69,6 +69,13 @@ namespace UnityEngine
 		{
 			globalColors[propertyName] = color;
 		}
+
+		public static Color GetGlobalColor(string propertyName)
+		{
+			Color color;
+			globalColors.TryGetValue(propertyName, out color);
+			return color;
+		}
 	}
 
 	public class Material : Object
@@ -92,6 +99,13 @@ namespace UnityEngine
 		public void SetVector(string propertyName, Vector4 vector)
 		{
 			vectors[propertyName] = vector;
+		}
+
+		public Vector4 GetVector(string propertyName)
+		{
+			Vector4 vector;
+			vectors.TryGetValue(propertyName, out vector);
+			return vector;
 		}
 	}
 

@@ -79,6 +79,12 @@ public class Player
 			Host.RunGizmoPass();
 			Host.Log("gizmo lines drawn: " + Host.gizmosDrawn.Count);
 			break;
+		case "page":
+			Page.Answer(args[0], rest.Substring(args[0].Length).Trim());
+			break;
+		case "url":
+			Host.absoluteURL = rest;
+			break;
 		default:
 			throw new ArgumentException("unknown input line: " + string.Join(" ", parts));
 		}

@@ -1,17 +1,35 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves the character along a direction with idle/walk/run animation.
+/// Moves the character along a direction: its velocity eases toward the direction times its speed, and
+/// the move goes through the character's NavigationEntity. Busy while it still moves.
 /// </summary>
 public class A_Walk : AnimatedAction
 {
+	[SerializeField]
+	private float speed = 4f;
+
+	[SerializeField]
+	private float acceleration = 12f;
+
+	private Vector3 velocity = Vector3.zero;
+
+	private NavigationEntity _navigationEntity;
+	private NavigationEntity navigationEntity
+	{
+		get { return _navigationEntity = _navigationEntity ?? character.GetComponentInChildren<NavigationEntity>(); }
+	}
+
 	public bool isBusy
 	{
-		get { throw new System.NotImplementedException(); }
+		get { return velocity != Vector3.zero; }
 	}
 
 	public void Walk(Vector3 direction)
 	{
-		throw new System.NotImplementedException();
+		Vector3 change = direction * speed - velocity;
+		float step = acceleration * Time.deltaTime;
+		velocity += change.magnitude > step ? change.normalized * step : change;
+		navigationEntity.Move(velocity * Time.deltaTime);
 	}
 }

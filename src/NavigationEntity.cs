@@ -46,23 +46,40 @@ public class NavigationEntity : MonoBehaviour, INavigationEntity
 		get { return gameObject; }
 	}
 
+	private Vector3 frameDisplacement = Vector3.zero;
+	private int displacementFrame = -1;
+
+	/// <summary>
+	/// This frame's moves added up, kept on the mesh; zero in a frame without moves.
+	/// </summary>
 	public Vector3 displacement
 	{
-		get { throw new System.NotImplementedException(); }
+		get { return displacementFrame == Time.frameCount ? CalculateClampedVector(frameDisplacement) : Vector3.zero; }
 	}
 
 	public void Move(Vector3 delta)
 	{
-		throw new System.NotImplementedException();
+		if (displacementFrame != Time.frameCount)
+		{
+			frameDisplacement = Vector3.zero;
+			displacementFrame = Time.frameCount;
+		}
+		frameDisplacement += delta;
 	}
 
+	/// <summary>
+	/// The part of delta that keeps the entity on the mesh; off a mesh, or not forced on it, all of it.
+	/// </summary>
 	public Vector3 CalculateClampedVector(Vector3 delta)
 	{
+		if (!forceOnMesh || currentPolygon == null)
+		{
+			return delta;
+		}
 		throw new System.NotImplementedException();
 	}
 
 	protected virtual void Update()
 	{
-		throw new System.NotImplementedException();
 	}
 }

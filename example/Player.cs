@@ -28,6 +28,7 @@ public class Player
 	public void Run()
 	{
 		Host.Reset();
+		Status.Reset();
 		if(input.TryGetValue(0, out List<string[]> beforeLoad)) foreach(string[] parts in beforeLoad) Apply(parts);
 		Host.Load(() => Program.FindScene(scene).Invoke(null, null));
 		int end = lastInputFrame + Program.Tail;
@@ -39,6 +40,7 @@ public class Player
 				foreach(string[] parts in lines) Apply(parts);
 			}
 			Host.Step();
+			Status.LogChanges();
 			if(Time.frameCount % 30 == 0) Host.Log("status: " + Status.Line());
 		}
 		Host.Log(Host.quitRequested ? "quit" : "end of input");
@@ -73,6 +75,10 @@ public class Player
 			break;
 		case "gui":
 			Host.PressGUIButton(rest);
+			break;
+		case "gizmos":
+			Host.RunGizmoPass();
+			Host.Log("gizmo lines drawn: " + Host.gizmosDrawn.Count);
 			break;
 		case "page":
 			Page.Answer(args[0], rest.Substring(args[0].Length).Trim());

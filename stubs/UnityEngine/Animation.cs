@@ -149,7 +149,7 @@ namespace UnityEngine
 		/// <summary>Sends the clip's events whose time lies in [from, to) (to included when the state ends), in every loop cycle that span covers.</summary>
 		private void FireEvents(AnimationState state, float from, float to, bool ends)
 		{
-			List<AnimationEvent> events = state.clip.events;
+			List<AnimationEvent> events = state.clip.eventList;
 			if(events.Count == 0 || from == to) return;
 			float length = state.length;
 			int first = 0, last = 0;
@@ -248,17 +248,22 @@ namespace UnityEngine
 
 	public sealed class AnimationClip : Object
 	{
-		internal List<AnimationEvent> events = new List<AnimationEvent>();
+		internal List<AnimationEvent> eventList = new List<AnimationEvent>();
 		internal WrapMode wrapMode;
 		private List<Tuple<string, Vector3, AnimationCurve>> curves = new List<Tuple<string, Vector3, AnimationCurve>>();
 
 		public float length { get; internal set; }
 
+		public AnimationEvent[] events
+		{
+			get { return eventList.ToArray(); }
+		}
+
 		/// <summary>Keeps the events in time order; equal times keep the order they were added.</summary>
 		public void AddEvent(AnimationEvent evt)
 		{
-			int i = events.FindLastIndex(e => e.time <= evt.time);
-			events.Insert(i + 1, evt);
+			int i = eventList.FindLastIndex(e => e.time <= evt.time);
+			eventList.Insert(i + 1, evt);
 		}
 
 		/// <summary>Animates localPosition.x, .y or .z of the transform at relativePath below the animated object (the only properties the stand-in animates).</summary>

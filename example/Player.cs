@@ -73,6 +73,22 @@ public class Player
 		case "gui":
 			Host.PressGUIButton(rest);
 			break;
+		case "tap":
+			Host.Find(rest).GetComponent<UIButton>().Tap();
+			break;
+		case "center":
+			UnityEngine.Object.FindObjectOfType<UICenterOnChild>().CenterOn(Host.Find(rest));
+			break;
+		case "score":
+			GameEvents.Invoke(new ScoreChangedEvent(int.Parse(args[0]), int.Parse(args[1])));
+			break;
+		case "notice":
+		case "notice!":
+			GameEvents.Invoke(new RequestNotifierEvent(new NotifierItem(new UnlocalizedStringItem(rest.Substring(args[0].Length).Trim()), F(args[0]), parts[1] == "notice!")));
+			break;
+		case "pref":
+			PlayerPrefs.SetString(args[0], args[1]);
+			break;
 		default:
 			throw new ArgumentException("unknown input line: " + string.Join(" ", parts));
 		}

@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using UnityEngine;
 
 /// <summary>
-/// Loads the game's texts for the current language and looks keys up in them.
+/// Loads the game's texts for the current language and looks keys up in them. The texts ship as a
+/// tab-separated table: sheet, key, then one column per locale ("en-GB").
 /// </summary>
 public class Localization : MonoBehaviour
 {
@@ -44,9 +47,28 @@ public class Localization : MonoBehaviour
 
 		protected override string Text
 		{
-			get { throw new NotImplementedException(); }
+			get
+			{
+				string text = texts[sheet + "/" + key];
+				foreach(KeyValuePair<string, StringItem> parameter in parameters)
+				{
+					text = text.Replace("{" + parameter.Key + "}", parameter.Value.Value);
+				}
+				return text;
+			}
 		}
 	}
+
+	private const string DATA_PATH = "Data/Localization.txt";
+
+	/// <summary>
+	/// Where ForceWebReload gets the texts: a local copy standing in for the web localizer's data.
+	/// </summary>
+	[SerializeField]
+	private string webDataPath = DATA_PATH;
+
+	private static string[][] rows;
+	private static Dictionary<string, string> texts;
 
 	private static bool _loadingFinished;
 	public static bool loadingFinished
@@ -54,19 +76,71 @@ public class Localization : MonoBehaviour
 		get { return _loadingFinished; }
 	}
 
+	private static Locale currentLocale;
+
 	private static LocaleIndex _currentIndex;
 	public static LocaleIndex currentIndex
 	{
 		get { return _currentIndex; }
 	}
 
-	public void ChangeLanguage(Locale locale)
+	private void Awake()
 	{
-		throw new NotImplementedException();
+		Load(DATA_PATH);
+		ChangeLanguage(currentIndex.environmentLocale);
+		_loadingFinished = true;
 	}
 
+	/// <summary>
+	/// Reads the table; the environment's locale is the one of the system's language, else the first.
+	/// </summary>
+	private static void Load(string path)
+	{
+		string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, path));
+		rows = new string[lines.Length][];
+		for(int i = 0; i < lines.Length; i++)
+		{
+			rows[i] = lines[i].Split('\t');
+		}
+
+		LocaleIndex index = new LocaleIndex();
+		index.locales = new List<Locale>();
+		for(int column = 2; column < rows[0].Length; column++)
+		{
+			string[] parts = rows[0][column].Split('-');
+			index.locales.Add(new Locale { language = parts[0], country = parts[1] });
+		}
+		string systemLanguage = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
+		index.environmentLocale = index.locales.Find(l => l.language == systemLanguage) ?? index.locales[0];
+		_currentIndex = index;
+	}
+
+	/// <summary>
+	/// Labels show the new language at once, since items look their text up when read.
+	/// </summary>
+	public void ChangeLanguage(Locale locale)
+	{
+		int column = 2 + currentIndex.locales.FindIndex(l => l.language == locale.language && l.country == locale.country);
+		texts = new Dictionary<string, string>();
+		for(int i = 1; i < rows.Length; i++)
+		{
+			texts[rows[i][0] + "/" + rows[i][1]] = rows[i][column];
+		}
+		currentLocale = locale;
+	}
+
+	/// <summary>
+	/// Loads the texts again from webDataPath and keeps the current language.
+	/// </summary>
 	public void ForceWebReload(Action onFinished)
 	{
-		throw new NotImplementedException();
+		_loadingFinished = false;
+		Load(webDataPath);
+		ChangeLanguage(currentLocale);
+		_loadingFinished = true;
+		if(onFinished != null)
+		{
+			onFinished();
+		}
 	}
 }

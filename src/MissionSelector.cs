@@ -45,6 +45,12 @@ public class MissionSelector : Carousel<MissionInfo>
 
     #region Interface
 
+    private void OnEnable()
+    {
+        // Each visit to the mission select shows the selector, which unlocks from saved progress.
+        Initialize();
+    }
+
     public override int SelectedIndex
     {
         get 
@@ -178,6 +184,7 @@ public class MissionSelector : Carousel<MissionInfo>
     protected override void OnSelectionChanged()
     {
         titleLabel.text = SelectedElement.Title;
+        FlowEvents.Invoke(new MissionSelectedEvent(SelectedElement));
         onSelectionChanged();
         base.OnSelectionChanged();
     }

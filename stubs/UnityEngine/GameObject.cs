@@ -49,7 +49,7 @@ namespace UnityEngine
 			{
 				if(destroyed || !inScene || !activeSelfField) return false;
 				Transform parent = _transform.parent;
-				return parent == null || parent.gameObject.activeInHierarchy;
+				return ReferenceEquals(parent, null) || parent.gameObject.activeInHierarchy;
 			}
 		}
 

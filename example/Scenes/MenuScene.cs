@@ -1,0 +1,201 @@
+// Scene "menu": the menu flow (mission select with four missions, controls, quit confirmation), a small level
+// (a tutorial popup on its segment, an outro that completes the mission) and back, the popup, notifier and score HUD (jobs 12 to 15).
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using B = Build;
+
+public static class MenuScene
+{
+	/// <summary>Logs each watched value when it changes, as a player would see it change on screen.</summary>
+	public class Watch : MonoBehaviour
+	{
+		public readonly List<KeyValuePair<string, Func<string>>> items = new List<KeyValuePair<string, Func<string>>>();
+		private readonly Dictionary<string, string> shown = new Dictionary<string, string>();
+
+		private void LateUpdate()
+		{
+			foreach(KeyValuePair<string, Func<string>> item in items)
+			{
+				string value = item.Value();
+				string old;
+				if(shown.TryGetValue(item.Key, out old) && old == value) continue;
+				shown[item.Key] = value;
+				Debug.Log(item.Key + ": " + value);
+			}
+		}
+
+		private void OnEnable() { GameEvents.Subscribe<MissionSelectedEvent>(Selected); }
+		private void OnDisable() { GameEvents.Unsubscribe<MissionSelectedEvent>(Selected); }
+		private void Selected(MissionSelectedEvent e) { Debug.Log("mission selected " + e.selectedMission.MissionId); }
+	}
+
+	private static Watch watch;
+
+	private static void Show(string name, Func<string> value)
+	{
+		watch.items.Add(new KeyValuePair<string, Func<string>>(name, value));
+	}
+
+	private static SerializedString Text(string key)
+	{
+		SerializedString s = new SerializedString();
+		B.Set(s, "sheet", "text", "key", key);
+		return s;
+	}
+
+	private static UILabel Label(string name, Transform parent, StringItem text = null)
+	{
+		UILabel label = B.Add<UILabel>(B.Object(name, parent));
+		label.text = text;
+		return label;
+	}
+
+	/// <summary>A button with a collider and a label; a tap runs the callback, as its inspector's onClick would.</summary>
+	private static UIButton Button(string name, Transform parent, EventDelegate.Callback onClick)
+	{
+		GameObject go = B.Object(name, parent);
+		go.AddComponent<BoxCollider>();
+		Label("Label", go.transform);
+		return B.Add<UIButton>(go, "onClick", new List<EventDelegate> { new EventDelegate(onClick) });
+	}
+
+	private static UIToggle Toggle(string name, Transform parent)
+	{
+		GameObject go = B.Object(name, parent);
+		go.AddComponent<BoxCollider>();
+		go.AddComponent<UIButton>();
+		return go.AddComponent<UIToggle>();
+	}
+
+	private static T Screen<T>(string name, Transform parent, GameObject gui = null) where T : InterfaceScreen
+	{
+		T screen = B.Add<T>(B.Object(name, parent));
+		if(gui != null) B.Set(screen, "gui", gui);
+		screen.onActivated += s => Debug.Log("screen " + s.name);
+		return screen;
+	}
+
+	private static string Shown(GameObject go, UILabel label)
+	{
+		return go.activeInHierarchy ? label.text.Value : "-";
+	}
+
+	public static void Build()
+	{
+		watch = B.Object("Watch").AddComponent<Watch>();
+		B.Object("Localization").AddComponent<Localization>();
+		Transform ui = B.Object("UI Root").transform;
+
+		// The popup: body, tutorial toggle and three buttons; Return answers it like its default button.
+		GameObject popupGo = B.Object("Popup", ui);
+		popupGo.AddComponent<UIPanel>();
+		PopUp popup = popupGo.AddComponent<PopUp>();
+		GameObject dialog = B.Object("Dialog", popupGo.transform);
+		UILabel body = Label("Body", dialog.transform);
+		UIToggle tick = Toggle("TutorialToggle", dialog.transform);
+		UIButton cancel = Button("ButtonCancel", dialog.transform, popup.Cancel);
+		UIButton close = Button("ButtonClose", dialog.transform, popup.Close);
+		UIButton confirm = Button("ButtonConfirm", dialog.transform, popup.Confirm);
+		B.Set(popup, "popupGameObject", dialog, "bodyLabel", body, "tutorialToggle", tick, "buttonCancel", cancel,
+			"buttonClose", close, "buttonConfirm", confirm, "closePopupKeys", new KeyCode[] { KeyCode.Return });
+		Show("popup", () =>
+		{
+			if(!dialog.activeSelf) return "hidden";
+			string shown = body.text.Value;
+			foreach(UIButton b in new[] { cancel, close, confirm })
+			{
+				if(!b.gameObject.activeSelf) continue;
+				StringItem label = b.GetComponentInChildren<UILabel>().text;
+				shown += " [" + b.name + (label == null ? "" : " '" + label.Value + "'") + "]";
+			}
+			return shown + (tick.gameObject.activeSelf ? " tick " + (tick.value ? "on" : "off") : "");
+		});
+		Show("time", () => Time.timeScale == 0f ? "paused" : "running");
+		Show("option ShowTutorial", () => Options.Manager.Get<Options.ShowTutorial>().Value.ToString());
+
+		// The notifier slides its label in and out.
+		GameObject notifierGo = B.Object("Notifier", ui);
+		UIAnimationPlayer slide = B.Add<UIAnimationPlayer>(notifierGo, "duration", 0.3f);
+		UILabel notice = Label("Label", notifierGo.transform);
+		B.Add<Notifier>(notifierGo, "animationPlayer", slide, "label", notice);
+		Show("notice", () => slide.position == 1f ? notice.text.Value : "-");
+
+		// The score HUD: "Score: {score}" and the increment.
+		GameObject scoreGo = B.Object("Score", ui);
+		UILabel score = Label("ScoreLabel", scoreGo.transform, new Localization.LocalizedStringItem("text", "hud_score"));
+		UILabel increment = Label("Increment", scoreGo.transform);
+		B.Add<UIAnimationPlayer>(increment.gameObject, "duration", 0.2f);
+		B.Add<ScoreUpdater>(scoreGo, "scoreLabel", score, "incrementLabel", increment);
+		Show("score", () => score.text.Value + " " + increment.text.Value);
+
+		// The flow's screens and their GUI.
+		Transform flow = B.Object("Flow").transform;
+		GameObject selectGui = B.Object("MissionSelectGUI", ui);
+		GameObject controlsGui = B.Object("ControlsGUI", ui);
+		GameObject quitGui = B.Object("QuitGUI", ui);
+		foreach(GameObject gui in new[] { selectGui, controlsGui, quitGui }) gui.SetActive(false);
+		GUIInterfaceScreen select = Screen<GUIInterfaceScreen>("MissionSelect", flow, selectGui);
+		ControlsScreen controls = Screen<ControlsScreen>("Controls", flow, controlsGui);
+		ConfirmationScreen quit = Screen<ConfirmationScreen>("Quit", flow, quitGui);
+		B.Set(quit, "popupMessage", Text("popup_quit_body"), "cancelButtonLabel", Text("popup_button_cancel"),
+			"closeButtonLabel", Text("popup_button_close"), "confirmButtonLabel", Text("popup_button_confirm"));
+		ExitScreen exit = Screen<ExitScreen>("Exit", flow);
+		GenericCutscene level = Screen<GenericCutscene>("Level", flow);
+		B.Set(level, "duration", 2f);
+		B.Add<TriggerPopupOnState>(level.gameObject, "timeOffset", 0.5f, "interfaceScreen", level,
+			"popupHeader", Text("tutorial_move_header"), "popupBody", Text("tutorial_move_body"), "popupWebPlayerBody", new SerializedString(),
+			"headerParameters", new TriggerPopupOnState.ReplaceParameter[0], "bodyWebParameters", new TriggerPopupOnState.ReplaceParameter[0],
+			"bodyParameters", new[] { new TriggerPopupOnState.ReplaceParameter { paramater = "keys", to = "WASD" } });
+		OutroSegment outro = Screen<OutroSegment>("Outro", flow);
+		B.Set(outro, "duration", 1f);
+		outro.gameObject.AddComponent<SetMissionCompleted>();
+		B.Add<TriggerPopupOnState>(outro.gameObject, "interfaceScreen", outro, "popupType", PopUp.Type.Alert,
+			"popupHeader", new SerializedString(), "popupBody", Text("outro_complete_body"), "popupWebPlayerBody", new SerializedString(),
+			"headerParameters", new TriggerPopupOnState.ReplaceParameter[0], "bodyWebParameters", new TriggerPopupOnState.ReplaceParameter[0],
+			"bodyParameters", new TriggerPopupOnState.ReplaceParameter[0]);
+		select.panel.AddOutputSlot("Play", level);
+		select.panel.AddOutputSlot("Controls", controls);
+		select.panel.AddOutputSlot("Quit", quit);
+		controls.panel.AddOutputSlot("Back", select);
+		quit.panel.AddOutputSlot("Confirm", exit);
+		quit.panel.AddOutputSlot("Cancel", select);
+		quit.panel.AddOutputSlot("Close", select);
+		level.panel.AddOutputSlot("Next", outro);
+		outro.panel.AddOutputSlot("Next", select);
+		B.Add<Spaghetti.StateMachineRunner>(flow.gameObject, "entry", select);
+
+		Button("Play", selectGui.transform, () => select.SendEvent("Play"));
+		Button("ControlsButton", selectGui.transform, () => select.SendEvent("Controls"));
+		Button("QuitButton", selectGui.transform, () => select.SendEvent("Quit"));
+		Button("Back", controlsGui.transform, () => controls.SendEvent("Back"));
+
+		// The mission selector: tiles made from a prefab in a centred scroll list, a toggle per mission.
+		GameObject tile = B.Object("Tile");
+		B.Add<UITexture>(tile, "_baseMaterial", new Material(new Shader()));
+		tile.AddComponent<MissionInfoContainer>();
+		Host.MakePrefab(tile);
+		GameObject padlock = B.Object("Lock");
+		Host.MakePrefab(padlock);
+		GameObject scroll = B.Object("ScrollView", selectGui.transform);
+		UICenterOnChild centre = scroll.AddComponent<UICenterOnChild>();
+		UIGrid grid = B.Add<UIGrid>(B.Object("Grid", scroll.transform), "cellOffset", new Vector2(300f, 0f));
+		UILabel title = Label("Title", selectGui.transform);
+		MissionInfo[] missions = new MissionInfo[4];
+		for(int i = 0; i < 4; i++)
+		{
+			missions[i] = new MissionInfo();
+			B.Set(missions[i], "missionId", (MissionInfo.Id)(i + 1), "alwaysAvailable", i == 0, "toggle", Toggle("Toggle" + (i + 1), selectGui.transform));
+		}
+		MissionSelector selector = B.Add<MissionSelector>(B.Object("MissionSelector", selectGui.transform), "scrollGrid", grid,
+			"centerOnChild", centre, "levelPrefab", tile, "lockPrefab", padlock, "titleLabel", title, "grayShader", new Shader(), "elements", missions);
+		Show("title", () => Shown(selectGui, title));
+		Show("tiles", () =>
+		{
+			string shown = "";
+			foreach(Transform t in grid.transform) shown += t.name + (t.Find("Lock(Clone)") != null ? " locked" : "") + " at x=" + t.localPosition.x + "; ";
+			return shown;
+		});
+		Show("saved progress", () => string.Join(", ", Array.ConvertAll(missions, m => (int)m.MissionId + (m.Unlocked ? " open" : " locked") + (m.Completed ? " done" : ""))));
+	}
+}

@@ -67,7 +67,7 @@ public class MenuTests
 	[Fact]
 	public void ACompletionUnlocksOnlyTheMissionAfterIt()
 	{
-		List<string> log = Run("1 pref completed_mission_2 True");
+		List<string> log = Run("0 pref completed_mission_2 True");
 		Assert.Contains("1: saved progress: 1 open, 2 locked done, 3 open, 4 locked", log);
 	}
 

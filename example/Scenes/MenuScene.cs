@@ -7,34 +7,12 @@ using B = Build;
 
 public static class MenuScene
 {
-	/// <summary>Logs each watched value when it changes, as a player would see it change on screen.</summary>
-	public class Watch : MonoBehaviour
+	/// <summary>Logs each MissionSelectedEvent while the scene runs.</summary>
+	public class SelectionLog : MonoBehaviour
 	{
-		public readonly List<KeyValuePair<string, Func<string>>> items = new List<KeyValuePair<string, Func<string>>>();
-		private readonly Dictionary<string, string> shown = new Dictionary<string, string>();
-
-		private void LateUpdate()
-		{
-			foreach(KeyValuePair<string, Func<string>> item in items)
-			{
-				string value = item.Value();
-				string old;
-				if(shown.TryGetValue(item.Key, out old) && old == value) continue;
-				shown[item.Key] = value;
-				Debug.Log(item.Key + ": " + value);
-			}
-		}
-
 		private void OnEnable() { GameEvents.Subscribe<MissionSelectedEvent>(Selected); }
 		private void OnDisable() { GameEvents.Unsubscribe<MissionSelectedEvent>(Selected); }
 		private void Selected(MissionSelectedEvent e) { Debug.Log("mission selected " + e.selectedMission.MissionId); }
-	}
-
-	private static Watch watch;
-
-	private static void Show(string name, Func<string> value)
-	{
-		watch.items.Add(new KeyValuePair<string, Func<string>>(name, value));
 	}
 
 	private static SerializedString Text(string key)
@@ -83,7 +61,7 @@ public static class MenuScene
 
 	public static void Build()
 	{
-		watch = B.Object("Watch").AddComponent<Watch>();
+		B.Object("SelectionLog").AddComponent<SelectionLog>();
 		B.Object("Localization").AddComponent<Localization>();
 		Transform ui = B.Object("UI Root").transform;
 
@@ -99,7 +77,7 @@ public static class MenuScene
 		UIButton confirm = Button("ButtonConfirm", dialog.transform, popup.Confirm);
 		B.Set(popup, "popupGameObject", dialog, "bodyLabel", body, "tutorialToggle", tick, "buttonCancel", cancel,
 			"buttonClose", close, "buttonConfirm", confirm, "closePopupKeys", new KeyCode[] { KeyCode.Return });
-		Show("popup", () =>
+		Status.Watch("popup", () =>
 		{
 			if(!dialog.activeSelf) return "hidden";
 			string shown = body.text.Value;
@@ -111,15 +89,15 @@ public static class MenuScene
 			}
 			return shown + (tick.gameObject.activeSelf ? " tick " + (tick.value ? "on" : "off") : "");
 		});
-		Show("time", () => Time.timeScale == 0f ? "paused" : "running");
-		Show("option ShowTutorial", () => Options.Manager.Get<Options.ShowTutorial>().Value.ToString());
+		Status.Watch("time", () => Time.timeScale == 0f ? "paused" : "running");
+		Status.Watch("option ShowTutorial", () => Options.Manager.Get<Options.ShowTutorial>().Value.ToString());
 
 		// The notifier slides its label in and out.
 		GameObject notifierGo = B.Object("Notifier", ui);
 		UIAnimationPlayer slide = B.Add<UIAnimationPlayer>(notifierGo, "duration", 0.3f);
 		UILabel notice = Label("Label", notifierGo.transform);
 		B.Add<Notifier>(notifierGo, "animationPlayer", slide, "label", notice);
-		Show("notice", () => slide.position == 1f ? notice.text.Value : "-");
+		Status.Watch("notice", () => slide.position == 1f ? notice.text.Value : "-");
 
 		// The score HUD: "Score: {score}" and the increment.
 		GameObject scoreGo = B.Object("Score", ui);
@@ -127,7 +105,7 @@ public static class MenuScene
 		UILabel increment = Label("Increment", scoreGo.transform);
 		B.Add<UIAnimationPlayer>(increment.gameObject, "duration", 0.2f);
 		B.Add<ScoreUpdater>(scoreGo, "scoreLabel", score, "incrementLabel", increment);
-		Show("score", () => score.text.Value + " " + increment.text.Value);
+		Status.Watch("score", () => score.text.Value + " " + increment.text.Value);
 
 		// The flow's screens and their GUI.
 		Transform flow = B.Object("Flow").transform;
@@ -189,13 +167,13 @@ public static class MenuScene
 		}
 		MissionSelector selector = B.Add<MissionSelector>(B.Object("MissionSelector", selectGui.transform), "scrollGrid", grid,
 			"centerOnChild", centre, "levelPrefab", tile, "lockPrefab", padlock, "titleLabel", title, "grayShader", new Shader(), "elements", missions);
-		Show("title", () => Shown(selectGui, title));
-		Show("tiles", () =>
+		Status.Watch("title", () => Shown(selectGui, title));
+		Status.Watch("tiles", () =>
 		{
 			string shown = "";
 			foreach(Transform t in grid.transform) shown += t.name + (t.Find("Lock(Clone)") != null ? " locked" : "") + " at x=" + t.localPosition.x + "; ";
 			return shown;
 		});
-		Show("saved progress", () => string.Join(", ", Array.ConvertAll(missions, m => (int)m.MissionId + (m.Unlocked ? " open" : " locked") + (m.Completed ? " done" : ""))));
+		Status.Watch("saved progress", () => string.Join(", ", Array.ConvertAll(missions, m => (int)m.MissionId + (m.Unlocked ? " open" : " locked") + (m.Completed ? " done" : ""))));
 	}
 }

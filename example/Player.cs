@@ -92,6 +92,13 @@ public class Player
 		case "pref":
 			PlayerPrefs.SetString(args[0], args[1]);
 			break;
+		case "screen":
+			Host.SetScreen(int.Parse(args[0]), int.Parse(args[1]), 0f);
+			break;
+		case "pick":
+			UIPopupList list = Host.Find(args[0]).GetComponent<UIPopupList>();
+			list.value = list.items[int.Parse(args[1])];
+			break;
 		case "gizmos":
 			Host.RunGizmoPass();
 			Host.Log("gizmo lines drawn: " + Host.gizmosDrawn.Count);

@@ -281,7 +281,7 @@ namespace UnityEngine
 		/// <summary>Moves the animated transforms toward the clip's values at time by weight; with mixing transforms, only those (and their children when recursive).</summary>
 		internal void Sample(Transform root, float time, float weight, List<KeyValuePair<Transform, bool>> mixing)
 		{
-			if(wrapMode == WrapMode.Loop && length > 0f) time -= Mathf.FloorToInt(time / length) * length;
+			if(wrapMode == WrapMode.Loop && time > length) time -= Mathf.FloorToInt(time / length) * length;
 			foreach(Tuple<string, Vector3, AnimationCurve> c in curves)
 			{
 				Transform t = c.Item1.Length == 0 ? root : root.Find(c.Item1);

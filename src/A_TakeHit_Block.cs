@@ -1,15 +1,21 @@
+using UnityEngine;
+
 /// <summary>
-/// Plays the reaction to a blocked hit.
+/// Plays the reaction to a blocked hit from its start; busy while it plays.
 /// </summary>
 public class A_TakeHit_Block : AnimatedAction
 {
+	[SerializeField]
+	private string hitAnimation = "block_hit";
+
 	public bool isBusy
 	{
-		get { throw new System.NotImplementedException(); }
+		get { return animator.IsPlaying(hitAnimation); }
 	}
 
 	public void Act(DamageInfo damageInfo)
 	{
-		throw new System.NotImplementedException();
+		animator[hitAnimation].time = 0f;
+		animator.CrossFade(hitAnimation, 0.05f);
 	}
 }

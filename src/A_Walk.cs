@@ -14,12 +14,6 @@ public class A_Walk : AnimatedAction
 
 	private Vector3 velocity = Vector3.zero;
 
-	private NavigationEntity _navigationEntity;
-	private NavigationEntity navigationEntity
-	{
-		get { return _navigationEntity = _navigationEntity ?? character.GetComponentInChildren<NavigationEntity>(); }
-	}
-
 	public bool isBusy
 	{
 		get { return velocity != Vector3.zero; }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Base of the character actions: gives them the character's transform and its Animation.
+/// Base of the character actions: gives them the character's transform, NavigationEntity and Animation.
 /// </summary>
 public abstract class AnimatedAction : MonoBehaviour
 {
@@ -22,6 +22,12 @@ public abstract class AnimatedAction : MonoBehaviour
 			}
 			return _trans;
 		}
+	}
+
+	private NavigationEntity _navigationEntity;
+	protected NavigationEntity navigationEntity
+	{
+		get { return _navigationEntity = _navigationEntity ?? character.GetComponentInChildren<NavigationEntity>(); }
 	}
 
 	private Animation _animator;

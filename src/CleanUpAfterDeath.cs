@@ -14,6 +14,7 @@ public class CleanUpAfterDeath : MonoBehaviour
 
 	void Start()
 	{
+		characterEvents.deathEvent += Die;
 	}
 
 	/// <summary>

@@ -1,6 +1,8 @@
 // The player as the game's prefab holds it (root, controls, states, actions, model with animation, sword, hurt collider),
 // and the scene parts every level has (camera system, InputManager with its touch controls, CombatantRegistration, PlayerSpawner).
+using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 public static class PlayerPrefab
@@ -60,51 +62,183 @@ public static class PlayerPrefab
 		return texture;
 	}
 
-	/// <summary>The player prefab asset: never runs itself; PlayerSpawner instantiates it.</summary>
+	/// <summary>The player prefab asset: the body with controls, actions, states, sword and shield; never runs itself, PlayerSpawner instantiates it.</summary>
 	public static GameObject Build()
 	{
-		GameObject root = global::Build.Object("Player");
+		GameObject root = Body("Player", 0, Entity.Type.FRIENDLY);
 		root.tag = "Player";
-		global::Build.Add<CharacterRoot>(root);
-		CharacterEvents events = root.AddComponent<CharacterEvents>();
-		Combatant combatant = global::Build.Add<Combatant>(root, "entity", new Entity { faction = 0, type = Entity.Type.FRIENDLY, subType = Entity.SubType.ARTEMISIA });
-		global::Build.Add<CharacterStatus>(root, "characterEvents", events);
-		NavigationEntity navigation = root.AddComponent<NavigationEntity>();
-		combatant.navigationEntity = navigation;
-		CharacterController controller = root.AddComponent<CharacterController>();
-		global::Build.Add<CharacterMoverCC>(root, "characterController", controller, "navigationEntity", navigation);
-		root.AddComponent<SurfaceTagChecker>();
-		global::Build.Add<CharacterMovementAnimation>(root, "idleAnimation", "idle", "walkAnimation", "walk", "runAnimation", "run");
+		CharacterEvents events = root.GetComponent<CharacterEvents>();
+		GameObject model = root.transform.Find("Model").gameObject;
 
 		GameObject controls = global::Build.Object("Controls", root.transform);
 		global::Build.Add<PlayerInputController>(controls, "player", root);
 		TravelControl travel = controls.AddComponent<TravelControl>();
 		FacingControl facing = controls.AddComponent<FacingControl>();
-		controls.AddComponent<AttackControl>();
-		controls.AddComponent<DefenceControl>();
+		AttackControl attack = controls.AddComponent<AttackControl>();
+		DefenceControl defence = controls.AddComponent<DefenceControl>();
 		controls.AddComponent<RageControl>();
 
 		GameObject actions = global::Build.Object("Actions", root.transform);
 		actions.AddComponent<A_Walk>();
 		actions.AddComponent<A_Rotate>();
-
+		A_Block block = actions.AddComponent<A_Block>();
 		GameObject states = global::Build.Object("States", root.transform);
-		BM_Walk walk = global::Build.Add<BM_Walk>(states, "travelControl", travel, "rotationControl", facing);
+		BM_TakeHit_Block blockHit = global::Build.Add<BM_TakeHit_Block>(states, "characterEvents", events, "getHitAction", actions.AddComponent<A_TakeHit_Block>(),
+			"blockAction", block, "slideAction", actions.AddComponent<A_Slide>(), "defenceControl", defence);
+		BM_Attack bash = global::Build.Add<BM_Attack>(states, "attackControl", attack, "attackInput", AttackInput.Attack2, "attackManager", Attacks(actions, "ShieldBash", "shieldbash"));
+		BM_Attack swing = global::Build.Add<BM_Attack>(states, "attackControl", attack, "attackInput", AttackInput.Attack1, "attackManager", Attacks(actions, "Attack", "attack1", "attack2", "attack3"));
 		OrderExecution order = new OrderExecution();
-		order.behaviours.Add(walk);
+		order.behaviours.AddRange(new CharacterState[] { blockHit, bash, swing, global::Build.Add<BM_Block>(states, "defenceControl", defence, "blockAction", block),
+			global::Build.Add<BM_Walk>(states, "travelControl", travel, "rotationControl", facing) });
 		global::Build.Add<StateMachine>(states, "order", order);
+
+		GameObject hurt = root.transform.Find("Model/HurtCollider").gameObject;
+		hurt.GetComponent<CombatDamageCollider>().modifiers = new DamageModifier[] { global::Build.Add<BlockModifier>(hurt, "blockAction", block) };
+		root.AddComponent<BlockInfo>();
+		global::Build.Add<CameraShakeOnBlock>(root, "characterEvents", events);
+
+		Animation animation = model.GetComponent<Animation>();
+		Clips(animation, WrapMode.Once, 0.5f, "attack1", "attack2", "attack3", "shieldbash");
+		Clips(animation, WrapMode.Once, 0.3f, "attack1_tail", "attack2_tail", "attack3_tail", "shieldbash_tail", "block_hit");
+		Clips(animation, WrapMode.Loop, 1f, "block");
+		AnimationProperties properties = model.GetComponent<AnimationProperties>();
+		List<AnimationEntry> entries = (List<AnimationEntry>)Field(properties, "entries");
+		entries.Add(Entry(properties, "attack1", 1, "SetHitDir>>right", 0.2f, "SetLethal>>Sword", 0.3f, "SetUnlethal>>Sword", 0.7f));
+		entries.Add(Entry(properties, "attack2", 1, "SetHitDir>>left", 0.2f, "SetLethal>>Sword", 0.3f, "SetUnlethal>>Sword", 0.7f));
+		entries.Add(Entry(properties, "attack3", 1, "SetHitDir>>frontal", 0.2f, "SetLethal>>Sword", 0.3f, "SetUnlethal>>Sword", 0.7f));
+		entries.Add(Entry(properties, "shieldbash", 1, "SetLethal>>Shield", 0.3f, "SetUnlethal>>Shield", 0.7f));
+		foreach(string name in new string[] { "attack1_tail", "attack2_tail", "attack3_tail", "shieldbash_tail", "block" }) entries.Add(Entry(properties, name, 1));
+		entries.Add(Entry(properties, "block_hit", 2));
+
+		GameObject weapons = global::Build.Object("Weapons", model.transform);
+		CombatAttackCollider sword = Weapon(weapons, "Sword", new DamageInfo(DamageType.melee, 25f), swing, events);
+		CombatAttackCollider shield = Weapon(weapons, "Shield", new DamageInfo(DamageType.shield, 5f) { pushbackDistance = 1f }, bash, events);
+		CombatAttackColliderDistributor colliders = weapons.AddComponent<CombatAttackColliderDistributor>();
+		Map(colliders, sword);
+		Map(colliders, shield);
+		List<DistributionDescription> forward = model.GetComponent<AnimationEventsDistributor>().entries;
+		forward.Add(new DistributionDescription("SetLethal", new GameObject[] { weapons }));
+		forward.Add(new DistributionDescription("SetUnlethal", new GameObject[] { weapons }));
+		forward.Add(new DistributionDescription("SetHitDir", new GameObject[] { sword.gameObject }));
+
+		Host.MakePrefab(root);
+		return root;
+	}
+
+	/// <summary>
+	/// A fighting character's body, not yet a prefab: events, status, combatant, navigation and mover, footsteps and impact
+	/// sounds, impact effects, and a model with idle/walk/run clips, animation events and a hurt collider.
+	/// </summary>
+	public static GameObject Body(string name, int faction, Entity.Type type)
+	{
+		GameObject root = global::Build.Object(name);
+		root.AddComponent<CharacterRoot>();
+		CharacterEvents events = root.AddComponent<CharacterEvents>();
+		NavigationEntity navigation = root.AddComponent<NavigationEntity>();
+		global::Build.Add<Combatant>(root, "entity", new Entity { faction = faction, type = type }, "navigationEntity", navigation);
+		global::Build.Add<CharacterStatus>(root, "characterEvents", events);
+		global::Build.Add<CharacterMoverCC>(root, "characterController", root.AddComponent<CharacterController>(), "navigationEntity", navigation);
+		SurfaceTagChecker ground = root.AddComponent<SurfaceTagChecker>();
+		global::Build.Add<CharacterMovementAnimation>(root, "idleAnimation", "idle", "walkAnimation", "walk", "runAnimation", "run");
+		global::Build.Add<CharacterSoundEffects>(root, "soundEffects", new List<CharacterSoundEffects.SoundEffect> { Sound("impact"), Sound("block"), Sound("shield_impact"), Sound("footstep") });
+		CharacterImpactSoundSet melee = new CharacterImpactSoundSet { damageType = DamageType.melee };
+		CharacterImpactSoundSet shield = new CharacterImpactSoundSet { damageType = DamageType.shield, impactSound = "shield_impact" };
+		global::Build.Add<CharacterImpactSounds>(root, "characterEvents", events, "impactSoundSets", new List<CharacterImpactSoundSet> { melee, shield });
+		CharacterFootstepSounds footsteps = global::Build.Add<CharacterFootstepSounds>(root, "groundedChecker", ground);
+		footsteps.footstepSoundSets.Add(new CharacterFootstepSoundSet { footstepSound = "footstep" });
 
 		GameObject model = global::Build.Object("Model", root.transform);
 		Animation animation = model.AddComponent<Animation>();
-		animation.AddClip(Host.MakeClip("idle", 2f, WrapMode.Loop), "idle");
-		animation.AddClip(Host.MakeClip("walk", 1f, WrapMode.Loop), "walk");
-		animation.AddClip(Host.MakeClip("run", 0.7f, WrapMode.Loop), "run");
+		Clips(animation, WrapMode.Loop, 2f, "idle");
+		Clips(animation, WrapMode.Loop, 1f, "walk");
+		Clips(animation, WrapMode.Loop, 0.7f, "run");
+		AnimationProperties properties = model.AddComponent<AnimationProperties>();
+		Host.SetField(properties, "entries", new List<AnimationEntry> { Entry(properties, "walk", 0, "TriggerFootStep", 0f, "TriggerFootStep", 0.5f),
+			Entry(properties, "run", 0, "TriggerFootStep", 0f, "TriggerFootStep", 0.5f) });
+		model.AddComponent<AnimationEventsDistributor>().entries.Add(new DistributionDescription("TriggerFootStep", new GameObject[] { root }));
+		global::Build.Add<Renderer>(global::Build.Object("Mesh", model.transform), "_sharedMaterial", new Material((Shader)null));
 
 		GameObject hurt = global::Build.Object("HurtCollider", model.transform);
 		global::Build.Add<CapsuleCollider>(hurt, "center", new Vector3(0f, 1f, 0f), "radius", 0.4f, "height", 1.8f, "isTrigger", true);
 		global::Build.Add<CombatDamageCollider>(hurt, "characterEvents", events);
-
-		Host.MakePrefab(root);
+		Transform impact = global::Build.Object("ImpactPoint", model.transform, new Vector3(0f, 1.3f, 0f)).transform;
+		global::Build.Add<CharacterImpactEffects>(root, "characterEvents", events, "navigationEntity", navigation, "impactTransform", impact,
+			"bloodEffect", Effect("Blood"), "blockEffect", Effect("BlockSparks"), "shieldHitEffect", Effect("ShieldHit"));
 		return root;
+	}
+
+	/// <summary>An effect prefab; its instances tell the log where they appear.</summary>
+	private static GameObject Effect(string name)
+	{
+		GameObject effect = global::Build.Object(name);
+		effect.AddComponent<EffectLog>();
+		Host.MakePrefab(effect);
+		return effect;
+	}
+
+	private static CharacterSoundEffects.SoundEffect Sound(string name)
+	{
+		AudioAsset asset = new AudioAsset();
+		asset.name = name + ".wav";
+		CharacterSoundEffects.SoundEffect effect = new CharacterSoundEffects.SoundEffect { name = name };
+		effect.sounds.audioAssets.Add(asset);
+		return effect;
+	}
+
+	private static void Clips(Animation animation, WrapMode wrapMode, float length, params string[] names)
+	{
+		foreach(string name in names) animation.AddClip(Host.MakeClip(name, length, wrapMode), name);
+	}
+
+	/// <summary>An animation entry on a layer with its events as pairs of "Key>>Arg" and normalized time.</summary>
+	private static AnimationEntry Entry(AnimationProperties properties, string name, int layer, params object[] events)
+	{
+		AnimationEntry entry = new AnimationEntry(properties, name);
+		entry._layer = layer;
+		for(int i = 0; i < events.Length; i += 2) entry.events.Add(new AnimationEntry.EventTrigger { stringParameter = (string)events[i], normalizedTime = (float)events[i + 1] });
+		return entry;
+	}
+
+	/// <summary>A managed attack: its PlayerAttackManager with the attack and tail actions, one attack description a clip.</summary>
+	private static PlayerAttackManager Attacks(GameObject actions, string name, params string[] clips)
+	{
+		GameObject go = global::Build.Object(name, actions.transform);
+		PlayerAttackManager manager = go.AddComponent<PlayerAttackManager>();
+		manager.attackAction = go.AddComponent<A_Attack_Managed>();
+		manager.attackTail = go.AddComponent<A_Attack_Managed_Tail>();
+		foreach(string clip in clips) manager.attacks.Add(new PlayerAttackManager.AttackDescription { attackProper = clip, attackTail = clip + "_tail", attackDirection = Vector3.forward });
+		return manager;
+	}
+
+	/// <summary>A weapon in front of the body: its damage, the collider it adds while lethal, and the state it hits in.</summary>
+	private static CombatAttackCollider Weapon(GameObject weapons, string name, DamageInfo damage, CharacterState state, CharacterEvents events)
+	{
+		GameObject go = global::Build.Object(name, weapons.transform, new Vector3(0f, 1f, 1f));
+		global::Build.Add<CapsuleColliderAdder>(go, "radius", 0.6f, "height", 1.5f, "direction", CapsuleColliderAdder.Direction.X_Axis);
+		CombatAttackCollider collider = global::Build.Add<CombatAttackCollider>(go, "weapon", global::Build.Add<Weapon>(go, "damage", damage), "characterEvents", events);
+		collider.requiredStates.Add(state);
+		return collider;
+	}
+
+	/// <summary>Maps the collider's name to it in the distributor (whose mapping type is internal to the game).</summary>
+	private static void Map(CombatAttackColliderDistributor distributor, CombatAttackCollider collider)
+	{
+		object mapper = System.Activator.CreateInstance(typeof(CombatAttackColliderDistributor).GetNestedType("ColliderMapper", BindingFlags.NonPublic), true);
+		global::Build.Set(mapper, "collider", collider, "identifier", collider.name);
+		((IList)Field(distributor, "weaponColliderMappings")).Add(mapper);
+	}
+
+	private static object Field(object target, string name)
+	{
+		return target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+	}
+}
+
+/// <summary>Logs where an effect appears.</summary>
+public class EffectLog : MonoBehaviour
+{
+	private void Start()
+	{
+		Debug.Log(name + " at " + transform.position);
 	}
 }

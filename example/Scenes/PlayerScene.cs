@@ -17,11 +17,12 @@ public static class PlayerScene
 	}
 }
 
-/// <summary>Logs the player's movement animation when it changes, and its place, facing and the GUI drawn when it changes.</summary>
+/// <summary>Logs the player's movement animation when it changes, its place and facing once a second, the GUI drawn when it changes, and the sounds played.</summary>
 public class MovementLog : MonoBehaviour
 {
 	private CharacterMovementAnimation.SpeedType last = CharacterMovementAnimation.SpeedType.none;
 	private string drawn = "";
+	private int sounds = AudioPlayer.blasts.Count;
 
 	private void LateUpdate()
 	{
@@ -31,5 +32,6 @@ public class MovementLog : MonoBehaviour
 		string now = string.Join("; ", Host.guiDrawn);
 		if(now != drawn) Debug.Log("drawn: " + now);
 		drawn = now;
+		for(; sounds < AudioPlayer.blasts.Count; sounds++) Debug.Log("sound " + AudioPlayer.blasts[sounds].Key.name + " at " + AudioPlayer.blasts[sounds].Value);
 	}
 }

@@ -84,10 +84,13 @@ namespace UnityEngine
 		{
 			name = source.name;
 			shader = source.shader;
+			color = source.color;
 			vectors = new Dictionary<string, Vector4>(source.vectors);
 		}
 
 		public Shader shader { get; set; }
+
+		public Color color { get; set; } = Color.white;
 
 		public void SetVector(string propertyName, Vector4 vector)
 		{

@@ -73,6 +73,7 @@ public class Notifier : MonoBehaviour
         // loop.
         if (queue.Count == 1)
         {
+            forceStop = false;
             StartCoroutine("ShowNotifiers");
         }
     }

@@ -44,7 +44,15 @@ public class DebugTests
 	public void HoldingThreeFingersOnAnOpenMenuPausesOnceSoOneCloseResumesTime()
 	{
 		List<string> log = Run("5 touch 0 100 100", "5 touch 1 200 100", "5 touch 2 300 100", "150 lift 0", "150 lift 1", "150 lift 2", "160 hold I", "161 release I");
-		Assert.Contains(log, l => l.StartsWith("100: time scale 0,") && l.Contains("Button: Cheats"));
-		Assert.Contains(log, l => l.StartsWith("170: time scale 1,"));
+		Assert.Equal(new[] { "1: time scale: 1", "96: time scale: 0", "161: time scale: 1" }, log.FindAll(l => l.Contains("time scale")));
+		Assert.Contains(log, l => l.StartsWith("100: GUI: Box:  | Button: Cheats"));
+	}
+
+	[Fact]
+	public void SleeperHearsThePlayerEnterAndLeaveOnce()
+	{
+		List<string> log = Run("10 hold W", "90 release W", "100 hold S", "200 release S");
+		Assert.Equal(2, log.FindAll(l => l.Contains("Sleeper hears Player(Clone)")).Count);
+		Assert.True(log.FindIndex(l => l.EndsWith("Sleeper hears Player(Clone) enter")) < log.FindIndex(l => l.EndsWith("Sleeper hears Player(Clone) leave")));
 	}
 }

@@ -1,12 +1,15 @@
 // Scene "debug": the debug menu (Cheats, Loc, Social), DebugLines, MouseHider and MouseManagement, the web page's
 // parameters and a JSReceiver, a RangeSystem with a sleeper (jobs 16 to 19). The log shows what the GUI draws,
-// the time scale and the cursor whenever they change (sampled every 10 frames).
+// the time scale and the cursor whenever they change (the GUI sampled every 10 frames).
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
 public static class DebugScene
 {
+	private static string gui;
+
 	/// <summary>A sleeper that says what it hears.</summary>
 	public class Sleeper : RangeBase
 	{
@@ -28,9 +31,13 @@ public static class DebugScene
 		GameObject menuObject = global::Build.Object("Debug Menu");
 		DebugMenuComponent[] tabs = { menuObject.AddComponent<DebugCheatComponent>(), menuObject.AddComponent<DebugLocalizationComponent>(),
 			menuObject.AddComponent<DebugSocialComponent>() };
-		DebugMenu menu = global::Build.Add<DebugMenu>(menuObject, "debugMenus", tabs, "versionStyle", new GUIStyle());
+		global::Build.Add<DebugMenu>(menuObject, "debugMenus", tabs, "versionStyle", new GUIStyle());
 		menuObject.AddComponent<DebugLines>();
-		menu.StartCoroutine(Watch());
+		Status.Watch("time scale", () => Time.timeScale);
+		Status.Watch("cursor", () => Screen.showCursor ? "shown" : "hidden");
+		UIPanel.hideUI = false;
+		Status.Watch("HUD hidden", () => UIPanel.hideUI);
+		Status.Watch("GUI", () => Time.frameCount % 10 == 0 ? gui = Drawn() : gui);
 
 		MouseScene.Build();
 		global::Build.Object("Mouse Hider").AddComponent<MouseHider>();
@@ -41,6 +48,17 @@ public static class DebugScene
 
 		global::Build.Object("Range System").AddComponent<RangeSystem>();
 		global::Build.Add<Sleeper>(global::Build.Object("Sleeper", null, new Vector3(0f, 0f, 8f)), "sleepRange", 4f);
+		Transform player = PlayerPrefab.Spawn(Vector3.zero);
+		global::Build.Add<RangeBase>(player.gameObject, "activator", true);
+		player.gameObject.AddComponent<AnimationDebugger>();
+		Status.scene = () => "player at " + player.position;
+	}
+
+	/// <summary>The texts drawn, without places, textures and repeats.</summary>
+	private static string Drawn()
+	{
+		List<string> texts = Host.guiDrawn.Where(l => !l.StartsWith("DrawTexture")).Select(l => l.Split(" @ ")[0].Replace('\n', ' ')).ToList();
+		return string.Join(" | ", texts.Where((t, i) => i == 0 || t != texts[i - 1]));
 	}
 
 	private static IEnumerator ReadParameters()
@@ -49,17 +67,5 @@ public static class DebugScene
 		Debug.Log("level before the page answers: " + ParameterGetter.GetParameter("level", "none"));
 		yield return ParameterGetter.WaitForParameters();
 		Debug.Log("level after: " + ParameterGetter.GetParameter("level", "none"));
-	}
-
-	private static IEnumerator Watch()
-	{
-		string last = null;
-		while(true)
-		{
-			string now = "time scale " + Time.timeScale + ", cursor " + (Screen.showCursor ? "shown" : "hidden") + ", GUI: "
-				+ string.Join(" | ", Host.guiDrawn.Select(l => l.Split(" @ ")[0]).Distinct());
-			if(Time.frameCount % 10 == 0 && now != last) Debug.Log(last = now);
-			yield return null;
-		}
 	}
 }

@@ -28,6 +28,8 @@ public class Player
 	public void Run()
 	{
 		Host.Reset();
+		Status.Reset();
+		if(input.TryGetValue(0, out List<string[]> beforeLoad)) foreach(string[] parts in beforeLoad) Apply(parts);
 		Host.Load(() => Program.FindScene(scene).Invoke(null, null));
 		int end = lastInputFrame + Program.Tail;
 		while(!Host.quitRequested && Time.frameCount < end)
@@ -38,6 +40,7 @@ public class Player
 				foreach(string[] parts in lines) Apply(parts);
 			}
 			Host.Step();
+			Status.LogChanges();
 			if(Time.frameCount % 30 == 0) Host.Log("status: " + Status.Line());
 		}
 		Host.Log(Host.quitRequested ? "quit" : "end of input");
@@ -73,8 +76,31 @@ public class Player
 		case "gui":
 			Host.PressGUIButton(rest);
 			break;
+		case "tap":
+			Host.Find(rest).GetComponent<UIButton>().Tap();
+			break;
+		case "center":
+			UnityEngine.Object.FindObjectOfType<UICenterOnChild>().CenterOn(Host.Find(rest));
+			break;
+		case "score":
+			GameEvents.Invoke(new ScoreChangedEvent(int.Parse(args[0]), int.Parse(args[1])));
+			break;
+		case "notice":
+		case "notice!":
+			GameEvents.Invoke(new RequestNotifierEvent(new NotifierItem(new UnlocalizedStringItem(rest.Substring(args[0].Length).Trim()), F(args[0]), parts[1] == "notice!")));
+			break;
+		case "pref":
+			PlayerPrefs.SetString(args[0], args[1]);
+			break;
+		case "gizmos":
+			Host.RunGizmoPass();
+			Host.Log("gizmo lines drawn: " + Host.gizmosDrawn.Count);
+			break;
 		case "page":
 			Page.Answer(args[0], rest.Substring(args[0].Length).Trim());
+			break;
+		case "editor":
+			Host.isEditor = true;
 			break;
 		case "url":
 			Host.absoluteURL = rest;

@@ -1,27 +1,28 @@
-using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Slides the character a distance along a direction over a duration, through its NavigationEntity; a new slide
-/// replaces the one under way.
+/// Slides the character a distance along a direction over a duration, through its navigation
+/// entity; a new slide replaces the one under way.
 /// </summary>
 public class A_Slide : AnimatedAction
 {
+	private Vector3 direction;
+	private float speed;
+	private float distanceLeft;
+
 	public void Act(Vector3 direction, float distance, float duration)
 	{
-		StopAllCoroutines();
-		StartCoroutine(Slide(direction.normalized, distance, distance / duration));
+		this.direction = direction.normalized;
+		speed = distance / duration;
+		distanceLeft = distance;
 	}
 
-	private IEnumerator Slide(Vector3 direction, float distance, float speed)
+	private void Update()
 	{
-		float moved = 0f;
-		while (moved < distance)
-		{
-			float step = Mathf.Min(speed * Time.deltaTime, distance - moved);
-			navigationEntity.Move(direction * step);
-			moved += step;
-			yield return null;
-		}
+		if(distanceLeft <= 0f)
+			return;
+		float step = Mathf.Min(speed * Time.deltaTime, distanceLeft);
+		distanceLeft -= step;
+		navigationEntity.Move(direction * step);
 	}
 }

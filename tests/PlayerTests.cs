@@ -17,21 +17,25 @@ public class PlayerTests
 	public void KeysWalkAndTurnThePlayerRelativeToTheCameraThroughIdleWalkAndRun()
 	{
 		List<string> log = Run("player", "10 hold W", "50 release W", "50 hold D", "90 release D");
-		Assert.Contains("12: player walk at (0.0, 0.0, 0.0) facing (0.0, 0.0, 1.0)", log);
-		Assert.Contains("30: player run at (0.0, 0.0, 2.1) facing (0.0, 0.0, 1.0)", log);
-		Assert.Contains("90: player run at (4.5, 0.0, 5.6) facing (1.0, 0.0, 0.0)", log);
-		Assert.Contains("101: player idle at (5.1, 0.0, 5.6) facing (1.0, 0.0, 0.0)", log);
+		Assert.Contains("12: player: walk facing (0.0, 0.0, 1.0)", log);
+		Assert.Contains("17: player: run facing (0.0, 0.0, 1.0)", log);
+		Assert.Contains("30: status: t=1.0 player at (0.0, 0.0, 2.1) facing (0.0, 0.0, 1.0)", log);
+		Assert.Contains("54: player: run facing (1.0, 0.0, 0.0)", log);
+		Assert.Contains("90: status: t=3.0 player at (4.5, 0.0, 5.6) facing (1.0, 0.0, 0.0)", log);
+		Assert.Contains("101: player: idle facing (1.0, 0.0, 0.0)", log);
+		Assert.Contains("27: sound: #3 footstep.wav at (0.0, 0.0, 1.5)", log);
 	}
 
 	[Fact]
 	public void JoystickMovesThePlayerAndButtonsReportAndDraw()
 	{
 		List<string> log = Run("player", "10 touch 0 142 142", "12 touch 0 142 175", "40 touch 0 200 142", "70 lift 0", "80 touch 1 924 100", "82 lift 1");
-		Assert.Contains("14: player walk at (-0.0, 0.0, 0.0) facing (-0.0, 0.0, 1.0)", log);
-		Assert.Contains("60: player run at (1.5, 0.0, 0.8) facing (1.0, 0.0, -0.0)", log);
-		Assert.Contains(log, l => l.StartsWith("41: drawn: DrawTexture: stick_back @ 40,523.2 204.8x204.8; DrawTexture: stick_thumb @ 163.1,600.3"));
+		Assert.Contains("14: player: walk facing (-0.0, 0.0, 1.0)", log);
+		Assert.Contains("47: player: run facing (1.0, 0.0, -0.0)", log);
+		Assert.Contains("79: player: idle facing (1.0, 0.0, -0.0)", log);
+		Assert.Contains(log, l => l.StartsWith("40: drawn: DrawTexture: stick_back @ 40,523.2 204.8x204.8; DrawTexture: stick_thumb @ 163.1,600.3"));
 		Assert.Contains("80: AttackButton down", log);
-		Assert.Contains(log, l => l.StartsWith("81: drawn:") && l.Contains("Attack_down @ 864,608 120x120"));
+		Assert.Contains(log, l => l.StartsWith("80: drawn:") && l.Contains("Attack_down @ 864,608 120x120"));
 		Assert.Contains("83: AttackButton up", log);
 	}
 }

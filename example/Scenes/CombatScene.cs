@@ -1,6 +1,7 @@
 // Scene "combat": the player and, in front of it, an enemy body (the player's body without controls, cleaned up after
-// death); the log tells the attacks played, the sword turning lethal, hits, deaths, effects, sounds and the cleanup (jobs 5 and 6).
-using System.Collections.Generic;
+// death; jobs 5 and 6). The log tells the player's upper-layer clips, the weapons turning lethal, the damage and death
+// events, effects, sounds, and the enemy's health, hurt collider, fade and cleanup.
+using System.Linq;
 using UnityEngine;
 
 public static class CombatScene
@@ -9,7 +10,14 @@ public static class CombatScene
 	{
 		Transform player = PlayerPrefab.Spawn(Vector3.zero);
 		GameObject enemy = (GameObject)Object.Instantiate(Enemy(), new Vector3(0f, 0f, 1.5f), Quaternion.Euler(0f, 180f, 0f));
-		global::Build.Add<CombatLog>(global::Build.Object("Log"), "player", player.gameObject, "enemy", enemy);
+		global::Build.Object("Log").AddComponent<CombatLog>();
+		Animation animation = player.GetComponentInChildren<Animation>();
+		Status.Watch("player plays", () => string.Join(", ", animation.Cast<AnimationState>().Where(s => s.layer > 0 && s.enabled).Select(s => s.name)));
+		Status.Watch("lethal", () => string.Join(", ", player.GetComponentsInChildren<ColliderAdder>().Where(w => w.currentCollider != null).Select(w => w.name)));
+		Status.Watch("enemy", () => enemy == null ? "cleaned up" : enemy.GetComponent<CharacterStatus>().gameStatus + ", hurt collider "
+			+ (enemy.transform.Find("Model/HurtCollider").GetComponent<Collider>().enabled ? "on" : "off"));
+		Status.Watch("enemy alpha", () => enemy == null ? "-" : enemy.GetComponentInChildren<Renderer>().sharedMaterial.color.a.ToString("0.0"));
+		PlayerScene.WatchSounds();
 	}
 
 	/// <summary>An enemy body without AI: a faction of its own, cleaned up a second after death with a one-second fade.</summary>
@@ -22,18 +30,11 @@ public static class CombatScene
 	}
 }
 
-/// <summary>Logs the fight: clips starting on the upper layers, weapons turning lethal, damage and death events, sounds and the enemy's end.</summary>
+/// <summary>Logs the damage and death events as GameEvents passes them on, while the scene runs.</summary>
 public class CombatLog : MonoBehaviour
 {
-	public GameObject player;
-	public GameObject enemy;
-	private int sounds;
-	private HashSet<string> playing = new HashSet<string>();
-	private HashSet<Collider> lethal = new HashSet<Collider>();
-
 	private void OnEnable()
 	{
-		sounds = AudioPlayer.blasts.Count;
 		GameEvents.Subscribe<DamageEvent>(OnDamage);
 		GameEvents.Subscribe<DeathEvent>(OnDeath);
 	}
@@ -47,35 +48,12 @@ public class CombatLog : MonoBehaviour
 	private void OnDamage(DamageEvent e)
 	{
 		DamageInfo d = e.damageInfo;
-		Debug.Log(d.victim.name + " hit by " + d.damager.name + ": " + d.damageType + " " + d.damageResult + " " + d.effectiveDamage + ", health " + d.victim.GetComponent<CharacterStatus>().health);
+		Debug.Log("DamageEvent: " + d.victim.name + " hit by " + d.damager.name + ", " + d.damageType + " " + d.damageResult + " " + d.effectiveDamage
+			+ ", health " + d.victim.GetComponent<CharacterStatus>().health);
 	}
 
 	private void OnDeath(DeathEvent e)
 	{
-		Debug.Log(e.damageInfo.victim.name + " died");
-	}
-
-	private void LateUpdate()
-	{
-		foreach(AnimationState state in player.GetComponentInChildren<Animation>())
-		{
-			if(state.layer > 0 && state.enabled && playing.Add(state.name)) Debug.Log("player plays " + state.name);
-			if(!state.enabled) playing.Remove(state.name);
-		}
-		foreach(ColliderAdder weapon in player.GetComponentsInChildren<ColliderAdder>())
-		{
-			if(weapon.currentCollider != null && lethal.Add(weapon.currentCollider)) Debug.Log(weapon.name + " lethal");
-		}
-		lethal.RemoveWhere(c => c == null);
-		for(; sounds < AudioPlayer.blasts.Count; sounds++) Debug.Log("sound " + AudioPlayer.blasts[sounds].Key.name + " at " + AudioPlayer.blasts[sounds].Value);
-		if(enemy == null)
-		{
-			if(!ReferenceEquals(enemy, null)) Debug.Log("enemy cleaned up");
-			enemy = null;
-			return;
-		}
-		Collider hurt = enemy.transform.Find("Model/HurtCollider").GetComponent<Collider>();
-		Renderer mesh = enemy.GetComponentInChildren<Renderer>();
-		if(Time.frameCount % 15 == 0 && enemy.GetComponent<CharacterStatus>().gameStatus == CharacterGameStatus.dead) Debug.Log("enemy dead, hurt collider " + (hurt.enabled ? "on" : "off") + ", alpha " + mesh.sharedMaterial.color.a.ToString("0.00"));
+		Debug.Log("DeathEvent: " + e.damageInfo.victim.name + " died");
 	}
 }

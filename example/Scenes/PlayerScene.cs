@@ -1,5 +1,5 @@
-// Scene "player": the level parts and the spawned player; the log tells its movement animation, place and facing,
-// the virtual buttons' presses and what the touch displays draw (jobs 3 and 4).
+// Scene "player": the level parts and the spawned player (jobs 3 and 4). The log tells the player's movement animation,
+// the virtual buttons' presses, what the touch displays draw and the sounds played; the status line its place and facing.
 using UnityEngine;
 
 public static class PlayerScene
@@ -7,31 +7,23 @@ public static class PlayerScene
 	public static void Build()
 	{
 		Transform player = PlayerPrefab.Spawn(Vector3.zero);
-		global::Build.Add<MovementLog>(player.gameObject);
 		foreach(VirtualButton button in Object.FindObjectOfType<InputManager>().GetComponentsInChildren<VirtualButton>())
 		{
 			string name = button.name;
 			button.onButtonDown += () => Debug.Log(name + " down");
 			button.onButtonUp += () => Debug.Log(name + " up");
 		}
+		Status.scene = () => "player at " + player.position + " facing " + player.forward;
+		Status.Watch("player", () => player.GetComponent<CharacterMovementAnimation>().currentAnimation + " facing " + player.forward);
+		Status.Watch("drawn", () => string.Join("; ", Host.guiDrawn));
+		WatchSounds();
 	}
-}
 
-/// <summary>Logs the player's movement animation when it changes, its place and facing once a second, the GUI drawn when it changes, and the sounds played.</summary>
-public class MovementLog : MonoBehaviour
-{
-	private CharacterMovementAnimation.SpeedType last = CharacterMovementAnimation.SpeedType.none;
-	private string drawn = "";
-	private int sounds = AudioPlayer.blasts.Count;
-
-	private void LateUpdate()
+	/// <summary>Logs each sound played from now on, numbered.</summary>
+	public static void WatchSounds()
 	{
-		CharacterMovementAnimation.SpeedType speed = GetComponent<CharacterMovementAnimation>().currentAnimation;
-		if(speed != last || Time.frameCount % 30 == 0) Debug.Log("player " + speed + " at " + transform.position + " facing " + transform.forward);
-		last = speed;
-		string now = string.Join("; ", Host.guiDrawn);
-		if(now != drawn) Debug.Log("drawn: " + now);
-		drawn = now;
-		for(; sounds < AudioPlayer.blasts.Count; sounds++) Debug.Log("sound " + AudioPlayer.blasts[sounds].Key.name + " at " + AudioPlayer.blasts[sounds].Value);
+		int start = AudioPlayer.blasts.Count;
+		Status.Watch("sound", () => AudioPlayer.blasts.Count == start ? "none" : "#" + (AudioPlayer.blasts.Count - start) + " " + AudioPlayer.blasts[AudioPlayer.blasts.Count - 1].Key.name
+			+ " at " + AudioPlayer.blasts[AudioPlayer.blasts.Count - 1].Value);
 	}
 }

@@ -1,0 +1,102 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class CombatTests
+{
+	private static List<string> fight;
+
+	/// <summary>The combat scene's fight: a shield bash, then four sword attacks that kill the enemy.</summary>
+	private static List<string> Fight
+	{
+		get { return fight = fight ?? PlayerTests.Run("combat", "10 hold E", "11 release E", "40 hold Space", "41 release Space",
+			"70 hold Space", "71 release Space", "100 hold Space", "101 release Space", "130 hold Space", "131 release Space"); }
+	}
+
+	[Fact]
+	public void AttackInputPlaysTheChainedAttacksAndTheLethalWeaponHitsOncePerSwing()
+	{
+		Assert.Contains("11: player plays: shieldbash", Fight);
+		Assert.Contains("16: DamageEvent: Enemy(Clone) hit by Player(Clone), shield Success 5, health 95", Fight);
+		Assert.Contains("41: player plays: attack1", Fight);
+		Assert.Contains("45: lethal: Sword", Fight);
+		Assert.Contains("46: DamageEvent: Enemy(Clone) hit by Player(Clone), melee Success 25, health 70", Fight);
+		Assert.Contains("51: lethal: ", Fight);
+		Assert.Contains("55: player plays: attack1_tail", Fight);
+		Assert.Contains("71: player plays: attack2", Fight);
+		Assert.Contains("101: player plays: attack3", Fight);
+		Assert.Contains("131: player plays: attack1", Fight);
+		Assert.Equal(5, Fight.FindAll(l => l.Contains(": DamageEvent: ")).Count);
+	}
+
+	[Fact]
+	public void AtZeroHealthTheEnemyDiesBleedsSoundsFadesAndIsCleanedUp()
+	{
+		Assert.Contains("46: Blood(Clone) at (0.0, 1.3, 1.5)", Fight);
+		Assert.Contains("46: sound: #2 impact.wav at (0.0, 0.0, 1.5)", Fight);
+		Assert.Contains("136: DamageEvent: Enemy(Clone) hit by Player(Clone), melee Success 20, health 0", Fight);
+		Assert.Contains("136: DeathEvent: Enemy(Clone) died", Fight);
+		Assert.Contains("136: enemy: dead, hurt collider off", Fight);
+		Assert.Contains("136: sound: #5 impact.wav at (0.0, 0.0, 1.5)", Fight);
+		Assert.Contains("181: enemy alpha: 0.5", Fight);
+		Assert.Contains("199: enemy: cleaned up", Fight);
+	}
+
+	[Fact]
+	public void AnAttackAfterTheChainWindowStartsTheChainAgain()
+	{
+		List<string> log = PlayerTests.Run("combat", "10 hold Space", "11 release Space", "60 hold Space", "61 release Space");
+		Assert.Contains("11: player plays: attack1", log);
+		Assert.Contains("61: player plays: attack1", log);
+	}
+
+	private static GameObject player, enemy;
+
+	private static CombatDamageCollider Load()
+	{
+		Host.Reset();
+		Status.Reset();
+		Host.Load(CombatScene.Build);
+		player = GameObject.FindWithTag("Player");
+		enemy = Object.FindObjectOfType<CleanUpAfterDeath>().gameObject;
+		for(int i = 0; i < 10; i++) Host.Step();
+		return player.GetComponentInChildren<CombatDamageCollider>();
+	}
+
+	private static DamageInfo Hit(CombatDamageCollider hurt, bool instantKill)
+	{
+		return hurt.GetHit(new DamageInfo(DamageType.melee, 10f) { damager = enemy.GetComponent<Combatant>(), pushbackDistance = 1f, instantKill = instantKill });
+	}
+
+	[Fact]
+	public void ABlockingPlayerBlocksTheHitKeepsItsHealthSlidesBackAndKnowsTheAttacker()
+	{
+		CombatDamageCollider hurt = Load();
+		Host.SetField(player.GetComponent<BlockInfo>(), "awarenessChance", 1f);
+		Host.SetKey(KeyCode.LeftShift, true);
+		for(int i = 0; i < 3; i++) Host.Step();
+		enemy.GetComponent<CharacterEvents>().OnAttackStarted(player.GetComponent<Combatant>());
+		Assert.Equal(DamageResult.Blocked, Hit(hurt, false).damageResult);
+		Assert.Equal(100f, player.GetComponent<CharacterStatus>().health);
+		Assert.Equal(enemy.GetComponent<Combatant>(), player.GetComponent<BlockInfo>().CurrentAttacker);
+		Assert.NotEqual(new Vector3(0f, 8f, -8f), GameObject.FindWithTag("CameraSystem").transform.position);
+		for(int i = 0; i < 5; i++) Host.Step();
+		Assert.True(player.GetComponentInChildren<Animation>().IsPlaying("block_hit"));
+		Assert.Equal(new Vector3(0f, 0f, -1f), player.transform.position);
+	}
+
+	[Fact]
+	public void InvulnerableKeepsHealthAHitInTheGraceTimeIsIgnoredAndAnInstantKillPassesBlockAndInvulnerability()
+	{
+		CombatDamageCollider hurt = Load();
+		CharacterStatus status = player.GetComponent<CharacterStatus>();
+		status.RequestInvulnerable(status);
+		Assert.Equal(DamageResult.Success, Hit(hurt, false).damageResult);
+		Assert.Equal(DamageResult.Ignored, Hit(hurt, true).damageResult);
+		Assert.Equal(100f, status.health);
+		Host.SetKey(KeyCode.LeftShift, true);
+		for(int i = 0; i < 7; i++) Host.Step();
+		Assert.Equal(DamageResult.Success, Hit(hurt, true).damageResult);
+		Assert.Equal(CharacterGameStatus.dead, status.gameStatus);
+	}
+}

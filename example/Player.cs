@@ -73,6 +73,8 @@ public class Player
 		case "gui":
 			Host.PressGUIButton(rest);
 			break;
+		case "wait":
+			break;
 		default:
 			throw new ArgumentException("unknown input line: " + string.Join(" ", parts));
 		}

@@ -197,7 +197,7 @@ namespace UnityEngine
 				return map.TryGetValue(unityObject, out mapped) ? mapped : value;
 			}
 			Type t = value.GetType();
-			if(t.IsPrimitive || t.IsEnum || t == typeof(string) || t.Namespace == "UnityEngine") return value;
+			if(t.IsPrimitive || t.IsEnum || t == typeof(string) || (t.Namespace == "UnityEngine" && !t.IsArray)) return value;
 			if(t.IsArray)
 			{
 				Array source = (Array)value;
@@ -211,7 +211,9 @@ namespace UnityEngine
 				foreach(object item in (IList)value) copy.Add(CloneValue(item, map));
 				return copy;
 			}
-			object clone = Activator.CreateInstance(t, true);
+			// Like Unity's deserializer, a class without a parameterless constructor is made without running one.
+			object clone = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+				? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
 			CopyFields(value, clone, map);
 			return clone;
 		}

@@ -10,6 +10,7 @@ namespace UnityEngine
 		[SerializeField] private bool _enabled = true;
 		[SerializeField] private Material _sharedMaterial;
 		private bool visible;
+		private bool ownMaterial;
 
 		public bool enabled
 		{
@@ -21,6 +22,20 @@ namespace UnityEngine
 		{
 			get { return _sharedMaterial; }
 			set { _sharedMaterial = value; }
+		}
+
+		// The renderer's own copy of its shared material, made on first use.
+		public Material material
+		{
+			get
+			{
+				if(!ownMaterial)
+				{
+					_sharedMaterial = _sharedMaterial != null ? new Material(_sharedMaterial) : new Material((Shader)null);
+					ownMaterial = true;
+				}
+				return _sharedMaterial;
+			}
 		}
 
 		// Each camera that sees the object's position renders it: OnWillRenderObject with Camera.current set;
@@ -84,10 +99,13 @@ namespace UnityEngine
 		{
 			name = source.name;
 			shader = source.shader;
+			color = source.color;
 			vectors = new Dictionary<string, Vector4>(source.vectors);
 		}
 
 		public Shader shader { get; set; }
+
+		public Color color { get; set; } = Color.white;
 
 		public void SetVector(string propertyName, Vector4 vector)
 		{

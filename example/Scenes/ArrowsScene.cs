@@ -1,0 +1,211 @@
+// Scene "arrows": arrow rain (job 11). A segment with ArrowRain, a cutscene with ArrowRainInCutscene and a timer ask one
+// launcher for volleys; its aim zones lie on the player (following it), a soldier, a wooden target, open ground and water.
+using System.Collections.Generic;
+using Spaghetti;
+using UnityEngine;
+
+public static class ArrowsScene
+{
+	public const int Water = 4, Ground = 8, Wood = 9, Body = 10;
+
+	public static void Build()
+	{
+		ArrowWatch.count = 0;
+		GameObject cam = global::Build.Object("Main Camera", null, new Vector3(0f, 8f, -14f));
+		cam.tag = "MainCamera";
+		cam.transform.rotation = Quaternion.LookRotation(new Vector3(0f, -8f, 14f));
+		cam.AddComponent<Camera>();
+		Tagged("CombatantRegistration").AddComponent<CombatantRegistration>();
+		GameObject hud = Tagged("HUDManager");
+		hud.AddComponent<ControlSelector>();
+		hud.AddComponent<MouseHider>();
+		hud.AddComponent<SceneWatch>();
+
+		Solid("Ground", Ground, new Vector3(-4f, -0.5f, 0f), new Vector3(22f, 1f, 20f));
+		Solid("Riverbed", Water, new Vector3(10f, -0.75f, 0f), new Vector3(6f, 0.5f, 20f));
+		Solid("Water", Water, new Vector3(10f, 0f, 0f), new Vector3(6f, 1f, 20f)).isTrigger = true;
+		Solid("Wooden target", Wood, new Vector3(2f, 1f, 0f), new Vector3(0.6f, 2f, 0.6f));
+		Character("Soldier", new Vector3(-2f, 0f, 0f), Entity.Type.ENEMY);
+		GameObject player = Character("Player", Vector3.zero, Entity.Type.FRIENDLY);
+		Host.MakePrefab(player);
+		global::Build.Add<PlayerSpawner>(Tagged("PlayerSpawner"), "playerPrefab", player);
+
+		GameObject zones = global::Build.Object("Aim zones");
+		global::Build.Add<ArrowAimZone>(global::Build.Object("On player", zones.transform), "_radius", 0.3f).gameObject.AddComponent<ArrowAimZoneFollowPlayer>();
+		global::Build.Add<ArrowAimZone>(global::Build.Object("On soldier", zones.transform, new Vector3(-2f, 1f, 0f)), "_radius", 0.3f);
+		global::Build.Add<ArrowAimZone>(global::Build.Object("On target", zones.transform, new Vector3(2f, 1f, 0f)), "_radius", 0.2f);
+		global::Build.Add<ArrowAimZone>(global::Build.Object("On ground", zones.transform, new Vector3(-10f, 0f, 3f)));
+		global::Build.Add<ArrowAimZone>(global::Build.Object("On water", zones.transform, new Vector3(10f, -0.5f, 0f)), "_radius", 1.5f);
+		GameObject launcherObject = global::Build.Object("Launcher", null, new Vector3(0f, 1f, -25f));
+		ArrowLauncher launcher = global::Build.Add<ArrowLauncher>(launcherObject, "arrowPrefab", Arrow(), "aimZonesRoot", zones,
+			"arrowDistributionCurve", new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f)), "minInterval", 0.1f, "maxInterval", 0.4f,
+			"leftmostSpawn", global::Build.Object("Left", launcherObject.transform, new Vector3(-12f, 1f, -25f)).transform,
+			"rightmostSpawn", global::Build.Object("Right", launcherObject.transform, new Vector3(12f, 1f, -25f)).transform);
+		List<ArrowLauncher> launchers = new List<ArrowLauncher> { launcher };
+
+		GameObject flow = global::Build.Object("Flow");
+		SimpleAttackWaveSegment segment = global::Build.Add<SimpleAttackWaveSegment>(global::Build.Object("Rain segment", flow.transform),
+			"waves", new List<AttackWave>(), "completionDelay", 7f, "toggleToArcheryHUD", true, "hideMouseInThisPhase", true,
+			"desiredPosition", global::Build.Object("Player start", flow.transform, new Vector3(-6f, 0f, 0f)).transform);
+		global::Build.Add<ArrowRain>(segment.gameObject, "playableSegment", segment, "minimumInterval", 5f, "initialOffset", 1f, "maxDeviation", 1f, "launchers", launchers);
+		GenericCutscene cutscene = global::Build.Add<GenericCutscene>(global::Build.Object("Rain cutscene", flow.transform), "duration", 11f);
+		global::Build.Add<ArrowRainInCutscene>(cutscene.gameObject, "cutscene", cutscene, "initialOffset", 1f, "launchers", launchers);
+		ExitScreen exit = global::Build.Object("Exit", flow.transform).AddComponent<ExitScreen>();
+		segment.panel.AddOutputSlot("Next", cutscene);
+		cutscene.panel.AddOutputSlot("Next", exit);
+		global::Build.Add<StateMachineRunner>(flow, "entry", segment);
+		global::Build.Add<TestArrowRainSpawn>(launcherObject, "launcher", launcher, "interval", 11f);
+		foreach(InterfaceScreen screen in new InterfaceScreen[] { segment, cutscene, exit }) screen.onActivated += s => Debug.Log(s.name + " starts");
+	}
+
+	private static GameObject Tagged(string tag)
+	{
+		GameObject go = global::Build.Object(tag);
+		go.tag = tag;
+		return go;
+	}
+
+	private static BoxCollider Solid(string name, int layer, Vector3 center, Vector3 size)
+	{
+		GameObject go = global::Build.Object(name, null, center);
+		go.layer = layer;
+		return global::Build.Add<BoxCollider>(go, "size", size);
+	}
+
+	/// <summary>A plain character: status, events, a hurt capsule, and its ArrowRainInfo.</summary>
+	public static GameObject Character(string name, Vector3 position, Entity.Type type)
+	{
+		GameObject go = global::Build.Object(name, null, position);
+		CharacterEvents events = go.AddComponent<CharacterEvents>();
+		global::Build.Add<CharacterStatus>(go, "characterEvents", events);
+		global::Build.Add<Combatant>(go, "entity", new Entity { type = type, faction = (int)type });
+		go.AddComponent<ArrowRainInfo>();
+		go.AddComponent<CharacterWatch>();
+		GameObject body = global::Build.Object("Body", go.transform, position);
+		body.layer = Body;
+		global::Build.Add<CapsuleCollider>(body, "center", Vector3.up);
+		global::Build.Add<CombatDamageCollider>(body, "characterEvents", events);
+		return go;
+	}
+
+	/// <summary>The arrow prefab: flight, linecast hits, impact, fly-by sound and splash.</summary>
+	private static GameObject Arrow()
+	{
+		GameObject arrow = global::Build.Object("Arrow");
+		GameObject mesh = global::Build.Object("Mesh", arrow.transform);
+		Renderer renderer = mesh.AddComponent<Renderer>();
+		arrow.AddComponent<TrailRenderer>();
+		arrow.AddComponent<Projectile>();
+		arrow.AddComponent<ProjectileVerticalMovement>();
+		ProjectileLineHitTest hitTest = global::Build.Add<ProjectileLineHitTest>(arrow, "linecastMask", (LayerMask)(1 << Ground | 1 << Wood | 1 << Body | 1 << Water));
+		Weapon weapon = global::Build.Add<Weapon>(arrow, "damage", new DamageInfo(DamageType.melee, 25f));
+		global::Build.Add<ProjectileImpact>(arrow, "lineHitTest", hitTest, "weapon", weapon, "renderers", new Renderer[] { renderer },
+			"cleanupTime", 1f, "parentOnHit", true, "instantDestroyOnLayers", (LayerMask)(1 << Water),
+			"fleshSounds", new List<AudioAsset> { Sound("flesh") }, "woodSounds", new List<AudioAsset> { Sound("wood") });
+		global::Build.Add<ArrowSound>(arrow, "flySounds", new List<AudioAsset> { Sound("fly-by") });
+		GameObject splash = global::Build.Object("Splash");
+		Host.MakePrefab(splash);
+		global::Build.Add<SplashOnImpact>(arrow, "impactSplash", splash, "waterLayer", (LayerMask)(1 << Water), "splashSFX", Sound("splash"));
+		global::Build.Add<SphereCollider>(arrow, "radius", 0.1f, "isTrigger", true);
+		arrow.AddComponent<ArrowWatch>();
+		Host.MakePrefab(arrow);
+		return arrow;
+	}
+
+	private static AudioAsset Sound(string name)
+	{
+		AudioAsset sound = new AudioAsset();
+		sound.name = name;
+		return sound;
+	}
+
+	private static string P(Vector3 v)
+	{
+		return "(" + v.x.ToString("0.0") + ", " + v.y.ToString("0.0") + ", " + v.z.ToString("0.0") + ")";
+	}
+
+	/// <summary>Logs the volleys' starts, the sounds played, the HUD's control type and the cursor.</summary>
+	public class SceneWatch : MonoBehaviour
+	{
+		private int sounds;
+		private ControlSelector.ControlType controls;
+		private bool cursor = true;
+
+		private void OnEnable()
+		{
+			AudioPlayer.blasts.Clear();
+			GameEvents.Subscribe<ArrowRainStart>(OnStart);
+		}
+
+		private void OnDisable()
+		{
+			GameEvents.Unsubscribe<ArrowRainStart>(OnStart);
+		}
+
+		private void OnStart(ArrowRainStart e)
+		{
+			Debug.Log("volley starts from " + e.Launcher.name);
+		}
+
+		private void LateUpdate()
+		{
+			for(; sounds < AudioPlayer.blasts.Count; sounds++) Debug.Log("sound " + AudioPlayer.blasts[sounds].Key.name + " at " + P(AudioPlayer.blasts[sounds].Value));
+			ControlSelector selector = GetComponent<ControlSelector>();
+			if(selector.type != controls) Debug.Log("HUD controls: " + (controls = selector.type));
+			if(Screen.showCursor != cursor) Debug.Log("cursor shown: " + (cursor = Screen.showCursor));
+		}
+	}
+
+	/// <summary>Logs a character's health and whether its ArrowRainInfo reports a rain.</summary>
+	public class CharacterWatch : MonoBehaviour
+	{
+		private float health = 100f;
+		private bool rain;
+
+		private void LateUpdate()
+		{
+			CharacterStatus status = GetComponent<CharacterStatus>();
+			ArrowRainInfo info = GetComponent<ArrowRainInfo>();
+			if(status.health != health) Debug.Log(name + " hurt: health " + (health = status.health));
+			if(info.ArrowRainInProgress != rain) Debug.Log(name + ((rain = info.ArrowRainInProgress) ? " notices a rain from " + P(info.LaunchPosition) : " sees the rain end"));
+		}
+	}
+
+	/// <summary>Logs an arrow's launch, the top of its arc, what it hit and where it stuck, its fading and removal.</summary>
+	public class ArrowWatch : MonoBehaviour
+	{
+		public static int count;
+		private int number;
+		private float top = float.NegativeInfinity;
+		private bool flying = true;
+		private bool fading;
+
+		private void Start()
+		{
+			number = ++count;
+			Debug.Log("arrow " + number + " launched at " + P(transform.position));
+		}
+
+		private void LateUpdate()
+		{
+			top = Mathf.Max(top, transform.position.y);
+			if(flying && GetComponent<Projectile>() == null)
+			{
+				flying = false;
+				Debug.Log("arrow " + number + " down at " + P(transform.position) + " after an arc up to y " + top.ToString("0.0")
+					+ (transform.parent != null ? ", stuck in " + transform.parent.name : ""));
+			}
+			Renderer mesh = transform.Find("Mesh").GetComponent<Renderer>();
+			if(!fading && !GetComponent<TrailRenderer>().enabled && mesh.GetComponent<FadeOutObject>() != null)
+			{
+				fading = true;
+				Debug.Log("arrow " + number + " fading: trail off, alpha " + mesh.material.color.a.ToString("0.00"));
+			}
+		}
+
+		private void OnDestroy()
+		{
+			Debug.Log("arrow " + number + " removed" + (fading ? ", alpha " + transform.Find("Mesh").GetComponent<Renderer>().material.color.a.ToString("0.00") : ""));
+		}
+	}
+}

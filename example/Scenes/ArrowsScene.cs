@@ -15,32 +15,46 @@ public static class ArrowsScene
 		cam.tag = "MainCamera";
 		cam.transform.rotation = Quaternion.LookRotation(new Vector3(0f, -8f, 14f));
 		cam.AddComponent<Camera>();
+		PlayerPrefab.Input();
 		Tagged("CombatantRegistration").AddComponent<CombatantRegistration>();
 		GameObject hud = Tagged("HUDManager");
-		hud.AddComponent<ControlSelector>();
+		ControlSelector selector = hud.AddComponent<ControlSelector>();
 		hud.AddComponent<MouseHider>();
-		hud.AddComponent<SceneWatch>();
+		hud.AddComponent<SoundLog>();
+		Status.Watch("HUD controls", () => selector.type);
+		Status.Watch("cursor shown", () => Screen.showCursor);
 
-		Solid("Ground", Ground, new Vector3(-4f, -0.5f, 0f), new Vector3(22f, 1f, 20f));
-		Solid("Riverbed", Water, new Vector3(10f, -0.75f, 0f), new Vector3(6f, 0.5f, 20f));
+		Solid("Ground", Ground, new Vector3(0f, -0.5f, 0f), new Vector3(40f, 1f, 20f));
 		Solid("Water", Water, new Vector3(10f, 0f, 0f), new Vector3(6f, 1f, 20f)).isTrigger = true;
 		Solid("Wooden target", Wood, new Vector3(2f, 1f, 0f), new Vector3(0.6f, 2f, 0.6f));
-		Character("Soldier", new Vector3(-2f, 0f, 0f), Entity.Type.ENEMY);
-		GameObject player = Character("Player", Vector3.zero, Entity.Type.FRIENDLY);
-		Host.MakePrefab(player);
-		global::Build.Add<PlayerSpawner>(Tagged("PlayerSpawner"), "playerPrefab", player);
+		GameObject soldier = global::Build.Object("Soldier", null, new Vector3(-2f, 0f, 0f));
+		CharacterEvents events = soldier.AddComponent<CharacterEvents>();
+		global::Build.Add<CharacterStatus>(soldier, "characterEvents", events);
+		global::Build.Add<Combatant>(soldier, "entity", new Entity { type = Entity.Type.ENEMY, faction = 1 });
+		global::Build.Add<CapsuleCollider>(soldier, "center", Vector3.up);
+		global::Build.Add<CombatDamageCollider>(soldier, "characterEvents", events);
+		soldier.layer = Body;
+		soldier.AddComponent<ArrowRainInfo>();
+		Watch("Soldier", () => soldier.transform);
+		GameObject player = PlayerPrefab.Build();
+		player.transform.Find("Model/HurtCollider").gameObject.layer = Body;
+		player.AddComponent<ArrowRainInfo>();
+		PlayerSpawner spawner = global::Build.Add<PlayerSpawner>(Tagged("PlayerSpawner"), "playerPrefab", player);
+		Watch("Player", () => spawner.playerInstance);
+		Status.scene = () => spawner.playerInstance != null ? "player at " + P(spawner.playerInstance.position) : "";
 
 		GameObject zones = global::Build.Object("Aim zones");
 		global::Build.Add<ArrowAimZone>(global::Build.Object("On player", zones.transform), "_radius", 0.3f).gameObject.AddComponent<ArrowAimZoneFollowPlayer>();
 		global::Build.Add<ArrowAimZone>(global::Build.Object("On soldier", zones.transform, new Vector3(-2f, 1f, 0f)), "_radius", 0.3f);
 		global::Build.Add<ArrowAimZone>(global::Build.Object("On target", zones.transform, new Vector3(2f, 1f, 0f)), "_radius", 0.2f);
 		global::Build.Add<ArrowAimZone>(global::Build.Object("On ground", zones.transform, new Vector3(-10f, 0f, 3f)));
-		global::Build.Add<ArrowAimZone>(global::Build.Object("On water", zones.transform, new Vector3(10f, -0.5f, 0f)), "_radius", 1.5f);
+		global::Build.Add<ArrowAimZone>(global::Build.Object("On water", zones.transform, new Vector3(10f, 0f, 0f)), "_radius", 1.5f);
 		GameObject launcherObject = global::Build.Object("Launcher", null, new Vector3(0f, 1f, -25f));
 		ArrowLauncher launcher = global::Build.Add<ArrowLauncher>(launcherObject, "arrowPrefab", Arrow(), "aimZonesRoot", zones,
 			"arrowDistributionCurve", new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f)), "minInterval", 0.1f, "maxInterval", 0.4f,
 			"leftmostSpawn", global::Build.Object("Left", launcherObject.transform, new Vector3(-12f, 1f, -25f)).transform,
 			"rightmostSpawn", global::Build.Object("Right", launcherObject.transform, new Vector3(12f, 1f, -25f)).transform);
+		global::Build.Add<TestArrowRainSpawn>(launcherObject, "launcher", launcher, "interval", 11f);
 		List<ArrowLauncher> launchers = new List<ArrowLauncher> { launcher };
 
 		GameObject flow = global::Build.Object("Flow");
@@ -53,9 +67,8 @@ public static class ArrowsScene
 		ExitScreen exit = global::Build.Object("Exit", flow.transform).AddComponent<ExitScreen>();
 		segment.panel.AddOutputSlot("Next", cutscene);
 		cutscene.panel.AddOutputSlot("Next", exit);
-		global::Build.Add<StateMachineRunner>(flow, "entry", segment);
-		global::Build.Add<TestArrowRainSpawn>(launcherObject, "launcher", launcher, "interval", 11f);
 		foreach(InterfaceScreen screen in new InterfaceScreen[] { segment, cutscene, exit }) screen.onActivated += s => Debug.Log(s.name + " starts");
+		global::Build.Add<StateMachineRunner>(flow, "entry", segment);
 	}
 
 	private static GameObject Tagged(string tag)
@@ -72,20 +85,12 @@ public static class ArrowsScene
 		return global::Build.Add<BoxCollider>(go, "size", size);
 	}
 
-	/// <summary>A plain character: status, events, a hurt capsule, and its ArrowRainInfo.</summary>
-	public static GameObject Character(string name, Vector3 position, Entity.Type type)
+	/// <summary>Logs a character's health and whether its ArrowRainInfo reports a rain, once it is there.</summary>
+	public static void Watch(string name, System.Func<Transform> character)
 	{
-		GameObject go = global::Build.Object(name, null, position);
-		CharacterEvents events = go.AddComponent<CharacterEvents>();
-		global::Build.Add<CharacterStatus>(go, "characterEvents", events);
-		global::Build.Add<Combatant>(go, "entity", new Entity { type = type, faction = (int)type });
-		go.AddComponent<ArrowRainInfo>();
-		go.AddComponent<CharacterWatch>();
-		GameObject body = global::Build.Object("Body", go.transform, position);
-		body.layer = Body;
-		global::Build.Add<CapsuleCollider>(body, "center", Vector3.up);
-		global::Build.Add<CombatDamageCollider>(body, "characterEvents", events);
-		return go;
+		Status.Watch(name + " health", () => character() != null ? (object)character().GetComponent<CharacterStatus>().health : "-");
+		Status.Watch(name + " notices a rain", () => character() == null ? "-"
+			: character().GetComponent<ArrowRainInfo>().ArrowRainInProgress ? "yes, from " + P(character().GetComponent<ArrowRainInfo>().LaunchPosition) : "no");
 	}
 
 	/// <summary>The arrow prefab: flight, linecast hits, impact, fly-by sound and splash.</summary>
@@ -97,12 +102,11 @@ public static class ArrowsScene
 		arrow.AddComponent<TrailRenderer>();
 		arrow.AddComponent<Projectile>();
 		arrow.AddComponent<ProjectileVerticalMovement>();
-		ProjectileLineHitTest hitTest = global::Build.Add<ProjectileLineHitTest>(arrow, "linecastMask", (LayerMask)(1 << Ground | 1 << Wood | 1 << Body | 1 << Water));
+		ProjectileLineHitTest hitTest = global::Build.Add<ProjectileLineHitTest>(arrow, "linecastMask", (LayerMask)(1 << Ground | 1 << Wood | 1 << Body));
 		Weapon weapon = global::Build.Add<Weapon>(arrow, "damage", new DamageInfo(DamageType.melee, 25f));
 		global::Build.Add<ProjectileImpact>(arrow, "lineHitTest", hitTest, "weapon", weapon, "renderers", new Renderer[] { renderer },
-			"cleanupTime", 1f, "parentOnHit", true, "instantDestroyOnLayers", (LayerMask)(1 << Water),
-			"fleshSounds", new List<AudioAsset> { Sound("flesh") }, "woodSounds", new List<AudioAsset> { Sound("wood") });
-		global::Build.Add<ArrowSound>(arrow, "flySounds", new List<AudioAsset> { Sound("fly-by") });
+			"cleanupTime", 1f, "parentOnHit", true, "fleshSounds", new List<AudioAsset> { Sound("flesh") }, "woodSounds", new List<AudioAsset> { Sound("wood") });
+		global::Build.Add<ArrowSound>(arrow, "flySounds", new List<AudioAsset> { Sound("fly-by") }, "playDistance", 8f);
 		GameObject splash = global::Build.Object("Splash");
 		Host.MakePrefab(splash);
 		global::Build.Add<SplashOnImpact>(arrow, "impactSplash", splash, "waterLayer", (LayerMask)(1 << Water), "splashSFX", Sound("splash"));
@@ -124,12 +128,10 @@ public static class ArrowsScene
 		return "(" + v.x.ToString("0.0") + ", " + v.y.ToString("0.0") + ", " + v.z.ToString("0.0") + ")";
 	}
 
-	/// <summary>Logs the volleys' starts, the sounds played, the HUD's control type and the cursor.</summary>
-	public class SceneWatch : MonoBehaviour
+	/// <summary>Logs the volleys' starts and the sounds played.</summary>
+	public class SoundLog : MonoBehaviour
 	{
 		private int sounds;
-		private ControlSelector.ControlType controls;
-		private bool cursor = true;
 
 		private void OnEnable()
 		{
@@ -150,24 +152,6 @@ public static class ArrowsScene
 		private void LateUpdate()
 		{
 			for(; sounds < AudioPlayer.blasts.Count; sounds++) Debug.Log("sound " + AudioPlayer.blasts[sounds].Key.name + " at " + P(AudioPlayer.blasts[sounds].Value));
-			ControlSelector selector = GetComponent<ControlSelector>();
-			if(selector.type != controls) Debug.Log("HUD controls: " + (controls = selector.type));
-			if(Screen.showCursor != cursor) Debug.Log("cursor shown: " + (cursor = Screen.showCursor));
-		}
-	}
-
-	/// <summary>Logs a character's health and whether its ArrowRainInfo reports a rain.</summary>
-	public class CharacterWatch : MonoBehaviour
-	{
-		private float health = 100f;
-		private bool rain;
-
-		private void LateUpdate()
-		{
-			CharacterStatus status = GetComponent<CharacterStatus>();
-			ArrowRainInfo info = GetComponent<ArrowRainInfo>();
-			if(status.health != health) Debug.Log(name + " hurt: health " + (health = status.health));
-			if(info.ArrowRainInProgress != rain) Debug.Log(name + ((rain = info.ArrowRainInProgress) ? " notices a rain from " + P(info.LaunchPosition) : " sees the rain end"));
 		}
 	}
 

@@ -12,23 +12,23 @@ namespace UnityEngine
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{
-			return Cast(origin, direction.normalized, maxDistance, layerMask, null, out hitInfo);
+			return Cast(origin, direction.normalized, maxDistance, layerMask, null, true, out hitInfo);
 		}
 
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask)
 		{
 			Vector3 line = end - start;
-			return Cast(start, line.normalized, line.magnitude, layerMask, null, out hitInfo);
+			return Cast(start, line.normalized, line.magnitude, layerMask, null, true, out hitInfo);
 		}
 
-		/// <summary>Nearest hit on the solid colliders of the masked layers, skipping those under ignore.</summary>
-		internal static bool Cast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask, Transform ignore, out RaycastHit hitInfo)
+		/// <summary>Nearest hit on the colliders of the masked layers (triggers too, as Unity's queries by default), skipping those under ignore.</summary>
+		internal static bool Cast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask, Transform ignore, bool hitTriggers, out RaycastHit hitInfo)
 		{
 			hitInfo = new RaycastHit();
 			bool found = false;
 			foreach(Collider c in LiveColliders())
 			{
-				if(c.isTrigger || (layerMask & (1 << c.gameObject.layer)) == 0 || (ignore != null && c.transform.IsChildOf(ignore))) continue;
+				if((c.isTrigger && !hitTriggers) || (layerMask & (1 << c.gameObject.layer)) == 0 || (ignore != null && c.transform.IsChildOf(ignore))) continue;
 				float distance;
 				Vector3 normal;
 				if(c.Cast(origin, direction, out distance, out normal) && distance <= maxDistance)
@@ -338,7 +338,7 @@ namespace UnityEngine
 			Vector3 to = from + motion;
 			float feet = Scale().y * (center.y - height * 0.5f);
 			RaycastHit hit;
-			float ground = Physics.Cast(new Vector3(to.x, Math.Max(from.y, to.y) + feet + stepOffset, to.z), -Vector3.up, float.PositiveInfinity, -1, transform, out hit) ? hit.point.y : 0f;
+			float ground = Physics.Cast(new Vector3(to.x, Math.Max(from.y, to.y) + feet + stepOffset, to.z), -Vector3.up, float.PositiveInfinity, -1, transform, false, out hit) ? hit.point.y : 0f;
 			grounded = false;
 			if(to.y + feet <= ground)
 			{

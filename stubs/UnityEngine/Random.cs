@@ -1,4 +1,4 @@
-// Stand-in for Unity's Random: seedable random numbers; the seed starts at 0 so runs repeat.
+// Stand-in for Unity's Random: seedable random numbers; the seed starts at 0, and again at each Host.Reset, so runs repeat.
 using System;
 
 namespace UnityEngine

@@ -1,34 +1,36 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Fades a renderer out over a time: its material's alpha goes to zero, then the renderer hides.
+/// Fades a renderer out over a time: its own copy of the material loses its alpha, then the renderer is off.
 /// </summary>
 public class FadeOutObject : MonoBehaviour
 {
-	private Renderer target;
-	private Timer timer;
-
 	public static void DoFade(Renderer renderer, float time)
 	{
-		throw new System.NotImplementedException();
+		PerSceneCoroutines.Run(Fade(renderer, time));
 	}
 
 	public static void DoFadeAlpha(Renderer renderer, float time)
 	{
-		FadeOutObject fade = renderer.gameObject.AddComponent<FadeOutObject>();
-		fade.target = renderer;
-		fade.timer = new Timer(time);
+		PerSceneCoroutines.Run(Fade(renderer, time));
 	}
 
-	private void Update()
+	private static IEnumerator Fade(Renderer renderer, float time)
 	{
-		Color color = target.material.color;
-		color.a = 1f - timer.progress;
-		target.material.color = color;
-		if(timer.expired)
+		Material material = new Material(renderer.sharedMaterial);
+		renderer.sharedMaterial = material;
+		Color color = material.color;
+		Timer timer = new Timer(time);
+		while (timer && renderer != null)
 		{
-			target.enabled = false;
-			Destroy(this);
+			color.a = 1f - timer.progress;
+			material.color = color;
+			yield return null;
+		}
+		if (renderer != null)
+		{
+			renderer.enabled = false;
 		}
 	}
 }

@@ -98,7 +98,7 @@ public static class ArrowsScene
 	{
 		GameObject arrow = global::Build.Object("Arrow");
 		GameObject mesh = global::Build.Object("Mesh", arrow.transform);
-		Renderer renderer = mesh.AddComponent<Renderer>();
+		Renderer renderer = global::Build.Add<Renderer>(mesh, "_sharedMaterial", new Material((Shader)null));
 		arrow.AddComponent<TrailRenderer>();
 		arrow.AddComponent<Projectile>();
 		arrow.AddComponent<ProjectileVerticalMovement>();
@@ -180,16 +180,16 @@ public static class ArrowsScene
 					+ (transform.parent != null ? ", stuck in " + transform.parent.name : ""));
 			}
 			Renderer mesh = transform.Find("Mesh").GetComponent<Renderer>();
-			if(!fading && !GetComponent<TrailRenderer>().enabled && mesh.GetComponent<FadeOutObject>() != null)
+			if(!fading && !GetComponent<TrailRenderer>().enabled)
 			{
 				fading = true;
-				Debug.Log("arrow " + number + " fading: trail off, alpha " + mesh.material.color.a.ToString("0.00"));
+				Debug.Log("arrow " + number + " fading: trail off, alpha " + mesh.sharedMaterial.color.a.ToString("0.00"));
 			}
 		}
 
 		private void OnDestroy()
 		{
-			Debug.Log("arrow " + number + " removed" + (fading ? ", alpha " + transform.Find("Mesh").GetComponent<Renderer>().material.color.a.ToString("0.00") : ""));
+			Debug.Log("arrow " + number + " removed" + (fading ? ", alpha " + transform.Find("Mesh").GetComponent<Renderer>().sharedMaterial.color.a.ToString("0.00") : ""));
 		}
 	}
 }

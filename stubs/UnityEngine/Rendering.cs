@@ -10,7 +10,6 @@ namespace UnityEngine
 		[SerializeField] private bool _enabled = true;
 		[SerializeField] private Material _sharedMaterial;
 		private bool visible;
-		private bool ownMaterial;
 
 		public bool enabled
 		{
@@ -22,20 +21,6 @@ namespace UnityEngine
 		{
 			get { return _sharedMaterial; }
 			set { _sharedMaterial = value; }
-		}
-
-		// The renderer's own copy of its shared material, made on first use.
-		public Material material
-		{
-			get
-			{
-				if(!ownMaterial)
-				{
-					_sharedMaterial = _sharedMaterial != null ? new Material(_sharedMaterial) : new Material((Shader)null);
-					ownMaterial = true;
-				}
-				return _sharedMaterial;
-			}
 		}
 
 		// Each camera that sees the object's position renders it: OnWillRenderObject with Camera.current set;

@@ -15,6 +15,11 @@ public class AI_A_GetHit : AnimatedAction {
 	
 	protected string currentAnimation = string.Empty;
 
+	// Reacts to every hit the character receives.
+	void Start () {
+		character.GetComponentInChildren<CharacterEvents>().damageEvent += DoAction;
+	}
+
 	/// <summary>
 	/// Started by name, so it can be stopped by name. The base DoGetHit only waits one frame.
 	/// </summary>

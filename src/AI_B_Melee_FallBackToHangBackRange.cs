@@ -37,8 +37,7 @@ public class AI_B_Melee_FallBackToHangBackRange : AI_Behaviour, IState
 
 
 	/// <summary>
-	/// Applies when the target is closer than minSweetRange. mainTarget is read without a null
-	/// check, so a target must already exist.
+	/// Applies when the target is closer than minSweetRange.
 	/// </summary>
 	public bool IsValid()
 	{
@@ -48,6 +47,9 @@ public class AI_B_Melee_FallBackToHangBackRange : AI_Behaviour, IState
 		{
 			return false;
 		}
+
+		if (targetInfo.mainTarget == null)
+			return false;
 
 		// Are we too close to our target?
 		if (!TooCloseToTarget(targetInfo.mainTarget.position))

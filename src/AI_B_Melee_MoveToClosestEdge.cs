@@ -64,6 +64,8 @@ public class AI_B_Melee_MoveToClosestEdge : AI_Behaviour, IState
 	/// </summary>
 	public bool IsValid()
 	{		
+		if (targetInfo.mainTarget == null) { return false; }
+
 		/////////////////////////////////
 		// Verify we can reach our target
 		bool canReach = pathing.IsReachable(targetInfo.mainTarget.navigationEntity.currentPolygon);

@@ -71,6 +71,11 @@ public class AI_B_Melee_MoveToRangedPosition : AI_Behaviour, IState
 	/// </summary>
 	public bool IsValid()
 	{
+		if (targetInfo.mainTarget == null)
+		{
+			return false;
+		}
+
 		///////////////////////////////////
 		// Do not run this behavior if our combatControl indicates that we are allowed to attack.
 		if (combatControl.AttackAllowedFor(navigationEntity))

@@ -62,6 +62,10 @@ public class AI_B_Melee_WaitAtRangedPosition : AI_Behaviour, IState
 	{
 		///////////////////////////////////
 		// Need some info to run this behaviour
+		if(targetInfo.mainTarget == null)
+		{
+			return false;
+		}
 		if(travelInfo.travelTarget == null)
 		{
 			return false;

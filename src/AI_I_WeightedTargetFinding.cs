@@ -34,6 +34,21 @@ public class AI_I_WeightedTargetFinding : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// Offers the opposing force with each one's distance every frame; the cooldown keeps a choice
+	/// for targetCooldownTime.
+	/// </summary>
+	void Update () {
+		List<TargetCombatantDistance> targets = new List<TargetCombatantDistance>();
+		foreach (Combatant opponent in combatantRegistration.GetOpposingForce(combatant.entity.faction)) {
+			TargetCombatantDistance tcd = new TargetCombatantDistance();
+			tcd.combatant = opponent;
+			tcd.distance = Vector3.Distance(opponent.position, navigationEntity.position);
+			targets.Add(tcd);
+		}
+		DetermineTarget(targets);
+	}
+
+	/// <summary>
 	/// Makes the most interesting living, reachable target the only target. It runs at most once
 	/// per targetCooldownTime. An empty list releases all targets without starting the cooldown.
 	/// </summary>

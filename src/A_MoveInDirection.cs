@@ -1,12 +1,18 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves the character along a direction at its move speed.
+/// Moves the character along a direction at its move speed, through its NavigationEntity.
 /// </summary>
 public class A_MoveInDirection : AnimatedAction
 {
 	[SerializeField]
 	private float moveSpeed;
+
+	private NavigationEntity _navigationEntity;
+	private NavigationEntity navigationEntity
+	{
+		get { return _navigationEntity = _navigationEntity ?? character.GetComponentInChildren<NavigationEntity>(); }
+	}
 
 	public void SetMoveSpeed(float speed)
 	{
@@ -15,6 +21,6 @@ public class A_MoveInDirection : AnimatedAction
 
 	public void Move(Vector3 direction)
 	{
-		throw new System.NotImplementedException();
+		navigationEntity.Move(direction.normalized * moveSpeed * Time.deltaTime);
 	}
 }

@@ -46,23 +46,68 @@ public class NavigationEntity : MonoBehaviour, INavigationEntity
 		get { return gameObject; }
 	}
 
+	/// <summary>
+	/// Set by FlockCreator.AddToFlock; the flock pushes its active members apart.
+	/// </summary>
+	public FlockCreator flock;
+
+	private Vector3 moved;
+	private int movedFrame = -1;
+
+	/// <summary>
+	/// This frame's moves, plus the flock's push while flocking displacement is allowed, kept on the
+	/// mesh when forceOnMesh is set.
+	/// </summary>
 	public Vector3 displacement
 	{
-		get { throw new System.NotImplementedException(); }
+		get
+		{
+			Vector3 delta = movedFrame == Time.frameCount ? moved : Vector3.zero;
+			if (flock != null && isActive && allowFlockingDisplacement)
+			{
+				delta += flock.GetSeparation(this) * Time.deltaTime;
+			}
+			return forceOnMesh ? CalculateClampedVector(delta) : delta;
+		}
 	}
 
 	public void Move(Vector3 delta)
 	{
-		throw new System.NotImplementedException();
+		if (movedFrame != Time.frameCount)
+		{
+			moved = Vector3.zero;
+			movedFrame = Time.frameCount;
+		}
+		moved += delta;
 	}
 
+	/// <summary>
+	/// A move that would leave the mesh ends on the nearest point of the current polygon's edges
+	/// instead, so the entity slides along the border.
+	/// </summary>
 	public Vector3 CalculateClampedVector(Vector3 delta)
 	{
-		throw new System.NotImplementedException();
+		Vector3 target = position + delta;
+		if (currentPolygon == null || NavigationMesh.FindPolygonForPoint(target) != null)
+		{
+			return delta;
+		}
+		Vector3 onEdge = currentPolygon.GetClosestPointOnEdges(target);
+		return new Vector3(onEdge.x - position.x, delta.y, onEdge.z - position.z);
 	}
 
+	/// <summary>
+	/// Keeps currentPolygon on the polygon under the entity; off the mesh it stays the last one.
+	/// </summary>
 	protected virtual void Update()
 	{
-		throw new System.NotImplementedException();
+		if (currentPolygon == null || !currentPolygon.Contains(position))
+		{
+			NavigationPolygon polygon = NavigationMesh.FindPolygonForPoint(position);
+			if (polygon != null)
+			{
+				currentPolygon = polygon;
+			}
+		}
 	}
 }

@@ -211,7 +211,9 @@ namespace UnityEngine
 				foreach(object item in (IList)value) copy.Add(CloneValue(item, map));
 				return copy;
 			}
-			object clone = Activator.CreateInstance(t, true);
+			// Like Unity's serializer, a class without a parameterless constructor is made without calling one.
+			object clone = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+				? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
 			CopyFields(value, clone, map);
 			return clone;
 		}

@@ -63,6 +63,13 @@ namespace UnityEngine
 			return new Quaternion(N.Quaternion.Normalize(N.Quaternion.CreateFromRotationMatrix(m)));
 		}
 
+		// At most maxDegreesDelta of the way from one rotation to the other.
+		public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
+		{
+			float angle = 2f * (float)Math.Acos(Math.Min(Math.Abs(N.Quaternion.Dot(from.numerics, to.numerics)), 1f)) / Mathf.Deg2Rad;
+			return angle <= maxDegreesDelta ? to : new Quaternion(N.Quaternion.Slerp(from.numerics, to.numerics, maxDegreesDelta / angle));
+		}
+
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
 			return new Quaternion(a.numerics * b.numerics);

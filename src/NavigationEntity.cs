@@ -51,48 +51,48 @@ public class NavigationEntity : MonoBehaviour, INavigationEntity
 	/// </summary>
 	public FlockCreator flock;
 
-	private Vector3 moved;
-	private int movedFrame = -1;
+	private Vector3 frameDisplacement = Vector3.zero;
+	private int displacementFrame = -1;
 
 	/// <summary>
-	/// This frame's moves, plus the flock's push while flocking displacement is allowed, kept on the
-	/// mesh when forceOnMesh is set.
+	/// This frame's moves added up, plus the flock's push while flocking displacement is allowed,
+	/// kept on the mesh.
 	/// </summary>
 	public Vector3 displacement
 	{
 		get
 		{
-			Vector3 delta = movedFrame == Time.frameCount ? moved : Vector3.zero;
+			Vector3 delta = displacementFrame == Time.frameCount ? frameDisplacement : Vector3.zero;
 			if (flock != null && isActive && allowFlockingDisplacement)
 			{
 				delta += flock.GetSeparation(this) * Time.deltaTime;
 			}
-			return forceOnMesh ? CalculateClampedVector(delta) : delta;
+			return CalculateClampedVector(delta);
 		}
 	}
 
 	public void Move(Vector3 delta)
 	{
-		if (movedFrame != Time.frameCount)
+		if (displacementFrame != Time.frameCount)
 		{
-			moved = Vector3.zero;
-			movedFrame = Time.frameCount;
+			frameDisplacement = Vector3.zero;
+			displacementFrame = Time.frameCount;
 		}
-		moved += delta;
+		frameDisplacement += delta;
 	}
 
 	/// <summary>
-	/// A move that would leave the mesh ends on the nearest point of the current polygon's edges
-	/// instead, so the entity slides along the border.
+	/// The part of delta that keeps the entity on the mesh; off a mesh, or not forced on it, all of it.
+	/// A move that would leave the mesh ends just inside the current polygon's nearest edge instead,
+	/// so the entity slides along the border.
 	/// </summary>
 	public Vector3 CalculateClampedVector(Vector3 delta)
 	{
-		Vector3 target = position + delta;
-		if (currentPolygon == null || NavigationMesh.FindPolygonForPoint(target) != null)
+		if (!forceOnMesh || currentPolygon == null || NavigationMesh.FindPolygonForPoint(position + delta) != null)
 		{
 			return delta;
 		}
-		Vector3 onEdge = currentPolygon.GetClosestPointOnEdges(target);
+		Vector3 onEdge = currentPolygon.GetClosestPointOnEdges(position + delta);
 		return new Vector3(onEdge.x - position.x, delta.y, onEdge.z - position.z);
 	}
 

@@ -1,5 +1,6 @@
 // Scene "ai": the level's navmesh (one closed ledge), the player, and three enemies spawned from the enemy prefab
-// into a flock (job 9). The log tells each enemy's behaviour, target, movement animation and polygon as they change.
+// into a flock, with two waiting positions (job 9). The log tells each enemy's behaviour, target, animation and
+// polygon as they change, the attacks and the player's hits; the status line the player's place and health.
 using UnityEngine;
 using B = Build;
 
@@ -8,39 +9,22 @@ public static class AIScene
 	public static void Build()
 	{
 		NavMeshPrefab.Build();
-		B.Object("Combatants").AddComponent<CombatantRegistration>().gameObject.tag = "CombatantRegistration";
-		B.Object("Combat control").AddComponent<AICombatControl>().gameObject.tag = "AICombatControl";
-		FlockCreator flock = B.Object("Flock").AddComponent<FlockCreator>();
-		flock.gameObject.tag = "FlockManager";
-		PlayerSpawner spawner = B.Add<PlayerSpawner>(B.Object("Player spawner"), "playerPrefab", DummyPlayer());
-		spawner.gameObject.tag = "PlayerSpawner";
-		spawner.GetPlayer(B.Object("Player start", null, new Vector3(-5f, 0f, 5f)).transform);
-
+		Transform player = PlayerPrefab.Spawn(new Vector3(-5f, 0f, 5f));
+		player.gameObject.AddComponent<EnemyAttackPermissions>();
+		B.Add<AICombatControl>(B.Object("AICombatControl"), "positionCount", 2).tag = "AICombatControl";
+		FlockCreator flock = B.Object("FlockManager").AddComponent<FlockCreator>();
+		flock.tag = "FlockManager";
 		GameObject enemy = EnemyPrefab.Build();
 		enemy.AddComponent<AIWatch>();
-		GameObject group = B.Object("Spawn group");
-		B.Object("Spawn point 1", group.transform, new Vector3(8f, 0f, -8f));
-		B.Object("Spawn point 2", group.transform, new Vector3(5f, 0f, -8f));
-		B.Object("Spawn point 3", group.transform, new Vector3(8f, 0f, -5f));
+		GameObject group = B.Object("SpawnGroup");
+		B.Object("SpawnPoint 1", group.transform, new Vector3(8f, 0f, -8f));
+		B.Object("SpawnPoint 2", group.transform, new Vector3(5f, 0f, -8f));
+		B.Object("SpawnPoint 3", group.transform, new Vector3(8f, 0f, -5f));
 		B.Add<TestSpawnGroup>(group, "spawnGroup", group.AddComponent<SpawnGroup>(), "prefabToSpawn", enemy, "flock", flock, "numberToSpawn", 3);
 		AIWatch.count = 0;
+		CharacterStatus status = player.GetComponent<CharacterStatus>();
+		Status.scene = () => "player at (" + player.position.x.ToString("0.0") + ", " + player.position.z.ToString("0.0") + ") health " + status.health;
 		B.Object("Log").AddComponent<AILog>();
-	}
-
-	private static GameObject DummyPlayer()
-	{
-		GameObject player = B.Object("Player");
-		player.AddComponent<CharacterRoot>();
-		CharacterEvents events = player.AddComponent<CharacterEvents>();
-		NavigationEntity navigation = player.AddComponent<NavigationEntity>();
-		B.Add<Combatant>(player, "navigationEntity", navigation);
-		B.Add<CharacterStatus>(player, "characterEvents", events);
-		player.AddComponent<EnemyAttackPermissions>();
-		GameObject hurt = B.Object("Hurt", player.transform);
-		B.Add<CapsuleCollider>(hurt, "center", new Vector3(0f, 1f, 0f), "radius", 0.4f, "height", 1.8f, "isTrigger", true);
-		B.Add<CombatDamageCollider>(hurt, "characterEvents", events);
-		Host.MakePrefab(player);
-		return player;
 	}
 }
 
@@ -85,15 +69,15 @@ public class AIWatch : MonoBehaviour
 	}
 }
 
-/// <summary>The log's view of the fight: attack starts and the player's hits.</summary>
+/// <summary>The log's view of the fight: who attacks whom, and the player's hits after they are dealt.</summary>
 public class AILog : MonoBehaviour
 {
 	private void Start()
 	{
 		GameEvents.Subscribe<AttackStartEvent>(OnAttackStart);
-		Transform player = GameObject.FindWithTag("PlayerSpawner").GetComponent<PlayerSpawner>().playerInstance;
-		player.GetComponent<CharacterEvents>().damageEvent += d => Debug.Log(d.victim.name + " hit by " + d.damager.name + ": " + d.damageResult
-			+ ", health " + d.victim.GetComponent<CharacterStatus>().health);
+		GameObject player = GameObject.FindWithTag("Player");
+		player.GetComponent<CharacterEvents>().damageEvent += d => Debug.Log("player hit by " + d.damager.name + ": " + d.damageResult
+			+ ", health " + player.GetComponent<CharacterStatus>().health);
 	}
 
 	private void OnDestroy()

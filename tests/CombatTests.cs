@@ -43,6 +43,17 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void AnEnemyWithARagdollIsReplacedByItAtDeathAndItGlows()
+	{
+		List<string> log = PlayerTests.Run("combat", "5 hold S", "12 release S", "30 hold Space", "31 release Space", "55 hold Space", "56 release Space",
+			"80 hold Space", "81 release Space", "105 hold Space", "106 release Space");
+		Assert.Contains("111: Ragdoll(Clone) at (0.0, 0.0, -2.5)", log);
+		Assert.Contains("113: enemy behind: replaced", log);
+		Assert.Contains("113: ragdoll colour: RGBA(1.000, 0.000, 0.000, 1.000)", log);
+		Assert.Contains("116: ragdoll colour: RGBA(1.000, 1.000, 1.000, 1.000)", log);
+	}
+
+	[Fact]
 	public void AnAttackAfterTheChainWindowStartsTheChainAgain()
 	{
 		List<string> log = PlayerTests.Run("combat", "10 hold Space", "11 release Space", "60 hold Space", "61 release Space");

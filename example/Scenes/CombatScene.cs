@@ -1,5 +1,5 @@
-// Scene "combat": the player and, in front of it, an enemy body (the player's body without controls, cleaned up after
-// death; jobs 5 and 6). The log tells the player's upper-layer clips, the weapons turning lethal, the damage and death
+// Scene "combat": the player, an enemy body in front of it (the player's body without controls, faded and cleaned up after
+// death) and one behind it that a ragdoll replaces (jobs 5 and 6). The log tells the player's upper-layer clips, the weapons turning lethal, the damage and death
 // events, effects, sounds, and the enemy's health, hurt collider, fade and cleanup.
 using System.Linq;
 using UnityEngine;
@@ -10,6 +10,7 @@ public static class CombatScene
 	{
 		Transform player = PlayerPrefab.Spawn(Vector3.zero);
 		GameObject enemy = (GameObject)Object.Instantiate(Enemy(), new Vector3(0f, 0f, 1.5f), Quaternion.Euler(0f, 180f, 0f));
+		GameObject behind = (GameObject)Object.Instantiate(Enemy(Ragdoll()), new Vector3(0f, 0f, -2.5f), Quaternion.identity);
 		global::Build.Object("Log").AddComponent<CombatLog>();
 		Animation animation = player.GetComponentInChildren<Animation>();
 		Status.Watch("player plays", () => string.Join(", ", animation.Cast<AnimationState>().Where(s => s.layer > 0 && s.enabled).Select(s => s.name)));
@@ -17,16 +18,31 @@ public static class CombatScene
 		Status.Watch("enemy", () => enemy == null ? "cleaned up" : enemy.GetComponent<CharacterStatus>().gameStatus + ", hurt collider "
 			+ (enemy.transform.Find("Model/HurtCollider").GetComponent<Collider>().enabled ? "on" : "off"));
 		Status.Watch("enemy alpha", () => enemy == null ? "-" : enemy.GetComponentInChildren<Renderer>().sharedMaterial.color.a.ToString("0.0"));
+		Status.Watch("enemy behind", () => behind == null ? "replaced" : behind.GetComponent<CharacterStatus>().gameStatus.ToString());
+		Status.Watch("ragdoll colour", () => Object.FindObjectOfType<InertRagdoll>() == null ? "-" : Object.FindObjectOfType<InertRagdoll>().GetComponentInChildren<Renderer>().sharedMaterial.color.ToString());
 		PlayerScene.WatchSounds();
 	}
 
-	/// <summary>An enemy body without AI: a faction of its own, cleaned up a second after death with a one-second fade.</summary>
-	public static GameObject Enemy()
+	/// <summary>An enemy body without AI, of a faction of its own: at death replaced by the ragdoll, or without one cleaned up a second later with a one-second fade.</summary>
+	public static GameObject Enemy(GameObject ragdoll = null)
 	{
 		GameObject enemy = PlayerPrefab.Body("Enemy", 1, Entity.Type.ENEMY);
-		global::Build.Add<CleanUpAfterDeath>(enemy, "characterEvents", enemy.GetComponent<CharacterEvents>(), "cleanupTime", 1f, "fadeTime", 1f);
+		global::Build.Add<CleanUpAfterDeath>(enemy, "characterEvents", enemy.GetComponent<CharacterEvents>(), "cleanupTime", 1f, "fadeTime", 1f, "ragdoll", ragdoll);
 		Host.MakePrefab(enemy);
 		return enemy;
+	}
+
+	/// <summary>A ragdoll prefab: a model with the body's mesh and a pelvis as its base body, glowing when the player's hit killed it.</summary>
+	private static GameObject Ragdoll()
+	{
+		GameObject ragdoll = global::Build.Object("Ragdoll");
+		ragdoll.AddComponent<EffectLog>();
+		global::Build.Add<BasicHitFlash>(ragdoll, "glowColor", Color.red);
+		GameObject model = global::Build.Object("Model", ragdoll.transform);
+		global::Build.Add<Renderer>(global::Build.Object("Mesh", model.transform), "_sharedMaterial", new Material((Shader)null));
+		global::Build.Add<InertRagdoll>(model, "baseBody", global::Build.Object("Pelvis", model.transform, Vector3.up).AddComponent<Rigidbody>());
+		Host.MakePrefab(ragdoll);
+		return ragdoll;
 	}
 }
 

@@ -1,0 +1,120 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class AITests
+{
+	[Fact]
+	public void EnemiesPathAroundTheLedgeTakeTurnsHangBackAndHeadForItsEdge()
+	{
+		List<string> log = new List<string>();
+		Host.logWriter = log.Add;
+		UnityEngine.Random.seed = 0;
+		new Player("ai", new[] { "460 hold D", "460 hold S", "490 release S", "490 release D", "560 hold D", "560 hold W", "585 release W", "620 release D" }).Run();
+		Host.logWriter = System.Console.WriteLine;
+
+		Assert.Equal(3, log.Where(l => l.Contains(" is on North-west")).Select(l => l.Split(' ')[2]).Distinct().Count());
+		Assert.DoesNotContain(log, l => l.Contains(" is on Ledge"));
+		List<string> attackers = log.Where(l => l.EndsWith(" attacks Player(Clone)")).Select(l => l.Split(' ')[1] + l.Split(' ')[2]).ToList();
+		Assert.True(attackers.Count >= 6);
+		Assert.Equal(2, attackers.Distinct().Count());
+		for(int i = 1; i < attackers.Count; i++) Assert.NotEqual(attackers[i - 1], attackers[i]);
+		Assert.Contains(log, l => l.Contains("player hit by enemy") && l.Contains(": Success, health 90"));
+		Assert.Contains(log, l => l.Contains(" does WaitAtHangBackRange"));
+		Assert.Contains(log, l => l.Contains(" does FallBackToHangBackRange"));
+		int ledge = log.FindIndex(l => l.Contains("does MoveToClosestEdge"));
+		Assert.True(ledge > 0 && log.Skip(ledge).Count(l => l.Contains("targets nobody")) == 3);
+	}
+
+	private static GameObject Entity(string name, float x, float z, int faction = 0)
+	{
+		GameObject go = Build.Object(name, null, new Vector3(x, 0f, z));
+		NavigationEntity navigation = go.AddComponent<NavigationEntity>();
+		Entity entity = new Entity();
+		entity.faction = faction;
+		Build.Add<Combatant>(go, "entity", entity, "navigationEntity", navigation);
+		Build.Add<CharacterStatus>(go, "characterEvents", go.AddComponent<CharacterEvents>());
+		return go;
+	}
+
+	[Fact]
+	public void PathingLineTurnsAwayFromTheClosedLedgeAndKeepsOffIt()
+	{
+		Host.Reset();
+		GameObject traveller = null, target = null;
+		Host.Load(() =>
+		{
+			NavMeshPrefab.Build();
+			traveller = Build.Object("Traveller", null, new Vector3(5f, 0f, -2f));
+			traveller.AddComponent<NavigationEntity>();
+			target = Build.Object("Target", null, new Vector3(-2f, 0f, 5f));
+			target.AddComponent<NavigationEntity>();
+		});
+		Host.Step();
+		AI_I_Pathing pathing = Build.Add<AI_I_Pathing>(traveller, "navigationEntity", traveller.GetComponent<NavigationEntity>());
+		NavigationEntity from = traveller.GetComponent<NavigationEntity>(), to = target.GetComponent<NavigationEntity>();
+		List<IAStarNode> path = AStar.GetPath(from.currentPolygon, to.currentPolygon, from);
+		Assert.Equal(new[] { "South-east", "South-west", "North-west" }, path.Select(n => ((NavigationPolygon)n).name));
+		// The straight line to the target crosses the ledge, so the line heads for the next polygon's centre instead.
+		Assert.Equal(new Vector3(-5f, 0f, -5f), pathing.GetLine(path, from, to).destination);
+		Assert.False(pathing.IsReachable(new Vector3(5f, 0f, 5f)));
+		Assert.True(pathing.IsReachable(new Vector3(-5f, 0f, 5f)));
+		// A move off the mesh ends just inside its border.
+		Assert.InRange(from.CalculateClampedVector(new Vector3(6f, 0f, 0f)).x, 4.8f, 4.99f);
+	}
+
+	[Theory]
+	[InlineData(false, 1f, 0f, "Near")]
+	[InlineData(true, 1f, 0f, "Far")]
+	[InlineData(false, 0.1f, 0f, "Far")]
+	[InlineData(false, 1f, 5f, "Far")]
+	public void TargetInterestFollowsDistanceReachAttractionAndDogpile(bool nearOnLedge, float nearAttraction, float othersThreat, string chosen)
+	{
+		Host.Reset();
+		GameObject near = null, enemy = null;
+		Host.Load(() =>
+		{
+			NavMeshPrefab.Build();
+			Build.Object("Registration").AddComponent<CombatantRegistration>().tag = "CombatantRegistration";
+			near = Entity("Near", nearOnLedge ? 2f : -2f, 2f);
+			Host.SetField(near.GetComponent<Combatant>(), "attractionLevel", nearAttraction);
+			Entity("Far", -8f, -8f);
+			enemy = Entity("Enemy", -2f, -2f, 1);
+			enemy.AddComponent<CharacterRoot>();
+			enemy.AddComponent<TargetInfo>();
+			Build.Add<AI_I_WeightedTargetFinding>(enemy, "combatant", enemy.GetComponent<Combatant>(), "navigationEntity", enemy.GetComponent<NavigationEntity>(),
+				"pathing", Build.Add<AI_I_Pathing>(enemy, "navigationEntity", enemy.GetComponent<NavigationEntity>()),
+				"modifiers", new List<TargetFindingModifier> { enemy.AddComponent<AttractionModifier>(), enemy.AddComponent<DogpileModifier>() });
+		});
+		GameObject other = Entity("Other", -9f, 9f, 1);
+		Host.SetField(other.GetComponent<Combatant>(), "threatLevel", othersThreat);
+		near.GetComponent<Combatant>().RegisterAsAttacker(other.GetComponent<Combatant>());
+		Host.Step();
+		Host.Step();
+		Assert.Equal(chosen, enemy.GetComponent<TargetInfo>().mainTarget.name);
+	}
+
+	[Theory]
+	[InlineData(0.5f, true, "AI_B_Melee_FallBackToHangBackRange")]
+	[InlineData(1.2f, true, "AI_B_Melee_AttackTarget")]
+	[InlineData(3f, true, "AI_B_Melee_MoveToAttackRange")]
+	[InlineData(3f, false, "AI_B_Melee_MoveToRangedPosition")]
+	public void RangesAndTheTurnPickTheBehaviour(float distance, bool hasTurn, string behaviour)
+	{
+		GameObject enemy = null;
+		Host.Reset();
+		Host.Load(() =>
+		{
+			NavMeshPrefab.Build();
+			PlayerPrefab.Spawn(new Vector3(-5f, 0f, 5f)).gameObject.AddComponent<EnemyAttackPermissions>();
+			Build.Object("AICombatControl").AddComponent<AICombatControl>().tag = "AICombatControl";
+			enemy = (GameObject)Object.Instantiate(EnemyPrefab.Build(), new Vector3(-5f, 0f, 5f - distance), Quaternion.identity);
+		});
+		Host.Step();
+		if(hasTurn) Object.FindObjectOfType<AICombatControl>().RegisterAtRange(enemy.GetComponent<NavigationEntity>());
+		Host.Step();
+		Host.Step();
+		Assert.Equal(behaviour, enemy.GetComponentInChildren<AI_StatePrioritizer>().currentState.GetType().Name);
+	}
+}

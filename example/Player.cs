@@ -105,6 +105,8 @@ public class Player
 		case "url":
 			Host.absoluteURL = rest;
 			break;
+		case "wait":
+			break;
 		default:
 			throw new ArgumentException("unknown input line: " + string.Join(" ", parts));
 		}

@@ -6,12 +6,6 @@ using UnityEngine;
 /// </summary>
 public class A_Slide : AnimatedAction
 {
-	private NavigationEntity _navigationEntity;
-	private NavigationEntity navigationEntity
-	{
-		get { return _navigationEntity = _navigationEntity ?? character.GetComponentInChildren<NavigationEntity>(); }
-	}
-
 	private Vector3 direction;
 	private float speed;
 	private float distanceLeft;

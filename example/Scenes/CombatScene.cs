@@ -1,0 +1,75 @@
+// Scene "combat": the player, an enemy body in front of it (the player's body without controls, faded and cleaned up after
+// death) and one behind it that a ragdoll replaces (jobs 5 and 6). The log tells the player's upper-layer clips, the weapons turning lethal, the damage and death
+// events, effects, sounds, and the enemy's health, hurt collider, fade and cleanup.
+using System.Linq;
+using UnityEngine;
+
+public static class CombatScene
+{
+	public static void Build()
+	{
+		Transform player = PlayerPrefab.Spawn(Vector3.zero);
+		GameObject enemy = (GameObject)Object.Instantiate(Enemy(), new Vector3(0f, 0f, 1.5f), Quaternion.Euler(0f, 180f, 0f));
+		GameObject behind = (GameObject)Object.Instantiate(Enemy(Ragdoll()), new Vector3(0f, 0f, -2.5f), Quaternion.identity);
+		global::Build.Object("Log").AddComponent<CombatLog>();
+		Animation animation = player.GetComponentInChildren<Animation>();
+		Status.Watch("player plays", () => string.Join(", ", animation.Cast<AnimationState>().Where(s => s.layer > 0 && s.enabled).Select(s => s.name)));
+		Status.Watch("lethal", () => string.Join(", ", player.GetComponentsInChildren<ColliderAdder>().Where(w => w.currentCollider != null).Select(w => w.name)));
+		Status.Watch("enemy", () => enemy == null ? "cleaned up" : enemy.GetComponent<CharacterStatus>().gameStatus + ", hurt collider "
+			+ (enemy.transform.Find("Model/HurtCollider").GetComponent<Collider>().enabled ? "on" : "off"));
+		Status.Watch("enemy alpha", () => enemy == null ? "-" : enemy.GetComponentInChildren<Renderer>().sharedMaterial.color.a.ToString("0.0"));
+		Status.Watch("enemy behind", () => behind == null ? "replaced" : behind.GetComponent<CharacterStatus>().gameStatus.ToString());
+		Status.Watch("ragdoll colour", () => Object.FindObjectOfType<InertRagdoll>() == null ? "-" : Object.FindObjectOfType<InertRagdoll>().GetComponentInChildren<Renderer>().sharedMaterial.color.ToString());
+		PlayerScene.WatchSounds();
+	}
+
+	/// <summary>An enemy body without AI, of a faction of its own: at death replaced by the ragdoll, or without one cleaned up a second later with a one-second fade.</summary>
+	public static GameObject Enemy(GameObject ragdoll = null)
+	{
+		GameObject enemy = PlayerPrefab.Body("Enemy", 1, Entity.Type.ENEMY);
+		global::Build.Add<CleanUpAfterDeath>(enemy, "characterEvents", enemy.GetComponent<CharacterEvents>(), "cleanupTime", 1f, "fadeTime", 1f, "ragdoll", ragdoll);
+		Host.MakePrefab(enemy);
+		return enemy;
+	}
+
+	/// <summary>A ragdoll prefab: a model with the body's mesh and a pelvis as its base body, glowing when the player's hit killed it.</summary>
+	private static GameObject Ragdoll()
+	{
+		GameObject ragdoll = global::Build.Object("Ragdoll");
+		ragdoll.AddComponent<EffectLog>();
+		global::Build.Add<BasicHitFlash>(ragdoll, "glowColor", Color.red);
+		GameObject model = global::Build.Object("Model", ragdoll.transform);
+		global::Build.Add<Renderer>(global::Build.Object("Mesh", model.transform), "_sharedMaterial", new Material((Shader)null));
+		global::Build.Add<InertRagdoll>(model, "baseBody", global::Build.Object("Pelvis", model.transform, Vector3.up).AddComponent<Rigidbody>());
+		Host.MakePrefab(ragdoll);
+		return ragdoll;
+	}
+}
+
+/// <summary>Logs the damage and death events as GameEvents passes them on, while the scene runs.</summary>
+public class CombatLog : MonoBehaviour
+{
+	private void OnEnable()
+	{
+		GameEvents.Subscribe<DamageEvent>(OnDamage);
+		GameEvents.Subscribe<DeathEvent>(OnDeath);
+	}
+
+	private void OnDisable()
+	{
+		GameEvents.Unsubscribe<DamageEvent>(OnDamage);
+		GameEvents.Unsubscribe<DeathEvent>(OnDeath);
+	}
+
+	private void OnDamage(DamageEvent e)
+	{
+		DamageInfo d = e.damageInfo;
+		Debug.Log("DamageEvent: " + d.victim.name + " hit by " + d.damager.name + ", " + d.damageType + " " + d.damageResult + " " + d.effectiveDamage
+			+ ", health " + d.victim.GetComponent<CharacterStatus>().health);
+	}
+
+	private void OnDeath(DeathEvent e)
+	{
+		Debug.Log("DeathEvent: " + e.damageInfo.victim.name + " died");
+	}
+}

@@ -1,9 +1,10 @@
-// Scene "setup": the level's setup objects (jobs 20, 21). Two brutes from one prefab walk by root motion on a looping
-// stride clip whose entries add the events that lunge them forward and toggle their club and dust; the camera follows
-// the first past water tiles, a gate and a bridge; render settings, shader light, sky dome and the UI parts.
+// Scene "setup": the level's setup objects (jobs 20, 21). The player, whose third swing lunges; two brutes from one prefab
+// walk by root motion on a looping stride clip whose entries add the events that lunge them forward and toggle their club
+// and dust; the camera follows the first past water tiles, a gate and a bridge; render settings, shader light, sky dome, UI parts.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -12,8 +13,9 @@ public static class SetupScene
 {
 	public static void Build()
 	{
-		GameObject ground = global::Build.Object("Ground", null, new Vector3(0f, -0.5f, 0f));
-		global::Build.Add<BoxCollider>(ground, "size", new Vector3(100f, 1f, 100f));
+		Transform player = PlayerPrefab.Spawn(new Vector3(-3f, 0f, 0f));
+		LungingThirdSwing(player);
+		GameObject ground = Host.Find("Ground");
 		GameObject prefab = Brute();
 		Transform brute = Spawn(prefab, "Brute", Vector3.zero);
 		Transform brute2 = Spawn(prefab, "Brute 2", new Vector3(4f, 0f, 0f));
@@ -23,13 +25,23 @@ public static class SetupScene
 
 		AnimationClip stride = brute.GetComponentInChildren<Animation>()["stride"].clip;
 		Status.Watch("stride clip events", () => stride.events.Length);
-		foreach(Transform b in new[] { brute, brute2 })
-		{
-			Transform t = b;
-			Status.Watch(t.name + " club active", () => t.Find("Model/Pelvis/Club").gameObject.activeSelf);
-			Status.Watch(t.name + " dust drawn", () => t.Find("Model/Pelvis/Dust").GetComponent<Renderer>().enabled);
-		}
+		Status.Watch("Brute club active", () => brute.Find("Model/Pelvis/Club").gameObject.activeSelf);
+		Status.Watch("Brute dust drawn", () => brute.Find("Model/Pelvis/Dust").GetComponent<Renderer>().enabled);
 		Status.scene = () => "Brute at " + brute.position + ", Brute 2 at " + brute2.position + ", camera at " + cam.transform.position;
+	}
+
+	/// <summary>The player's third swing lunges: its clip's entry gets a slide-forward event, forwarded to the model.</summary>
+	private static void LungingThirdSwing(Transform player)
+	{
+		GameObject model = player.Find("Model").gameObject;
+		model.AddComponent<SlideForwardForwarder>();
+		model.GetComponent<AnimationEventsDistributor>().entries.Add(new DistributionDescription("SlideForward", new[] { model }));
+		AnimationProperties properties = model.GetComponent<AnimationProperties>();
+		List<AnimationEntry> entries = (List<AnimationEntry>)typeof(AnimationProperties).GetField("entries", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(properties);
+		entries.Find(e => e.name == "attack3").events.Add(Trigger(0.4f, "SlideForward>>1|0.2"));
+		Animation animation = model.GetComponent<Animation>();
+		Status.Watch("player swings", () => string.Join(", ", animation.Cast<AnimationState>().Where(s => s.layer > 0 && s.enabled).Select(s => s.name)));
+		Status.Watch("player at", () => player.position);
 	}
 
 	/// <summary>The RMC character: root motion from its pelvis, a lunge, a club and dust toggled by its stride's events.</summary>
@@ -89,15 +101,13 @@ public static class SetupScene
 	/// <summary>The camera control following the brute, its main camera looking down ahead of it.</summary>
 	private static Camera CameraRig(Transform brute)
 	{
-		GameObject control = global::Build.Object("CameraControl", brute, brute.rotation * new Vector3(0f, 5f, -7f));
+		GameObject control = global::Build.Object("CameraControl", brute, brute.position);
 		control.tag = "CameraControl";
-		GameObject main = global::Build.Object("MainCamera", control.transform, control.transform.position);
-		main.tag = "MainCamera";
-		main.transform.rotation = brute.rotation * Quaternion.Euler(25f, 0f, 0f);
+		Host.Find("CameraSystem").transform.parent = control.transform;
 		GameObject shadow = global::Build.Object("Shadow", brute);
 		global::Build.Add<SetRotationToDefault>(shadow, "trans", shadow.transform, "upReferenceTrans", brute);
 		Status.Watch("Brute shadow facing", () => shadow.transform.forward + " while the brute faces " + brute.forward);
-		return main.AddComponent<Camera>();
+		return Host.Find("MainCamera").GetComponent<Camera>();
 	}
 
 	/// <summary>Render settings with the skybox camera, the lit terrain, sky dome, water, frame rate, gate and bridge, cached path.</summary>
@@ -127,8 +137,8 @@ public static class SetupScene
 		GameObject water = global::Build.Object("Water", null, new Vector3(0f, 0f, 10f));
 		PlanarReflection reflection = water.AddComponent<PlanarReflection>();
 		WaterBase waterBase = water.AddComponent<WaterBase>();
-		WaterTile(global::Build.Object("Tile A", water.transform, new Vector3(-3f, 0f, 10f)));
-		WaterTile(global::Build.Object("Tile B", water.transform, new Vector3(3f, 0f, 10f)));
+		WaterTile(global::Build.Object("Tile A", water.transform, new Vector3(4f, 0f, 6f)));
+		WaterTile(global::Build.Object("Tile B", water.transform, new Vector3(-2f, 0f, 4f)));
 		GameObject pond = global::Build.Object("Pond", null, new Vector3(-6f, 0f, 16f));
 		PlanarReflection pondReflection = pond.AddComponent<PlanarReflection>();
 		WaterBase pondBase = pond.AddComponent<WaterBase>();

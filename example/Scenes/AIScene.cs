@@ -25,6 +25,7 @@ public static class AIScene
 		CharacterStatus status = player.GetComponent<CharacterStatus>();
 		Status.scene = () => "player at (" + player.position.x.ToString("0.0") + ", " + player.position.z.ToString("0.0") + ") health " + status.health;
 		B.Object("Log").AddComponent<AILog>();
+		CombatScene.WatchPlayer(player);
 	}
 }
 

@@ -1,6 +1,6 @@
-// Scene "combat": the player, an enemy body in front of it (the player's body without controls, faded and cleaned up after
-// death) and one behind it that a ragdoll replaces (jobs 5 and 6). The log tells the player's upper-layer clips, the weapons turning lethal, the damage and death
-// events, effects, sounds, and the enemy's health, hurt collider, fade and cleanup.
+// Scene "combat": the player, an enemy body in front of it (the player's body without controls, faded and cleaned up
+// after death) and one behind it that a ragdoll replaces (jobs 5 and 6). The log tells the player's upper-layer clips,
+// the weapons turning lethal, the damage and death events, effects, sounds, and the enemies' state, fade and cleanup.
 using System.Linq;
 using UnityEngine;
 
@@ -12,15 +12,24 @@ public static class CombatScene
 		GameObject enemy = (GameObject)Object.Instantiate(Enemy(), new Vector3(0f, 0f, 1.5f), Quaternion.Euler(0f, 180f, 0f));
 		GameObject behind = (GameObject)Object.Instantiate(Enemy(Ragdoll()), new Vector3(0f, 0f, -2.5f), Quaternion.identity);
 		global::Build.Object("Log").AddComponent<CombatLog>();
-		Animation animation = player.GetComponentInChildren<Animation>();
-		Status.Watch("player plays", () => string.Join(", ", animation.Cast<AnimationState>().Where(s => s.layer > 0 && s.enabled).Select(s => s.name)));
-		Status.Watch("lethal", () => string.Join(", ", player.GetComponentsInChildren<ColliderAdder>().Where(w => w.currentCollider != null).Select(w => w.name)));
+		WatchPlayer(player);
 		Status.Watch("enemy", () => enemy == null ? "cleaned up" : enemy.GetComponent<CharacterStatus>().gameStatus + ", hurt collider "
 			+ (enemy.transform.Find("Model/HurtCollider").GetComponent<Collider>().enabled ? "on" : "off"));
 		Status.Watch("enemy alpha", () => enemy == null ? "-" : enemy.GetComponentInChildren<Renderer>().sharedMaterial.color.a.ToString("0.0"));
 		Status.Watch("enemy behind", () => behind == null ? "replaced" : behind.GetComponent<CharacterStatus>().gameStatus.ToString());
 		Status.Watch("ragdoll colour", () => Object.FindObjectOfType<InertRagdoll>() == null ? "-" : Object.FindObjectOfType<InertRagdoll>().GetComponentInChildren<Renderer>().sharedMaterial.color.ToString());
 		PlayerScene.WatchSounds();
+	}
+
+	/// <summary>Watches the player's upper-layer clips, its lethal weapons, the attacker its BlockInfo names and the camera system's place (shaken by blocks).</summary>
+	public static void WatchPlayer(Transform player)
+	{
+		Animation animation = player.GetComponentInChildren<Animation>();
+		Status.Watch("player plays", () => string.Join(", ", animation.Cast<AnimationState>().Where(s => s.layer > 0 && s.enabled).Select(s => s.name)));
+		Status.Watch("lethal", () => string.Join(", ", player.GetComponentsInChildren<ColliderAdder>().Where(w => w.currentCollider != null).Select(w => w.name)));
+		Status.Watch("player's attacker", () => player.GetComponent<BlockInfo>().CurrentAttacker == null ? "none" : player.GetComponent<BlockInfo>().CurrentAttacker.name);
+		Transform cameraSystem = GameObject.FindWithTag("CameraSystem").transform;
+		Status.Watch("camera system", () => cameraSystem.position);
 	}
 
 	/// <summary>An enemy body without AI, of a faction of its own: at death replaced by the ragdoll, or without one cleaned up a second later with a one-second fade.</summary>

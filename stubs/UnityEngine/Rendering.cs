@@ -69,6 +69,13 @@ namespace UnityEngine
 		{
 			globalColors[propertyName] = color;
 		}
+
+		public static Color GetGlobalColor(string propertyName)
+		{
+			Color color;
+			globalColors.TryGetValue(propertyName, out color);
+			return color;
+		}
 	}
 
 	public class Material : Object
@@ -84,14 +91,24 @@ namespace UnityEngine
 		{
 			name = source.name;
 			shader = source.shader;
+			color = source.color;
 			vectors = new Dictionary<string, Vector4>(source.vectors);
 		}
 
 		public Shader shader { get; set; }
 
+		public Color color { get; set; } = Color.white;
+
 		public void SetVector(string propertyName, Vector4 vector)
 		{
 			vectors[propertyName] = vector;
+		}
+
+		public Vector4 GetVector(string propertyName)
+		{
+			Vector4 vector;
+			vectors.TryGetValue(propertyName, out vector);
+			return vector;
 		}
 	}
 

@@ -113,7 +113,7 @@ public class Rage : MonoBehaviour
 		DamageInfo damageInfo = damageEvent.damageInfo;
 		if (damageInfo.damager == combatant && damageInfo.damageResult == DamageResult.Success && !damageInfo.instantKill)
 		{
-			SetRage(rage + damageInfo.damage);
+			SetRage(rage + damageInfo.effectiveDamage);
 		}
 	}
 
@@ -157,11 +157,11 @@ public class Rage : MonoBehaviour
 	}
 
 	/// <summary>
-	/// True when rage is available and there is a target; otherwise the request is denied.
+	/// True when rage is available and the target is alive; otherwise the request is denied.
 	/// </summary>
 	public bool Request(Combatant target)
 	{
-		if (available && target != null)
+		if (available && target != null && target.gameStatus == CharacterGameStatus.active)
 		{
 			return true;
 		}

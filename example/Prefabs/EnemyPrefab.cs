@@ -22,6 +22,7 @@ public static class EnemyPrefab
 		enemy.AddComponent<CharacterSoundEffects>();
 		enemy.AddComponent<TargetInfo>();
 		enemy.AddComponent<TravelInfo>();
+		enemy.AddComponent<RageTargetInfo>();
 
 		// Infos
 		AI_I_Pathing pathing = B.Add<AI_I_Pathing>(enemy, "navigationEntity", navigation);

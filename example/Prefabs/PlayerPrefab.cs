@@ -77,6 +77,9 @@ public static class PlayerPrefab
 		AttackControl attack = controls.AddComponent<AttackControl>();
 		DefenceControl defence = controls.AddComponent<DefenceControl>();
 		controls.AddComponent<RageControl>();
+		root.AddComponent<TargetInfo>();
+		PlayerTargetFinding targeting = global::Build.Add<PlayerTargetFinding>(controls, "combatant", root.GetComponent<Combatant>(), "facingControl", facing);
+		Rage rage = root.AddComponent<Rage>();
 
 		GameObject actions = global::Build.Object("Actions", root.transform);
 		actions.AddComponent<A_Walk>();
@@ -90,6 +93,8 @@ public static class PlayerPrefab
 		OrderExecution order = new OrderExecution();
 		order.behaviours.AddRange(new CharacterState[] { blockHit, bash, swing, global::Build.Add<BM_Block>(states, "defenceControl", defence, "blockAction", block),
 			global::Build.Add<BM_Walk>(states, "travelControl", travel, "rotationControl", facing) });
+		A_RageAttack rageAttack = global::Build.Add<A_RageAttack>(actions, "specialMoves", new List<string> { "rage_impale", "rage_behead" }, "rage", rage);
+		order.behaviours.Insert(0, global::Build.Add<BM_RageAttack>(states, "attackControl", attack, "targetFinding", targeting, "rage", rage, "rageAttack", rageAttack));
 		global::Build.Add<StateMachine>(states, "order", order);
 
 		GameObject hurt = root.transform.Find("Model/HurtCollider").gameObject;
@@ -101,6 +106,7 @@ public static class PlayerPrefab
 		Clips(animation, WrapMode.Once, 0.5f, "attack1", "attack2", "attack3", "shieldbash");
 		Clips(animation, WrapMode.Once, 0.3f, "attack1_tail", "attack2_tail", "attack3_tail", "shieldbash_tail", "block_hit");
 		Clips(animation, WrapMode.Loop, 1f, "block");
+		Clips(animation, WrapMode.Once, 1.5f, "rage_impale", "rage_behead");
 		AnimationProperties properties = model.GetComponent<AnimationProperties>();
 		List<AnimationEntry> entries = (List<AnimationEntry>)Field(properties, "entries");
 		entries.Add(Entry(properties, "attack1", 1, "SetHitDir>>right", 0.2f, "SetLethal>>Sword", 0.3f, "SetUnlethal>>Sword", 0.7f));
@@ -109,6 +115,8 @@ public static class PlayerPrefab
 		entries.Add(Entry(properties, "shieldbash", 1, "SetLethal>>Shield", 0.3f, "SetUnlethal>>Shield", 0.7f));
 		foreach(string name in new string[] { "attack1_tail", "attack2_tail", "attack3_tail", "shieldbash_tail", "block" }) entries.Add(Entry(properties, name, 1));
 		entries.Add(Entry(properties, "block_hit", 2));
+		entries.Add(Entry(properties, "rage_impale", 1));
+		entries.Add(Entry(properties, "rage_behead", 1));
 
 		GameObject weapons = global::Build.Object("Weapons", model.transform);
 		CombatAttackCollider sword = Weapon(weapons, "Sword", new DamageInfo(DamageType.melee, 25f), swing, events);

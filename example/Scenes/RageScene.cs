@@ -1,36 +1,50 @@
-// Scene "rage": the player with Rage and the rage attack, enemies with RageTargetInfo, the HUD's rage bar, indicator and button,
-// and an intro segment that disallows rage (job 8).
+// Scene "rage": the level's navmesh, the player (with Rage and the rage attack) and three enemies from the enemy prefab
+// (with RageTargetInfo), the HUD's rage bar, indicator and button, and an intro segment that disallows rage (job 8).
+// The log tells the rage events, deaths, the HUD's values, and the rage target's marks.
 using Spaghetti;
 using UnityEngine;
+using B = Build;
 
 public static class RageScene
 {
 	public static void Build()
 	{
-		// Flow: a 4 s intro that disallows rage, then the battle.
-		GameObject intro = global::Build.Object("Intro");
-		GenericCutscene cutscene = global::Build.Add<GenericCutscene>(intro, "duration", 4f);
+		NavMeshPrefab.Build();
+		Transform player = PlayerPrefab.Spawn(new Vector3(-5f, 0f, -5f));
+		player.gameObject.AddComponent<EnemyAttackPermissions>();
+		B.Add<AICombatControl>(B.Object("AICombatControl"), "positionCount", 2).tag = "AICombatControl";
+		FlockCreator flock = B.Object("FlockManager").AddComponent<FlockCreator>();
+		flock.tag = "FlockManager";
+		GameObject group = B.Object("SpawnGroup");
+		B.Object("SpawnPoint 1", group.transform, new Vector3(-5f, 0f, -2f));
+		B.Object("SpawnPoint 2", group.transform, new Vector3(-3f, 0f, 0f));
+		B.Object("SpawnPoint 3", group.transform, new Vector3(-7f, 0f, 0f));
+		B.Add<TestSpawnGroup>(group, "spawnGroup", group.AddComponent<SpawnGroup>(), "prefabToSpawn", EnemyPrefab.Build(), "flock", flock, "numberToSpawn", 3);
+
+		// Flow: an 8 s intro that disallows rage, then the battle.
+		GameObject intro = B.Object("Intro");
+		GenericCutscene cutscene = B.Add<GenericCutscene>(intro, "duration", 8f);
 		intro.AddComponent<DisallowRageDuringSegment>();
-		InterfaceScreen battle = global::Build.Object("Battle").AddComponent<InterfaceScreen>();
+		InterfaceScreen battle = B.Object("Battle").AddComponent<InterfaceScreen>();
 		cutscene.panel.AddOutputSlot("Next", battle);
-		global::Build.Add<StateMachineRunner>(global::Build.Object("Flow"), "entry", cutscene);
+		B.Add<StateMachineRunner>(B.Object("Flow"), "entry", cutscene);
 
 		// HUD: the eased bar, the available indicator over it, and the rage button.
-		GameObject bar = global::Build.Object("RageBar");
+		GameObject bar = B.Object("RageBar");
 		UIProgressBar barProgress = bar.AddComponent<UIProgressBar>();
 		bar.AddComponent<RageUpdater>();
-		GameObject overlay = global::Build.Object("RageAvailable", bar.transform);
+		GameObject overlay = B.Object("RageAvailable", bar.transform);
 		UIProgressBar overlayProgress = overlay.AddComponent<UIProgressBar>();
 		overlay.AddComponent<RageAvailableIndicator>();
-		GameObject button = global::Build.Object("RageButton");
+		GameObject button = B.Object("RageButton");
 		button.AddComponent<UIProgressBar>();
-		UISprite foreground = global::Build.Object("Foreground", button.transform).AddComponent<UISprite>();
-		UISprite icon = global::Build.Object("Icon", button.transform).AddComponent<UISprite>();
-		global::Build.Add<RageButtonUpdater>(button, "normalGraphics", global::Build.Object("Normal", button.transform),
-			"rageGraphics", global::Build.Object("Raging", button.transform), "foreground", foreground, "icon", icon,
+		UISprite foreground = B.Object("Foreground", button.transform).AddComponent<UISprite>();
+		UISprite icon = B.Object("Icon", button.transform).AddComponent<UISprite>();
+		B.Add<RageButtonUpdater>(button, "normalGraphics", B.Object("Normal", button.transform),
+			"rageGraphics", B.Object("Raging", button.transform), "foreground", foreground, "icon", icon,
 			"sendButtonEvent", button.AddComponent<SendButtonEvent>());
 
-		global::Build.Add<RageLog>(global::Build.Object("RageLog"), "bar", barProgress, "overlay", overlayProgress, "button", foreground, "icon", icon);
+		B.Add<RageLog>(B.Object("RageLog"), "bar", barProgress, "overlay", overlayProgress, "button", foreground, "icon", icon);
 	}
 
 	/// <summary>Logs the rage events, deaths, and the HUD's values every 5 frames while they change.</summary>

@@ -54,10 +54,11 @@ public class AICombatControl : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The first of those waiting at range has the turn.
+	/// The first of those waiting at range has the turn; those removed from the scene (a wave cleared) leave the queue.
 	/// </summary>
 	public bool AttackAllowedFor(NavigationEntity entity)
 	{
+		atRange.RemoveAll(e => e == null);
 		return atRange.Count > 0 && atRange[0] == entity;
 	}
 

@@ -17,6 +17,10 @@ public class EnemyNames : MonoBehaviour {
 	
 	private static List<string> del = new List<string>();
 	
+	void Awake () {
+		name = GiveName(gameObject);
+	}
+	
 	
 	/// <summary>
 	/// Hands out names without repeats until all are used, then starts over. When rename is off,

@@ -14,8 +14,8 @@ public static class PlayerPrefab
 		return spawner.GetPlayer(global::Build.Object("SpawnPoint", null, position).transform);
 	}
 
-	/// <summary>Camera system with the main camera, input, combatant registration and the player spawner holding the prefab.</summary>
-	public static PlayerSpawner Level()
+	/// <summary>Camera system with the main camera, input, combatant registration and the player spawner holding the prefab (this one, or a new one).</summary>
+	public static PlayerSpawner Level(GameObject playerPrefab = null)
 	{
 		GameObject cameraSystem = global::Build.Object("CameraSystem", null, new Vector3(0f, 8f, -8f));
 		cameraSystem.tag = "CameraSystem";
@@ -31,7 +31,7 @@ public static class PlayerPrefab
 		global::Build.Add<BoxCollider>(ground, "size", new Vector3(100f, 1f, 100f));
 		GameObject spawner = global::Build.Object("PlayerSpawner");
 		spawner.tag = "PlayerSpawner";
-		return global::Build.Add<PlayerSpawner>(spawner, "playerPrefab", Build());
+		return global::Build.Add<PlayerSpawner>(spawner, "playerPrefab", playerPrefab ?? Build());
 	}
 
 	/// <summary>The InputManager with a joystick bottom-left and the attack, block, rage and shield-bash buttons bottom-right, each drawn.</summary>

@@ -7,26 +7,17 @@ using UnityEngine;
 public static class ArrowsScene
 {
 	public const int Water = 4, Ground = 8, Wood = 9, Body = 10;
+	private static readonly List<AudioAsset> sounds = new List<AudioAsset>();
 
 	public static void Build()
 	{
 		ArrowWatch.count = 0;
-		GameObject cam = global::Build.Object("Main Camera", null, new Vector3(0f, 8f, -14f));
-		cam.tag = "MainCamera";
-		cam.transform.rotation = Quaternion.LookRotation(new Vector3(0f, -8f, 14f));
-		cam.AddComponent<Camera>();
-		PlayerPrefab.Input();
-		Tagged("CombatantRegistration").AddComponent<CombatantRegistration>();
+		PlayerSpawner spawner = PlayerPrefab.Level(Player());
 		GameObject hud = Tagged("HUDManager");
 		ControlSelector selector = hud.AddComponent<ControlSelector>();
 		hud.AddComponent<MouseHider>();
-		hud.AddComponent<SoundLog>();
 		Status.Watch("HUD controls", () => selector.type);
 		Status.Watch("cursor shown", () => Screen.showCursor);
-
-		Solid("Ground", Ground, new Vector3(0f, -0.5f, 0f), new Vector3(40f, 1f, 20f));
-		Solid("Water", Water, new Vector3(10f, 0f, 0f), new Vector3(6f, 1f, 20f)).isTrigger = true;
-		Solid("Wooden target", Wood, new Vector3(2f, 1f, 0f), new Vector3(0.6f, 2f, 0.6f));
 		GameObject soldier = global::Build.Object("Soldier", null, new Vector3(-2f, 0f, 0f));
 		CharacterEvents events = soldier.AddComponent<CharacterEvents>();
 		global::Build.Add<CharacterStatus>(soldier, "characterEvents", events);
@@ -36,25 +27,11 @@ public static class ArrowsScene
 		soldier.layer = Body;
 		soldier.AddComponent<ArrowRainInfo>();
 		Watch("Soldier", () => soldier.transform);
-		GameObject player = PlayerPrefab.Build();
-		player.transform.Find("Model/HurtCollider").gameObject.layer = Body;
-		player.AddComponent<ArrowRainInfo>();
-		PlayerSpawner spawner = global::Build.Add<PlayerSpawner>(Tagged("PlayerSpawner"), "playerPrefab", player);
 		Watch("Player", () => spawner.playerInstance);
 		Status.scene = () => spawner.playerInstance != null ? "player at " + P(spawner.playerInstance.position) : "";
-
-		GameObject zones = global::Build.Object("Aim zones");
-		global::Build.Add<ArrowAimZone>(global::Build.Object("On player", zones.transform), "_radius", 0.3f).gameObject.AddComponent<ArrowAimZoneFollowPlayer>();
-		global::Build.Add<ArrowAimZone>(global::Build.Object("On soldier", zones.transform, new Vector3(-2f, 1f, 0f)), "_radius", 0.3f);
-		global::Build.Add<ArrowAimZone>(global::Build.Object("On target", zones.transform, new Vector3(2f, 1f, 0f)), "_radius", 0.2f);
-		global::Build.Add<ArrowAimZone>(global::Build.Object("On ground", zones.transform, new Vector3(-10f, 0f, 3f)));
-		global::Build.Add<ArrowAimZone>(global::Build.Object("On water", zones.transform, new Vector3(10f, 0f, 0f)), "_radius", 1.5f);
-		GameObject launcherObject = global::Build.Object("Launcher", null, new Vector3(0f, 1f, -25f));
-		ArrowLauncher launcher = global::Build.Add<ArrowLauncher>(launcherObject, "arrowPrefab", Arrow(), "aimZonesRoot", zones,
-			"arrowDistributionCurve", new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f)), "minInterval", 0.1f, "maxInterval", 0.4f,
-			"leftmostSpawn", global::Build.Object("Left", launcherObject.transform, new Vector3(-12f, 1f, -25f)).transform,
-			"rightmostSpawn", global::Build.Object("Right", launcherObject.transform, new Vector3(12f, 1f, -25f)).transform);
-		global::Build.Add<TestArrowRainSpawn>(launcherObject, "launcher", launcher, "interval", 11f);
+		ArrowLauncher launcher = Range(true);
+		global::Build.Add<ArrowAimZone>(global::Build.Object("On soldier", launcher.aimZonesRoot.transform, new Vector3(-2f, 1f, 0f)), "_radius", 0.3f);
+		global::Build.Add<TestArrowRainSpawn>(launcher.gameObject, "launcher", launcher, "interval", 11f);
 		List<ArrowLauncher> launchers = new List<ArrowLauncher> { launcher };
 
 		GameObject flow = global::Build.Object("Flow");
@@ -69,6 +46,36 @@ public static class ArrowsScene
 		cutscene.panel.AddOutputSlot("Next", exit);
 		foreach(InterfaceScreen screen in new InterfaceScreen[] { segment, cutscene, exit }) screen.onActivated += s => Debug.Log(s.name + " starts");
 		global::Build.Add<StateMachineRunner>(flow, "entry", segment);
+	}
+
+	/// <summary>The player prefab, its hurt collider on the layer arrows hit, with an ArrowRainInfo.</summary>
+	public static GameObject Player()
+	{
+		GameObject player = PlayerPrefab.Build();
+		player.transform.Find("Model/HurtCollider").gameObject.layer = Body;
+		player.AddComponent<ArrowRainInfo>();
+		return player;
+	}
+
+	/// <summary>The level's ground on the layer arrows hit, water, a wooden target and a launcher whose aim zones lie on the
+	/// player (following it), the target, open ground and water; the sounds played and volleys started are logged, and each arrow if asked.</summary>
+	public static ArrowLauncher Range(bool watchArrows)
+	{
+		GameObject.FindWithTag("Terrain").layer = Ground;
+		sounds.Clear();
+		Solid("Water", Water, new Vector3(10f, 0f, 0f), new Vector3(6f, 1f, 20f)).isTrigger = true;
+		Solid("Wooden target", Wood, new Vector3(2f, 1f, 0f), new Vector3(0.6f, 2f, 0.6f));
+		GameObject zones = global::Build.Object("Aim zones");
+		global::Build.Add<ArrowAimZone>(global::Build.Object("On player", zones.transform), "_radius", 0.3f).gameObject.AddComponent<ArrowAimZoneFollowPlayer>();
+		global::Build.Add<ArrowAimZone>(global::Build.Object("On target", zones.transform, new Vector3(2f, 1f, 0f)), "_radius", 0.2f);
+		global::Build.Add<ArrowAimZone>(global::Build.Object("On ground", zones.transform, new Vector3(-10f, 0f, 3f)));
+		global::Build.Add<ArrowAimZone>(global::Build.Object("On water", zones.transform, new Vector3(10f, 0f, 0f)), "_radius", 1.5f);
+		global::Build.Object("Log").AddComponent<SoundLog>();
+		GameObject launcher = global::Build.Object("Launcher", null, new Vector3(0f, 1f, -25f));
+		return global::Build.Add<ArrowLauncher>(launcher, "arrowPrefab", Arrow(watchArrows), "aimZonesRoot", zones,
+			"arrowDistributionCurve", new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f)), "minInterval", 0.1f, "maxInterval", 0.4f,
+			"leftmostSpawn", global::Build.Object("Left", launcher.transform, new Vector3(-12f, 1f, -25f)).transform,
+			"rightmostSpawn", global::Build.Object("Right", launcher.transform, new Vector3(12f, 1f, -25f)).transform);
 	}
 
 	private static GameObject Tagged(string tag)
@@ -94,7 +101,7 @@ public static class ArrowsScene
 	}
 
 	/// <summary>The arrow prefab: flight, linecast hits, impact, fly-by sound and splash.</summary>
-	private static GameObject Arrow()
+	private static GameObject Arrow(bool watch)
 	{
 		GameObject arrow = global::Build.Object("Arrow");
 		GameObject mesh = global::Build.Object("Mesh", arrow.transform);
@@ -111,7 +118,7 @@ public static class ArrowsScene
 		Host.MakePrefab(splash);
 		global::Build.Add<SplashOnImpact>(arrow, "impactSplash", splash, "waterLayer", (LayerMask)(1 << Water), "splashSFX", Sound("splash"));
 		global::Build.Add<SphereCollider>(arrow, "radius", 0.1f, "isTrigger", true);
-		arrow.AddComponent<ArrowWatch>();
+		if(watch) arrow.AddComponent<ArrowWatch>();
 		Host.MakePrefab(arrow);
 		return arrow;
 	}
@@ -120,6 +127,7 @@ public static class ArrowsScene
 	{
 		AudioAsset sound = new AudioAsset();
 		sound.name = name;
+		sounds.Add(sound);
 		return sound;
 	}
 
@@ -128,10 +136,10 @@ public static class ArrowsScene
 		return "(" + v.x.ToString("0.0") + ", " + v.y.ToString("0.0") + ", " + v.z.ToString("0.0") + ")";
 	}
 
-	/// <summary>Logs the volleys' starts and the sounds played.</summary>
+	/// <summary>Logs the volleys' starts and the arrows' sounds played.</summary>
 	public class SoundLog : MonoBehaviour
 	{
-		private int sounds;
+		private int played;
 
 		private void OnEnable()
 		{
@@ -151,7 +159,10 @@ public static class ArrowsScene
 
 		private void LateUpdate()
 		{
-			for(; sounds < AudioPlayer.blasts.Count; sounds++) Debug.Log("sound " + AudioPlayer.blasts[sounds].Key.name + " at " + P(AudioPlayer.blasts[sounds].Value));
+			for(; played < AudioPlayer.blasts.Count; played++)
+			{
+				if(sounds.Contains(AudioPlayer.blasts[played].Key)) Debug.Log("sound " + AudioPlayer.blasts[played].Key.name + " at " + P(AudioPlayer.blasts[played].Value));
+			}
 		}
 	}
 

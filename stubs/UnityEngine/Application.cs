@@ -18,6 +18,12 @@ namespace UnityEngine
 			Host.quitRequested = true;
 		}
 
+		// What the main camera would render is not drawn: the shot is recorded by its file name.
+		public static void CaptureScreenshot(string filename)
+		{
+			Host.screenshots.Add(filename);
+		}
+
 		public static void ExternalCall(string functionName, params object[] args)
 		{
 			if(Host.externalCall != null) Host.externalCall(functionName, args);
@@ -30,6 +36,7 @@ namespace UnityEngine
 		public static string absoluteURL = "";
 		// Receives Application.ExternalCall as the hosting page would.
 		public static System.Action<string, object[]> externalCall;
+		public static readonly System.Collections.Generic.List<string> screenshots = new System.Collections.Generic.List<string>();
 
 		// The page's answer: SendMessage to an object by name, as the web player delivers it.
 		public static void SendMessage(string objectName, string methodName, string value)

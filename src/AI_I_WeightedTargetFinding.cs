@@ -34,10 +34,13 @@ public class AI_I_WeightedTargetFinding : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Offers the opposing force with each one's distance every frame; the cooldown keeps a choice
-	/// for targetCooldownTime.
+	/// Offers the opposing force with each one's distance every frame while alive; the cooldown
+	/// keeps a choice for targetCooldownTime.
 	/// </summary>
 	void Update () {
+		if (combatant.gameStatus == CharacterGameStatus.dead) {
+			return;
+		}
 		List<TargetCombatantDistance> targets = new List<TargetCombatantDistance>();
 		foreach (Combatant opponent in combatantRegistration.GetOpposingForce(combatant.entity.faction)) {
 			TargetCombatantDistance tcd = new TargetCombatantDistance();

@@ -1,30 +1,49 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class AITests
 {
-	[Fact]
-	public void EnemiesPathAroundTheLedgeTakeTurnsHangBackAndHeadForItsEdge()
+	// A run of the game starts with fresh statics: the random seed and the pathing's frame spread.
+	private static List<string> Run(params string[] input)
 	{
+		UnityEngine.Random.seed = 0;
+		typeof(FrameDistributionID<AI_I_Pathing>).GetField("nextId", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
 		List<string> log = new List<string>();
 		Host.logWriter = log.Add;
-		UnityEngine.Random.seed = 0;
-		new Player("ai", new[] { "460 hold D", "460 hold S", "490 release S", "490 release D", "560 hold D", "560 hold W", "585 release W", "620 release D" }).Run();
+		new Player("ai", input).Run();
 		Host.logWriter = System.Console.WriteLine;
+		return log;
+	}
+
+	[Fact]
+	public void EnemiesPathTakeTurnsHangBackAreBlockedReactToHitsAndHeadForTheLedgeEdge()
+	{
+		List<string> log = Run("285 hold LeftShift", "465 release LeftShift", "500 hold Space", "501 release Space", "540 hold D", "540 hold S",
+			"570 release S", "570 release D", "600 hold D", "600 hold W", "625 release W", "660 release D", "720 hold A", "780 release A");
 
 		Assert.Equal(3, log.Where(l => l.Contains(" is on North-west")).Select(l => l.Split(' ')[2]).Distinct().Count());
 		Assert.DoesNotContain(log, l => l.Contains(" is on Ledge"));
-		List<string> attackers = log.Where(l => l.EndsWith(" attacks Player(Clone)")).Select(l => l.Split(' ')[1] + l.Split(' ')[2]).ToList();
-		Assert.True(attackers.Count >= 6);
+		List<string> attackers = log.Where(l => l.EndsWith(" attacks Player(Clone)")).Select(l => l.Split(' ')[2]).ToList();
 		Assert.Equal(2, attackers.Distinct().Count());
 		for(int i = 1; i < attackers.Count; i++) Assert.NotEqual(attackers[i - 1], attackers[i]);
-		Assert.Contains(log, l => l.Contains("player hit by enemy") && l.Contains(": Success, health 90"));
+		Assert.Contains(log, l => l.Contains(" does WaitAtRangedPosition"));
 		Assert.Contains(log, l => l.Contains(" does WaitAtHangBackRange"));
 		Assert.Contains(log, l => l.Contains(" does FallBackToHangBackRange"));
-		int ledge = log.FindIndex(l => l.Contains("does MoveToClosestEdge"));
-		Assert.True(ledge > 0 && log.Skip(ledge).Count(l => l.Contains("targets nobody")) == 3);
+		// The blocked hits cost no health; the player reacts, slides and the camera shakes.
+		Assert.Contains("249: player hit by enemy 0: Success, health 90", log);
+		Assert.Equal(4, log.Count(l => l.EndsWith(": Blocked, health 90")));
+		Assert.Contains("307: player plays: block_hit, block", log);
+		Assert.Contains("310: player slides: (-5.0, 0.0, 4.5)", log);
+		Assert.Contains("307: camera shaken: True", log);
+		Assert.Contains("447: BlockInfo attacker: enemy 0 (Combatant)", log);
+		Assert.Contains("509: enemy 1 animates gethit2 at (-5.0, 6.7)", log);
+		// On the ledge the player is out of reach: all go for its edge, then give up; back down, they take it up again.
+		Assert.Equal(3, log.Count(l => l.StartsWith("616: ") && l.Contains(" does MoveToClosestEdge")));
+		Assert.Equal(3, log.Count(l => l.StartsWith("669: ") && l.Contains(" targets nobody")));
+		Assert.Equal(3, log.Count(l => l.StartsWith("791: ") && l.Contains(" targets Player(Clone)")));
 	}
 
 	private static GameObject Entity(string name, float x, float z, int faction = 0)

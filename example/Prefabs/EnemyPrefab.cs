@@ -1,25 +1,24 @@
-// The game's enemy prefab: the character body (status, events, navigation, mover, animation, weapon and hurt
-// colliders), its infos and actions, and the AI_StatePrioritizer with the melee behaviours in priority order.
+// The game's enemy prefab: the fighting body (PlayerPrefab.Body: status, events, navigation, mover, animation, hurt
+// collider, impact effects and sounds) with a weapon and cleanup, its infos and actions, and the AI_StatePrioritizer
+// with the melee behaviours in priority order.
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using B = Build;
 
 public static class EnemyPrefab
 {
-	/// <summary>Builds the enemy and makes it a prefab asset.</summary>
+	/// <summary>Builds the enemy on the fighting body the player has, and makes it a prefab asset.</summary>
 	public static GameObject Build()
 	{
-		GameObject enemy = B.Object("Enemy");
-		enemy.AddComponent<CharacterRoot>();
-		CharacterEvents events = enemy.AddComponent<CharacterEvents>();
-		NavigationEntity navigation = B.Add<NavigationEntity>(enemy, "isActive", true);
-		B.Add<CharacterMoverCC>(enemy, "characterController", enemy.AddComponent<CharacterController>(), "navigationEntity", navigation);
-		Entity entity = new Entity();
-		entity.faction = 1;
-		entity.type = Entity.Type.ENEMY;
-		Combatant combatant = B.Add<Combatant>(enemy, "entity", entity, "navigationEntity", navigation);
-		B.Add<CharacterStatus>(enemy, "characterEvents", events, "maxHealth", 50f, "health", 50f);
-		enemy.AddComponent<CharacterSoundEffects>();
+		GameObject enemy = PlayerPrefab.Body("Enemy", 1, Entity.Type.ENEMY);
+		// The AI animates its movement with AIMovementAnimation instead.
+		Object.DestroyImmediate(enemy.GetComponent<CharacterMovementAnimation>());
+		CharacterEvents events = enemy.GetComponent<CharacterEvents>();
+		NavigationEntity navigation = enemy.GetComponent<NavigationEntity>();
+		navigation.isActive = true;
+		Combatant combatant = enemy.GetComponent<Combatant>();
+		B.Add<CleanUpAfterDeath>(enemy, "characterEvents", events, "cleanupTime", 2f, "fadeTime", 1f);
 		enemy.AddComponent<TargetInfo>();
 		enemy.AddComponent<TravelInfo>();
 
@@ -71,45 +70,37 @@ public static class EnemyPrefab
 		B.Add<AI_StatePrioritizer>(brain, "order", execution);
 		B.Add<StateBasedFlocking>(brain, "allowFlockingDisplacementWhenActive", order.GetRange(1, 7));
 
-		// Body: animation with the weapon's clip events, weapon and hurt colliders
-		GameObject model = B.Object("Model", enemy.transform);
-		Animation animation = model.AddComponent<Animation>();
-		foreach(string loop in new[] { "idle", "walk", "run", "walkback" }) animation.AddClip(Host.MakeClip(loop, 1f, WrapMode.Loop), loop);
-		foreach(string attackName in attackMelee.attackAnimations)
+		// Model: the attack and hit clips on the upper layer, the attacks' events making the weapon lethal
+		GameObject model = enemy.transform.Find("Model").gameObject;
+		Animation animation = model.GetComponent<Animation>();
+		animation.AddClip(Host.MakeClip("walkback", 1f, WrapMode.Loop), "walkback");
+		List<AnimationEntry> entries = (List<AnimationEntry>)typeof(AnimationProperties).GetField("entries", BindingFlags.NonPublic | BindingFlags.Instance)
+			.GetValue(model.GetComponent<AnimationProperties>());
+		foreach(string clip in new[] { "attack1", "attack2", "gethit1", "gethit2" })
 		{
-			AnimationClip clip = Host.MakeClip(attackName, 1f, WrapMode.Once);
-			clip.AddEvent(Event("SetLethal", 0.4f));
-			clip.AddEvent(Event("SetUnlethal", 0.7f));
-			animation.AddClip(clip, attackName);
-		}
-		foreach(string hurt in new[] { "gethit1", "gethit2" }) animation.AddClip(Host.MakeClip(hurt, 0.5f, WrapMode.Once), hurt);
-		AnimationProperties properties = model.AddComponent<AnimationProperties>();
-		List<AnimationEntry> entries = new List<AnimationEntry>();
-		foreach(string upper in new[] { "attack1", "attack2", "gethit1", "gethit2" })
-		{
-			AnimationEntry entry = new AnimationEntry(properties, upper);
-			entry.layer = 1;
+			animation.AddClip(Host.MakeClip(clip, clip.StartsWith("attack") ? 1f : 0.5f, WrapMode.Once), clip);
+			AnimationEntry entry = new AnimationEntry(model.GetComponent<AnimationProperties>(), clip);
+			entry._layer = 1;
+			if(clip.StartsWith("attack")) entry.events.AddRange(new[] { Event("SetLethal", 0.4f), Event("SetUnlethal", 0.7f) });
 			entries.Add(entry);
 		}
-		B.Set(properties, "entries", entries);
 		model.AddComponent<MappedAnimation>();
-		model.AddComponent<Weapon>();
-		B.Add<CapsuleColliderAdder>(model, "center", new Vector3(0f, 1f, 1f), "radius", 0.6f, "height", 0f);
-		B.Add<CombatAttackCollider>(model, "weapon", model.GetComponent<Weapon>(), "characterEvents", events, "requiredStates", new List<CharacterState> { order[0] });
-		GameObject hurtZone = B.Object("Hurt", enemy.transform);
-		B.Add<CapsuleCollider>(hurtZone, "center", new Vector3(0f, 1f, 0f), "radius", 0.4f, "height", 1.8f, "isTrigger", true);
-		B.Add<CombatDamageCollider>(hurtZone, "characterEvents", events);
+		GameObject weapon = B.Object("Weapon", model.transform, new Vector3(0f, 1f, 1f));
+		B.Add<CapsuleColliderAdder>(weapon, "radius", 0.6f, "height", 0f);
+		B.Add<CombatAttackCollider>(weapon, "weapon", B.Add<Weapon>(weapon, "damage", new DamageInfo(DamageType.melee, 10f) { pushbackDistance = 0.5f }),
+			"characterEvents", events, "requiredStates", new List<CharacterState> { order[0] });
+		foreach(string key in new[] { "SetLethal", "SetUnlethal" })
+		{
+			model.GetComponent<AnimationEventsDistributor>().entries.Add(new DistributionDescription(key, new[] { weapon }));
+		}
 		B.Add<AIMovementAnimation>(enemy, "walkAnimation", "walk", "runAnimation", "run", "idleAnimation", "idle", "walkBackAnimation", "walkback", "allowBackward", true);
 
 		Host.MakePrefab(enemy);
 		return enemy;
 	}
 
-	private static AnimationEvent Event(string function, float time)
+	private static AnimationEntry.EventTrigger Event(string key, float normalizedTime)
 	{
-		AnimationEvent evt = new AnimationEvent();
-		evt.functionName = function;
-		evt.time = time;
-		return evt;
+		return new AnimationEntry.EventTrigger { stringParameter = key, normalizedTime = normalizedTime };
 	}
 }

@@ -1,6 +1,7 @@
 // Scene "ai": the level's navmesh (one closed ledge), the player, and three enemies spawned from the enemy prefab
 // into a flock, with two waiting positions (job 9). The log tells each enemy's behaviour, target, animation and
 // polygon as they change, the attacks and the player's hits; the status line the player's place and health.
+using System.Linq;
 using UnityEngine;
 using B = Build;
 
@@ -25,6 +26,14 @@ public static class AIScene
 		CharacterStatus status = player.GetComponent<CharacterStatus>();
 		Status.scene = () => "player at (" + player.position.x.ToString("0.0") + ", " + player.position.z.ToString("0.0") + ") health " + status.health;
 		B.Object("Log").AddComponent<AILog>();
+		StateMachine states = player.GetComponentInChildren<StateMachine>();
+		Animation animation = player.GetComponentInChildren<Animation>();
+		Transform cameraSystem = GameObject.FindWithTag("CameraSystem").transform;
+		Status.Watch("player state", () => states.currentState == null ? "none" : states.currentState.GetType().Name);
+		Status.Watch("player plays", () => string.Join(", ", animation.Cast<AnimationState>().Where(s => s.layer > 0 && s.enabled).Select(s => s.name)));
+		Status.Watch("player slides", () => states.currentState is BM_TakeHit_Block ? player.position.ToString() : "-");
+		Status.Watch("BlockInfo attacker", () => player.GetComponent<BlockInfo>().CurrentAttacker);
+		Status.Watch("camera shaken", () => cameraSystem.position != new Vector3(0f, 8f, -8f));
 	}
 }
 

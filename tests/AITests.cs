@@ -37,8 +37,8 @@ public class AITests
 		Assert.Equal(4, log.Count(l => l.EndsWith(": Blocked, health 90")));
 		Assert.Contains("307: player plays: block_hit, block", log);
 		Assert.Contains("310: player slides: (-5.0, 0.0, 4.5)", log);
-		Assert.Contains("307: camera shaken: True", log);
-		Assert.Contains("447: BlockInfo attacker: enemy 0 (Combatant)", log);
+		Assert.Contains(log, l => l.StartsWith("307: camera system: ") && !l.EndsWith("(0.0, 8.0, -8.0)"));
+		Assert.Contains("447: player's attacker: enemy 0", log);
 		Assert.Contains("509: enemy 1 animates gethit2 at (-5.0, 6.7)", log);
 		// On the ledge the player is out of reach: all go for its edge, then give up; back down, they take it up again.
 		Assert.Equal(3, log.Count(l => l.StartsWith("616: ") && l.Contains(" does MoveToClosestEdge")));

@@ -4,6 +4,5 @@
 public enum RangeDefinitionType
 {
 	Attack,
-	HangBack,
 	BackRow
 }

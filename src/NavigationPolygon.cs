@@ -106,8 +106,8 @@ public class NavigationPolygon : MonoBehaviour, IAStarNode
 	}
 
 	/// <summary>
-	/// The edge through which the line leaves this polygon into a neighbour, or null when it ends
-	/// inside or leaves through an outer edge.
+	/// The edge through which the line leaves this polygon into a neighbour the traveller may enter,
+	/// or null when it ends inside or leaves through an outer edge or into a polygon closed to it.
 	/// </summary>
 	public PolygonEdge GetEdgeIntersect(Line line, INavigationEntity traveller)
 	{
@@ -126,7 +126,7 @@ public class NavigationPolygon : MonoBehaviour, IAStarNode
 			if (alongEdge >= 0f && alongEdge <= 1f && Vector3.Dot(outward, direction) > 0f
 				&& Vector3.Dot(outward, line.destination - from) >= 0f)
 			{
-				return edge.polygon != null ? edge : null;
+				return edge.polygon != null && edge.polygon.IsAccessibleFor(traveller) ? edge : null;
 			}
 		}
 		return null;

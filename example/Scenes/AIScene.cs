@@ -26,6 +26,9 @@ public static class AIScene
 		Status.scene = () => "player at (" + player.position.x.ToString("0.0") + ", " + player.position.z.ToString("0.0") + ") health " + status.health;
 		B.Object("Log").AddComponent<AILog>();
 		CombatScene.WatchPlayer(player);
+		StateMachine states = player.GetComponentInChildren<StateMachine>();
+		Status.Watch("player state", () => states.currentState == null ? "none" : states.currentState.GetType().Name);
+		Status.Watch("player slides", () => states.currentState is BM_TakeHit_Block ? player.position.ToString() : "-");
 	}
 }
 

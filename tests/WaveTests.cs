@@ -35,9 +35,10 @@ public class WaveTests
 		Assert.DoesNotContain(beach, l => l.Contains(": Enemy"));
 		Assert.True(new HashSet<string>(beach.ConvertAll(l => l.Substring(l.IndexOf("wearing")).Split(',')[0])).Count > 1);
 		Assert.Contains("1: checkpoint: beach", log);
-		Assert.True(Frame(log, "wave beach 1 finished") == Frame(log, "Schwammkopf 1 killed by Player"));
+		List<string> kills = log.FindAll(l => l.EndsWith("killed by Player(Clone)"));
+		Assert.Equal(Frame(log, "wave beach 1 finished"), Frame(kills, kills[1]));
 		Assert.Equal(120 + 3, Frame(log, "combat ends: Beach") - Frame(log, "wave beach 2 finished"));
-		Assert.Equal(Frame(log, "combat ends: Beach"), Frame(log, "Joachim 3 removed"));
+		Assert.Equal(2, log.FindAll(l => l.StartsWith(Frame(log, "combat ends: Beach") + ":") && l.EndsWith(" removed")).Count);
 		Assert.True(Frame(log, "wave support enemies finished") < Frame(log, "Boss fight starts"));
 		Assert.Contains(log, l => l.Contains(": screenshots: BOSS_"));
 		string boss = log.Find(l => l.Contains("(ENEMY ARTEMISIA) spawns"));

@@ -79,9 +79,9 @@ public static class WavesScene
 		combatant.entity = new Entity { faction = type == Entity.Type.FRIENDLY ? 0 : 1, type = type, subType = subType };
 		B.Set(go.GetComponent<CharacterStatus>(), "maxHealth", health, "health", health);
 		go.AddComponent<EnemyNames>();
-		go.transform.Find("Hurt").gameObject.layer = ArrowsScene.Body;
+		go.transform.Find("Model/HurtCollider").gameObject.layer = ArrowsScene.Body;
 		go.AddComponent<SpawnInfo>();
-		B.Add<CleanUpAfterDeath>(go, "characterEvents", go.GetComponent<CharacterEvents>(), "cleanupTime", 0.2f, "fadeTime", 0.5f);
+		B.Set(go.GetComponent<CleanUpAfterDeath>(), "cleanupTime", 0.2f, "fadeTime", 0.5f);
 		Transform model = go.transform.Find("Model");
 		GameObject helmet = B.Object("Helmet", model), crest = B.Object("Crest", model), visor = B.Object("Visor", model);
 		RandomHelmetConfiguration helmets = go.AddComponent<RandomHelmetConfiguration>();

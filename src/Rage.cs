@@ -130,9 +130,18 @@ public class Rage : MonoBehaviour
 		UpdateAvailable();
 	}
 
+	/// <summary>
+	/// Rage changes only within 0 and full, and stays full with infinite rage.
+	/// </summary>
 	private void SetRage(float value)
 	{
-		rage = infiniteRage ? fullRage : Mathf.Clamp(value, 0f, fullRage);
+		float newRage = infiniteRage ? fullRage : Mathf.Clamp(value, 0f, fullRage);
+		if (newRage == rage)
+		{
+			return;
+		}
+
+		rage = newRage;
 		GameEvents.Invoke(new RageChangedEvent(rage / fullRage));
 		UpdateAvailable();
 	}

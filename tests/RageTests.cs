@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -22,6 +25,7 @@ public class RageTests
 		{
 			GameObject go = Build.Object("Player");
 			player = go.AddComponent<Combatant>();
+			go.AddComponent<CharacterStatus>();
 			rage = Build.Add<Rage>(go, "fullRage", 30f);
 		});
 		GameEvents.Subscribe<RageChangedEvent>(OnChanged);
@@ -45,6 +49,7 @@ public class RageTests
 	private static void Hit(Combatant damager, float damage, DamageResult result = DamageResult.Success, bool instantKill = false)
 	{
 		DamageInfo info = new DamageInfo(DamageType.melee, damage);
+		info.effectiveDamage = damage;
 		info.damager = damager;
 		info.damageResult = result;
 		info.instantKill = instantKill;
@@ -52,7 +57,7 @@ public class RageTests
 	}
 
 	[Fact]
-	public void OnlyTheOwnersLandedHitsFillRageAndOnlyUpToFull()
+	public void OnlyTheOwnersLandedHitsFillRageAndFullRageRaisesNoMoreChanges()
 	{
 		WithRage((rage, player) =>
 		{
@@ -61,6 +66,7 @@ public class RageTests
 			Hit(player, 15f, DamageResult.Blocked);
 			Hit(player, 15f, DamageResult.Success, true);
 			Hit(player, 20f);
+			Hit(player, 5f);
 			Assert.Equal(new[] { "changed 0.5", "changed 1", "available" }, events);
 		});
 	}
@@ -94,7 +100,30 @@ public class RageTests
 			rage.Activate(player, Rage.RageAttackType.Behead, new DamageInfo(DamageType.melee, 10f));
 			rage.InfiniteRage = false;
 			rage.Activate(player, Rage.RageAttackType.Behead, new DamageInfo(DamageType.melee, 10f));
-			Assert.Equal(new[] { "changed 1", "available", "changed 1", "changed 1", "changed 0", "unavailable" }, events);
+			Assert.Equal(new[] { "changed 1", "available", "changed 0", "unavailable" }, events);
 		});
+	}
+
+	private static string Input([CallerFilePath] string here = "")
+	{
+		return Path.Combine(Path.GetDirectoryName(here), "../example/input/rage.txt");
+	}
+
+	[Fact]
+	public void SwordHitsFillRageAndTheRageKeyKillsTheTargetOnceTheIntroAllowsIt()
+	{
+		// The enemies' pathing frames follow a static count of pathing instances: start it as a new process does.
+		typeof(FrameDistributionID<AI_I_Pathing>).GetField("nextId", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
+		List<string> log = new List<string>();
+		Host.logWriter = log.Add;
+		new Player("rage", File.ReadAllLines(Input())).Run();
+		Host.logWriter = Console.WriteLine;
+		Assert.Equal(new[] { "11: rage denied", "29: rage 0.25", "46: rage 0.50", "66: rage 0.75", "66: rage 1.00", "101: rage denied",
+			"123: rage available", "201: rage 0.00", "201: rage unavailable", "247: Enemy(Clone) died", "247: rage attack over" },
+			log.FindAll(l => l.Contains(": rage ") && !l.Contains("attack B") && !l.Contains("target") || l.StartsWith("247: Enemy")));
+		Assert.Contains("36: hud: bar 0.22 overlay 0.0 button normal 0.1 icon 1.0", log);
+		Assert.Contains("201: rage target Enemy(Clone): marked True, invulnerable True, dead man walking False, active", log);
+		Assert.Contains("212: hud: bar 0.00 overlay 0.0 button normal 0.4 icon 1.0", log);
+		Assert.True(log.FindAll(l => l.StartsWith("1") && l.Contains("button raging")).Count > 3);
 	}
 }

@@ -78,7 +78,7 @@ public static class PlayerPrefab
 		DefenceControl defence = controls.AddComponent<DefenceControl>();
 		controls.AddComponent<RageControl>();
 		root.AddComponent<TargetInfo>();
-		PlayerTargetFinding targeting = global::Build.Add<PlayerTargetFinding>(controls, "combatant", root.GetComponent<Combatant>(), "facingControl", facing);
+		PlayerTargetFinding targeting = global::Build.Add<PlayerTargetFinding>(root, "combatant", root.GetComponent<Combatant>(), "facingControl", facing);
 		Rage rage = root.AddComponent<Rage>();
 
 		GameObject actions = global::Build.Object("Actions", root.transform);

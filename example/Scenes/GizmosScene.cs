@@ -17,8 +17,6 @@ public static class GizmosScene
 		B.Add<Footwork>(model.gameObject, "root", player, "leftFoot", B.Object("Left Foot", model, player.position + new Vector3(-0.2f, 0.1f, 0.1f)).transform,
 			"rightFoot", B.Object("Right Foot", model, player.position + new Vector3(0.2f, 0.1f, -0.1f)).transform);
 		B.Add<CharacterTargetLocator>(model.gameObject, "rangedTargetLocation", head.name, "limbLookUp", model.gameObject.AddComponent<LimbLookup>());
-		player.gameObject.AddComponent<TargetInfo>();
-		B.Add<PlayerTargetFinding>(player.gameObject, "combatant", player.GetComponent<Combatant>(), "facingControl", player.GetComponentInChildren<FacingControl>());
 
 		B.Add<AICombatControl>(B.Object("AICombatControl"), "positionCount", 2).tag = "AICombatControl";
 		B.Object("FlockManager").AddComponent<FlockCreator>().tag = "FlockManager";

@@ -21,9 +21,9 @@ public static class RageScene
 		B.Object("SpawnPoint 3", group.transform, new Vector3(-7f, 0f, 0f));
 		B.Add<TestSpawnGroup>(group, "spawnGroup", group.AddComponent<SpawnGroup>(), "prefabToSpawn", EnemyPrefab.Build(), "flock", flock, "numberToSpawn", 3);
 
-		// Flow: an 8 s intro that disallows rage, then the battle.
+		// Flow: a 4 s intro that disallows rage, then the battle.
 		GameObject intro = B.Object("Intro");
-		GenericCutscene cutscene = B.Add<GenericCutscene>(intro, "duration", 8f);
+		GenericCutscene cutscene = B.Add<GenericCutscene>(intro, "duration", 4f);
 		intro.AddComponent<DisallowRageDuringSegment>();
 		InterfaceScreen battle = B.Object("Battle").AddComponent<InterfaceScreen>();
 		cutscene.panel.AddOutputSlot("Next", battle);
@@ -44,17 +44,21 @@ public static class RageScene
 			"rageGraphics", B.Object("Raging", button.transform), "foreground", foreground, "icon", icon,
 			"sendButtonEvent", button.AddComponent<SendButtonEvent>());
 
-		B.Add<RageLog>(B.Object("RageLog"), "bar", barProgress, "overlay", overlayProgress, "button", foreground, "icon", icon);
+		B.Add<RageLog>(B.Object("RageLog"), "bar", barProgress, "overlay", overlayProgress, "button", foreground, "icon", icon,
+			"sendButtonEvent", button.GetComponent<SendButtonEvent>());
 	}
 
-	/// <summary>Logs the rage events, deaths, and the HUD's values every 5 frames while they change.</summary>
+	/// <summary>Logs the rage events and deaths, the rage target's marks when they change, and the HUD's values every 4 frames while they change.</summary>
 	public class RageLog : MonoBehaviour
 	{
 		[SerializeField] private UIProgressBar bar;
 		[SerializeField] private UIProgressBar overlay;
 		[SerializeField] private UISprite button;
 		[SerializeField] private UISprite icon;
-		private string last;
+		[SerializeField] private SendButtonEvent sendButtonEvent;
+		private RageTargetInfo target;
+		private string lastHud;
+		private string lastTarget;
 
 		private void OnEnable()
 		{
@@ -82,14 +86,27 @@ public static class RageScene
 		private void OnAvailable(Rage.RageBecameAvailableEvent e) { Debug.Log("rage available"); }
 		private void OnUnavailable(Rage.RageBecameUnavailableEvent e) { Debug.Log("rage unavailable"); }
 		private void OnDenied(RageDeniedEvent e) { Debug.Log("rage denied"); }
-		private void OnActivated(Rage.RageActivatedEvent e) { Debug.Log("rage attack " + e.attackType + " on " + e.target.name); }
 		private void OnDeactivated(Rage.RageDeactivatedEvent e) { Debug.Log("rage attack over"); }
 		private void OnDeath(DeathEvent e) { Debug.Log(e.damageInfo.victim.name + " died"); }
 
-		private void Update()
+		private void OnActivated(Rage.RageActivatedEvent e)
 		{
-			string line = string.Format("hud: bar {0:0.00} overlay {1:0.0} button {2:0.0} icon {3:0.0}", bar.primaryProgress, overlay.overlayColor.a, button.alpha, icon.alpha);
-			if(Time.frameCount % 5 == 0 && line != last) Debug.Log(last = line);
+			Debug.Log("rage attack " + e.attackType + " by " + e.attacker.name + " on " + e.target.name + " at " + e.targetPosition);
+			target = e.target.GetComponent<RageTargetInfo>();
+		}
+
+		private void LateUpdate()
+		{
+			if(target != null)
+			{
+				CharacterStatus status = target.GetComponent<CharacterStatus>();
+				string line = "rage target " + target.name + ": marked " + target.IsRageTarget + ", invulnerable " + status.invulnerable
+					+ ", dead man walking " + target.IsDeadManWalking + ", " + status.gameStatus;
+				if(line != lastTarget) Debug.Log(lastTarget = line);
+			}
+			string hud = string.Format("hud: bar {0:0.00} overlay {1:0.0} button {2} {3:0.0} icon {4:0.0}", bar.primaryProgress, overlay.overlayColor.a,
+				sendButtonEvent.rageActive ? "raging" : "normal", button.alpha, icon.alpha);
+			if(Time.frameCount % 4 == 0 && hud != lastHud) Debug.Log(lastHud = hud);
 		}
 	}
 }

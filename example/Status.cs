@@ -14,7 +14,30 @@ public static class Status
 
 	public static string Line()
 	{
-		return "t=" + Time.time.ToString("0.0", CultureInfo.InvariantCulture) + (scene != null ? " " + scene() : "");
+		return "t=" + Time.time.ToString("0.0", CultureInfo.InvariantCulture) + Game() + (scene != null ? " " + scene() : "");
+	}
+
+	/// <summary>The active flow screen, the spawned player's place and health and the living enemies, where the scene has them.</summary>
+	private static string Game()
+	{
+		string line = "";
+		foreach(InterfaceScreen screen in UnityEngine.Object.FindObjectsOfType<InterfaceScreen>())
+		{
+			if(screen.isActive) line += " screen " + screen.name;
+		}
+		PlayerSpawner spawner = Hierarchy.GetComponentWithTag<PlayerSpawner>("PlayerSpawner");
+		if(spawner != null && spawner.playerInstance != null)
+		{
+			CharacterStatus status = spawner.playerInstance.GetComponentInChildren<CharacterStatus>();
+			line += " player " + spawner.playerInstance.position + (status != null ? " health " + status.health.ToString(CultureInfo.InvariantCulture) : "");
+		}
+		int enemies = 0;
+		foreach(Combatant c in UnityEngine.Object.FindObjectsOfType<Combatant>())
+		{
+			CharacterStatus status = c.GetComponent<CharacterStatus>();
+			if(c.entity.type == Entity.Type.ENEMY && status != null && status.gameStatus == CharacterGameStatus.active) enemies++;
+		}
+		return line + (Hierarchy.GetComponentWithTag<CombatantRegistration>("CombatantRegistration") != null ? " enemies " + enemies : "");
 	}
 
 	/// <summary>Logs the value under its name whenever it changes (looked at after every frame).</summary>

@@ -13,6 +13,7 @@ public class ExitScreen : InterfaceScreen
     protected override void Activate()
     {
         base.Activate();
+        FlowEvents.Invoke<QuitGameEvent>(new QuitGameEvent());
         Application.Quit();
     }
 }

@@ -22,6 +22,22 @@ public class GameCompleteScreen : GUIInterfaceScreen
 
     #endregion
 
+    private void Awake()
+    {
+        GameEvents.Subscribe<GameCompleteEvent>(OnGameComplete);
+    }
+
+    private void OnDestroy()
+    {
+        GameEvents.Unsubscribe<GameCompleteEvent>(OnGameComplete);
+    }
+
+    // The outro's rest after the game completed.
+    private void OnGameComplete(GameCompleteEvent evt)
+    {
+        NextScreenOffset = evt.duration - evt.delay;
+    }
+
     protected override void Activate()
     {
         base.Activate();

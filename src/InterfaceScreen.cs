@@ -18,14 +18,14 @@ public class InterfaceScreen : MonoBehaviour
 		get { return _panel; }
 	}
 
-	private bool active;
+	public bool isActive { get; private set; }
 
 	/// <summary>
 	/// The flow enters the screen: the runner for its entry screen, SendEvent for the others.
 	/// </summary>
 	internal void Enter()
 	{
-		active = true;
+		isActive = true;
 		Activate();
 	}
 
@@ -52,13 +52,13 @@ public class InterfaceScreen : MonoBehaviour
 	/// </summary>
 	public void SendEvent(string eventName, bool onlyWhileActive)
 	{
-		if(onlyWhileActive && !active)
+		if(onlyWhileActive && !isActive)
 			return;
 		foreach(Slot slot in panel.GetOutputSlots())
 		{
 			if(string.Equals(slot.GetDataString(), eventName, StringComparison.InvariantCultureIgnoreCase))
 			{
-				active = false;
+				isActive = false;
 				Deactivate();
 				slot.target.Enter();
 				return;

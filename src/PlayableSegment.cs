@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// A level segment the player plays in; the spawner is the one tagged "PlayerSpawner".
+/// A level segment the player plays in, so an in-game screen; the spawner is the one tagged "PlayerSpawner".
 /// </summary>
-public class PlayableSegment : InterfaceScreen, ILevelFlowSegment
+public class PlayableSegment : GameScreen, ILevelFlowSegment
 {
 	protected Transform player;
 

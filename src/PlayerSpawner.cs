@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Owns the player: the one instance of the player prefab, placed where a segment asks.
+/// Owns the player: the one instance of the player prefab, placed where a segment asks. A spawn at a
+/// checkpoint drops the instance, so the checkpoint's segment spawns a new player.
 /// </summary>
 public class PlayerSpawner : MonoBehaviour
 {
@@ -9,6 +10,25 @@ public class PlayerSpawner : MonoBehaviour
 	private GameObject playerPrefab;
 
 	public Transform playerInstance { get; private set; }
+
+	private void OnEnable()
+	{
+		GameEvents.Subscribe<CheckPointSpawnEvent>(OnCheckPointSpawn);
+	}
+
+	private void OnDisable()
+	{
+		GameEvents.Unsubscribe<CheckPointSpawnEvent>(OnCheckPointSpawn);
+	}
+
+	private void OnCheckPointSpawn(CheckPointSpawnEvent e)
+	{
+		if(playerInstance != null)
+		{
+			Destroy(playerInstance.gameObject);
+			playerInstance = null;
+		}
+	}
 
 	/// <summary>
 	/// Makes the instance on first use; every call puts it at the spawn point.

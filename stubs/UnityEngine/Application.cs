@@ -13,9 +13,10 @@ namespace UnityEngine
 
 		public static int targetFrameRate { get; set; } = -1;
 
+		// As in Unity, ignored in the editor and the web player.
 		public static void Quit()
 		{
-			Host.quitRequested = true;
+			if(!Host.isEditor && !Host.isWebPlayer) Host.quitRequested = true;
 		}
 
 		public static void ExternalCall(string functionName, params object[] args)

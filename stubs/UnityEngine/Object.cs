@@ -90,6 +90,16 @@ namespace UnityEngine
 			return null;
 		}
 
+		public static T[] FindObjectsOfType<T>() where T : Object
+		{
+			List<T> found = new List<T>();
+			foreach(GameObject go in GameObject.all)
+			{
+				if(go.activeInHierarchy) found.AddRange(go.GetComponents<T>());
+			}
+			return found.ToArray();
+		}
+
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			return (T)Instantiate((Object)original);

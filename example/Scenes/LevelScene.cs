@@ -1,0 +1,119 @@
+// Scene "level": a level's flow as the game's levels use it (jobs 1 and 2): the intro level screen, a LevelFlowSegment,
+// CheckpointChecker, FirstPlayScreen with an intro cutscene, attack-wave segments (Pass with a Checkpoint, PassRespawn
+// where its retry respawns the player), ClearCheckpoint, the outro, GameCompleteScreen and ExitScreen; the buttons Start,
+// Menu (a segment to the pause menu), the menu's Retry (to CheckpointChecker) and Quit (to ExitScreen), and Again (from
+// ExitScreen, which stays where quitting is ignored); the cheat keys O (skip cutscene) and P (instant win).
+// The log tells each screen entered and the flow events.
+using System.Collections.Generic;
+using UnityEngine;
+using B = Build;
+
+public static class LevelScene
+{
+	/// <summary>Logs the flow's events while the scene runs.</summary>
+	public class FlowLog : MonoBehaviour
+	{
+		private void OnEnable()
+		{
+			GameEvents.Subscribe<CheckpointReachedEvent>(Reached);
+			GameEvents.Subscribe<CheckPointSpawnEvent>(Spawn);
+			GameEvents.Subscribe<QuitGameEvent>(Quit);
+			GameEvents.Subscribe<GameCompleteEvent>(Complete);
+		}
+
+		private void OnDisable()
+		{
+			GameEvents.Unsubscribe<CheckpointReachedEvent>(Reached);
+			GameEvents.Unsubscribe<CheckPointSpawnEvent>(Spawn);
+			GameEvents.Unsubscribe<QuitGameEvent>(Quit);
+			GameEvents.Unsubscribe<GameCompleteEvent>(Complete);
+		}
+
+		private void Reached(CheckpointReachedEvent e) { Debug.Log("checkpoint reached " + e.Identifier); }
+		private void Spawn(CheckPointSpawnEvent e) { Debug.Log("checkpoint spawn " + e.Identifier); }
+		private void Quit(QuitGameEvent e) { Debug.Log("quit game"); }
+		private void Complete(GameCompleteEvent e) { Debug.Log("game complete, delay " + e.delay + " duration " + e.duration); }
+	}
+
+	private static T Screen<T>(string name, Transform flow, params object[] fields) where T : InterfaceScreen
+	{
+		T screen = B.Add<T>(B.Object(name, flow), fields);
+		screen.onActivated += s => Debug.Log("screen " + s.name);
+		return screen;
+	}
+
+	/// <summary>An attack-wave segment (no waves yet) that places the player at z and ends after completionDelay.</summary>
+	private static SimpleAttackWaveSegment Segment(string name, Transform flow, float z, float completionDelay, bool onlyForRespawn = false)
+	{
+		Transform start = B.Object(name + "Start", flow, new Vector3(0f, 0f, z)).transform;
+		return Screen<SimpleAttackWaveSegment>(name, flow, "waves", new List<AttackWave>(), "desiredPosition", start, "completionDelay", completionDelay,
+			"onlyForRespawn", onlyForRespawn);
+	}
+
+	private static UIButton Button(string name, Transform parent)
+	{
+		GameObject go = B.Object(name, parent);
+		go.AddComponent<BoxCollider>();
+		return go.AddComponent<UIButton>();
+	}
+
+	public static void Build()
+	{
+		PlayerPrefab.Level();
+		B.Object("FlowLog").AddComponent<FlowLog>();
+		B.Object("Cheats").AddComponent<DebugCheatComponent>();
+
+		Transform flow = B.Object("Flow").transform;
+		IS_IntroLevel intro = Screen<IS_IntroLevel>("IntroLevel", flow);
+		LevelFlowSegment start = Screen<LevelFlowSegment>("LevelStart", flow);
+		CheckpointChecker checker = Screen<CheckpointChecker>("CheckpointChecker", flow);
+		FirstPlayScreen firstPlay = Screen<FirstPlayScreen>("FirstPlay", flow);
+		GenericCutscene cutscene = Screen<GenericCutscene>("IntroCutscene", flow, "duration", 10f);
+		SimpleAttackWaveSegment beach = Segment("Beach", flow, 0f, 20f);
+		SimpleAttackWaveSegment pass = Segment("Pass", flow, 20f, 3f);
+		B.Add<Checkpoint>(pass.gameObject, "CheckpointName", "Pass");
+		SimpleAttackWaveSegment passRespawn = Segment("PassRespawn", flow, 20f, 3f, true);
+		ClearCheckpoint clear = Screen<ClearCheckpoint>("ClearCheckpoint", flow);
+		SimpleAttackWaveSegment ships = Segment("Ships", flow, 40f, 3f);
+		OutroSegment outro = Screen<OutroSegment>("Outro", flow, "duration", 1.5f, "gameCompleteDelay", 0.5f);
+		GameObject completeGui = B.Object("GameCompleteGUI");
+		completeGui.SetActive(false);
+		GameCompleteScreen complete = Screen<GameCompleteScreen>("GameComplete", flow, "gui", completeGui);
+		ExitScreen exit = Screen<ExitScreen>("Exit", flow);
+		GameObject pauseGui = B.Object("PauseGUI");
+		pauseGui.SetActive(false);
+		GUIInterfaceScreen pause = Screen<GUIInterfaceScreen>("PauseMenu", flow, "gui", pauseGui);
+
+		intro.panel.AddOutputSlot("Next", start);
+		start.panel.AddOutputSlot("Next", checker);
+		checker.panel.AddOutputSlot("Next", firstPlay);
+		checker.panel.AddOutputSlot("Pass", passRespawn);
+		firstPlay.panel.AddOutputSlot("Intro", cutscene);
+		firstPlay.panel.AddOutputSlot("Skip", beach);
+		cutscene.panel.AddOutputSlot("Next", beach);
+		beach.panel.AddOutputSlot("Next", pass);
+		pass.panel.AddOutputSlot("Next", clear);
+		passRespawn.panel.AddOutputSlot("Next", clear);
+		clear.panel.AddOutputSlot("Next", ships);
+		ships.panel.AddOutputSlot("Next", outro);
+		outro.panel.AddOutputSlot("Next", complete);
+		complete.panel.AddOutputSlot("Next", exit);
+		pause.panel.AddOutputSlot("Retry", checker);
+		pause.panel.AddOutputSlot("Quit", exit);
+		exit.panel.AddOutputSlot("Retry", checker);
+		B.Add<Spaghetti.StateMachineRunner>(flow.gameObject, "entry", intro);
+
+		// The buttons, their onClick set as in the inspector: each screen takes the event only while it is active.
+		Transform hud = B.Object("HUD").transform;
+		EventDelegate.Add(Button("StartButton", hud).onClick, () => intro.SendEvent("Next", true));
+		EventDelegate.Add(Button("AgainButton", hud).onClick, () => exit.SendEvent("Retry", true));
+		UIButton menu = Button("MenuButton", hud);
+		foreach(SimpleAttackWaveSegment segment in new[] { beach, pass, passRespawn, ships })
+		{
+			segment.panel.AddOutputSlot("Menu", pause);
+			EventDelegate.Add(menu.onClick, () => segment.SendEvent("Menu", true));
+		}
+		EventDelegate.Add(Button("RetryButton", pauseGui.transform).onClick, () => pause.SendEvent("Retry"));
+		EventDelegate.Add(Button("QuitButton", pauseGui.transform).onClick, () => pause.SendEvent("Quit"));
+	}
+}

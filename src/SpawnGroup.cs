@@ -95,6 +95,8 @@ public class SpawnGroup : MonoBehaviour
 		{
 			foreach (SpawnPoint point in s)
 			{
+				// A wider set holds the narrower ones' points again; each point is given once.
+				if (Array.IndexOf(result, point, 0, resultIndex) >= 0) continue;
 				try
 				{
 					result[resultIndex++] = point;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -59,5 +60,110 @@ public class WaveTests
 			Assert.Contains(log, l => l.Contains(part));
 		}
 		Assert.Equal("544: quit", log[log.Count - 1]);
+	}
+
+	private static GameObject Body(string name, Entity.Type type, Entity.SubType subType = Entity.SubType.NONE)
+	{
+		GameObject go = Build.Object(name);
+		Build.Add<CharacterStatus>(go, "characterEvents", go.AddComponent<CharacterEvents>());
+		Build.Add<Combatant>(go, "entity", new Entity { type = type, subType = subType, faction = (int)type });
+		go.AddComponent<NavigationEntity>();
+		return go;
+	}
+
+	private static GameObject Tagged(string tag)
+	{
+		GameObject go = Build.Object(tag);
+		go.tag = tag;
+		return go;
+	}
+
+	[Fact]
+	public void SpawnPointsOutOfViewComeFirstAndLooserOnesFillTheRestWithoutRepeats()
+	{
+		Host.Reset();
+		SpawnGroup group = null;
+		Host.Load(() =>
+		{
+			Build.Object("Camera").AddComponent<Camera>().tag = "MainCamera";
+			group = Build.Object("Group").AddComponent<SpawnGroup>();
+			foreach(float z in new[] { -5f, -6f, 5f, 6f }) Build.Object("Point", group.transform, new Vector3(0f, 0f, z));
+		});
+		List<SpawnPoint> points = group.GetSpawnPoints(3, group.IsInFrustum);
+		Assert.Equal(new[] { -6f, -5f }, new[] { points[0].position.z, points[1].position.z }.OrderBy(z => z));
+		Assert.True(points[2].position.z > 0f);
+		Assert.Equal(4, group.GetSpawnPoints(4, p => false).Distinct().Count());
+	}
+
+	[Fact]
+	public void EachKillRestartsTheStragglerTimeThenTheRestAreRemovedAndTheWaveFinishedOnce()
+	{
+		Host.Reset();
+		SimpleAttackWaveSegment segment = null;
+		AttackWave wave = new AttackWave();
+		List<float> ends = new List<float>();
+		int finished = 0;
+		Host.Load(() =>
+		{
+			Tagged("CombatantRegistration").AddComponent<CombatantRegistration>();
+			Tagged("FlockManager").AddComponent<FlockCreator>();
+			GameObject player = Body("Player", Entity.Type.FRIENDLY), enemy = Body("Enemy", Entity.Type.ENEMY);
+			Host.MakePrefab(player);
+			Host.MakePrefab(enemy);
+			Build.Add<PlayerSpawner>(Tagged("PlayerSpawner"), "playerPrefab", player);
+			SpawnGroup group = Build.Object("Group").AddComponent<SpawnGroup>();
+			Build.Object("A", group.transform, Vector3.right);
+			Build.Object("B", group.transform, -Vector3.right);
+			wave.spawnGroup = group;
+			wave.spawnSets.Add(new SpawnSet { prefab = enemy, instancesPerSpawn = 2 });
+			wave.finishAfterSecs = 1f;
+			wave.OnWaveFinished += () => finished++;
+			segment = Build.Add<SimpleAttackWaveSegment>(Build.Object("Segment"), "waves", new List<AttackWave> { wave }, "maxTimePerStraggler", 2f,
+				"desiredPosition", Build.Object("Start").transform);
+			segment.panel.AddOutputSlot("Next", Build.Object("After").AddComponent<InterfaceScreen>());
+			segment.onDeactivated += s => ends.Add(Time.time);
+			Build.Add<Spaghetti.StateMachineRunner>(Build.Object("Flow"), "entry", segment);
+		});
+		List<Combatant> spawned = new List<Combatant>();
+		wave.OnSpawned += go => spawned.Add(go.GetComponent<Combatant>());
+		while(Time.time < 2f) Host.Step();
+		spawned[0].GetComponent<CharacterStatus>().DoHarm(new DamageInfo(DamageType.melee, 0f) { instantKill = true });
+		while(Time.time < 5f) Host.Step();
+		Assert.InRange(Assert.Single(ends), 3.9f, 4.1f);
+		Assert.True(spawned[1] == null);
+		Assert.Equal(1, finished);
+	}
+
+	[Fact]
+	public void TheBossSubtypeFightingAFriendlyTakesScreenshotsOnlyWhileTheSegmentIsActive()
+	{
+		Host.Reset();
+		InterfaceScreen segment = null;
+		Combatant player = null, soldier = null, boss = null;
+		Host.Load(() =>
+		{
+			Tagged("CombatantRegistration").AddComponent<CombatantRegistration>();
+			Build.Object("Screenshots").AddComponent<ScreenshotTaker>();
+			segment = Build.Object("Segment").AddComponent<InterfaceScreen>();
+			Build.Add<TakeEnemyScreenshot>(segment.gameObject, "initialChance", 1f, "repeatChance", 1f);
+			segment.panel.AddOutputSlot("Next", Build.Object("After").AddComponent<InterfaceScreen>());
+			Build.Add<Spaghetti.StateMachineRunner>(Build.Object("Flow"), "entry", segment);
+			player = Body("Player", Entity.Type.FRIENDLY).GetComponent<Combatant>();
+			soldier = Body("Soldier", Entity.Type.ENEMY).GetComponent<Combatant>();
+			boss = Body("Boss", Entity.Type.ENEMY, Entity.SubType.ARTEMISIA).GetComponent<Combatant>();
+		});
+		System.Action<Combatant, Combatant> hit = (damager, victim) =>
+			GameEvents.Invoke(new DamageEvent(new DamageInfo(DamageType.melee, 1f) { damager = damager, victim = victim }));
+		hit(boss, player);
+		Host.Step();
+		hit(soldier, player);
+		hit(player, soldier);
+		Assert.Empty(Host.screenshots);
+		hit(boss, player);
+		hit(player, boss);
+		Assert.Equal(new[] { "BOSS_1.png", "BOSS_1.png" }, Host.screenshots);
+		segment.SendEvent("Next");
+		hit(boss, player);
+		Assert.Equal(2, Host.screenshots.Count);
 	}
 }

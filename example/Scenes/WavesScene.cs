@@ -81,7 +81,6 @@ public static class WavesScene
 		go.AddComponent<EnemyNames>();
 		go.transform.Find("Model/HurtCollider").gameObject.layer = ArrowsScene.Body;
 		go.AddComponent<SpawnInfo>();
-		B.Set(go.GetComponent<CleanUpAfterDeath>(), "cleanupTime", 0.2f, "fadeTime", 0.5f);
 		Transform model = go.transform.Find("Model");
 		GameObject helmet = B.Object("Helmet", model), crest = B.Object("Crest", model), visor = B.Object("Visor", model);
 		RandomHelmetConfiguration helmets = go.AddComponent<RandomHelmetConfiguration>();

@@ -51,7 +51,7 @@ public class DebugTests
 	[Fact]
 	public void SleeperHearsThePlayerEnterAndLeaveOnce()
 	{
-		List<string> log = Run("10 hold W", "90 release W", "100 hold S", "200 release S");
+		List<string> log = Run("5 hold O", "6 release O", "30 hold W", "90 release W", "100 hold S", "170 release S");
 		Assert.Equal(2, log.FindAll(l => l.Contains("Sleeper hears Player(Clone)")).Count);
 		Assert.True(log.FindIndex(l => l.EndsWith("Sleeper hears Player(Clone) enter")) < log.FindIndex(l => l.EndsWith("Sleeper hears Player(Clone) leave")));
 	}

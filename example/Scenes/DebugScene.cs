@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using B = Build;
 
 public static class DebugScene
 {
@@ -28,30 +29,62 @@ public static class DebugScene
 	{
 		Page.Open();
 		Host.absoluteURL = "";
-		GameObject menuObject = global::Build.Object("Debug Menu");
+		GameObject menuObject = B.Object("Debug Menu");
 		DebugMenuComponent[] tabs = { menuObject.AddComponent<DebugCheatComponent>(), menuObject.AddComponent<DebugLocalizationComponent>(),
 			menuObject.AddComponent<DebugSocialComponent>() };
-		global::Build.Add<DebugMenu>(menuObject, "debugMenus", tabs, "versionStyle", new GUIStyle());
+		B.Add<DebugMenu>(menuObject, "debugMenus", tabs, "versionStyle", new GUIStyle());
 		menuObject.AddComponent<DebugLines>();
 		Status.Watch("time scale", () => Time.timeScale);
 		Status.Watch("cursor", () => Screen.showCursor ? "shown" : "hidden");
+		B.Object("Localization").AddComponent<Localization>();
+		UILabel title = B.Object("Mission title").AddComponent<UILabel>();
+		title.text = new Localization.LocalizedStringItem("text", "missionselect_mission01_name");
+		Status.Watch("mission title", () => title.text.Value);
 		UIPanel.hideUI = false;
 		Status.Watch("HUD hidden", () => UIPanel.hideUI);
 		Status.Watch("GUI", () => Time.frameCount % 10 == 0 ? gui = Drawn() : gui);
 
 		MouseScene.Build();
-		global::Build.Object("Mouse Hider").AddComponent<MouseHider>();
+		B.Object("Mouse Hider").AddComponent<MouseHider>();
 
-		global::Build.Object("Page").AddComponent<ParameterGetter>().StartCoroutine(ReadParameters());
+		B.Object("Page").AddComponent<ParameterGetter>().StartCoroutine(ReadParameters());
 		JSReceiver receiver = JSReceiver.Create(answer => Debug.Log("JSReceiver got: " + answer));
 		Application.ExternalCall("askName", receiver.name, JSReceiver.RESPONSE_FUNCTION_NAME);
 
-		global::Build.Object("Range System").AddComponent<RangeSystem>();
-		global::Build.Add<Sleeper>(global::Build.Object("Sleeper", null, new Vector3(0f, 0f, 8f)), "sleepRange", 4f);
-		Transform player = PlayerPrefab.Spawn(Vector3.zero);
-		global::Build.Add<RangeBase>(player.gameObject, "activator", true);
-		player.gameObject.AddComponent<AnimationDebugger>();
-		Status.scene = () => "player at " + player.position;
+		B.Object("Range System").AddComponent<RangeSystem>();
+		B.Add<Sleeper>(B.Object("Sleeper", null, new Vector3(-5f, 0f, 3f)), "sleepRange", 4f);
+
+		NavMeshPrefab.Build();
+		GameObject playerPrefab = PlayerPrefab.Build();
+		B.Add<RangeBase>(playerPrefab, "activator", true);
+		playerPrefab.AddComponent<AnimationDebugger>();
+		playerPrefab.AddComponent<EnemyAttackPermissions>();
+		PlayerSpawner spawner = PlayerPrefab.Level(playerPrefab);
+		B.Add<AICombatControl>(B.Object("AICombatControl"), "positionCount", 2).tag = "AICombatControl";
+		B.Object("FlockManager").AddComponent<FlockCreator>().tag = "FlockManager";
+		GameObject enemy = EnemyPrefab.Build();
+		B.Add<DebugShowCurrentBehaviour>(enemy, "brain", enemy.GetComponentInChildren<AI_StatePrioritizer>());
+		GameObject boats = B.Object("Boats");
+		B.Object("Boat 1", boats.transform, new Vector3(-8f, 0f, -8f));
+		B.Object("Boat 2", boats.transform, new Vector3(-2f, 0f, -8f));
+		SpawnSet set = new SpawnSet();
+		set.prefab = enemy;
+		set.instancesPerSpawn = 2;
+		AttackWave wave = new AttackWave();
+		wave.spawnGroup = boats.AddComponent<SpawnGroup>();
+		wave.spawnSets.Add(set);
+
+		Transform flow = B.Object("Flow").transform;
+		GenericCutscene intro = B.Add<GenericCutscene>(B.Object("Intro", flow), "duration", 20f);
+		SimpleAttackWaveSegment fight = B.Add<SimpleAttackWaveSegment>(B.Object("Fight", flow), "desiredPosition", B.Object("Start", flow, new Vector3(-5f, 0f, -5f)).transform,
+			"waves", new List<AttackWave> { wave }, "hideMouseInThisPhase", true, "completionDelay", 1f);
+		InterfaceScreen won = B.Object("Won", flow).AddComponent<InterfaceScreen>();
+		intro.panel.AddOutputSlot("Next", fight);
+		fight.panel.AddOutputSlot("Next", won);
+		foreach(InterfaceScreen screen in new[] { intro, fight, won }) screen.onActivated += s => Debug.Log("screen " + s.name);
+		B.Add<Spaghetti.StateMachineRunner>(flow.gameObject, "entry", intro);
+		Status.scene = () => spawner.playerInstance == null ? "" : "player at " + spawner.playerInstance.position + " health "
+			+ spawner.playerInstance.GetComponent<CharacterStatus>().health;
 	}
 
 	/// <summary>The texts drawn, without places, textures and repeats.</summary>

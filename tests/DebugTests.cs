@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -17,6 +19,11 @@ public class DebugTests
 		new Player("debug", input).Run();
 		Host.logWriter = System.Console.WriteLine;
 		return log;
+	}
+
+	private static string[] InputFile(string name, [CallerFilePath] string here = "")
+	{
+		return File.ReadAllLines(Path.Combine(Path.GetDirectoryName(here), "../example/input/" + name + ".txt"));
 	}
 
 	[Fact]
@@ -51,8 +58,31 @@ public class DebugTests
 	[Fact]
 	public void SleeperHearsThePlayerEnterAndLeaveOnce()
 	{
-		List<string> log = Run("5 hold O", "6 release O", "30 hold W", "90 release W", "100 hold S", "170 release S");
+		List<string> log = Run(InputFile("range"));
 		Assert.Equal(2, log.FindAll(l => l.Contains("Sleeper hears Player(Clone)")).Count);
 		Assert.True(log.FindIndex(l => l.EndsWith("Sleeper hears Player(Clone) enter")) < log.FindIndex(l => l.EndsWith("Sleeper hears Player(Clone) leave")));
+	}
+
+	[Fact]
+	public void MenuPausesAndItsCheatsLocAndSocialTabsActOnTheGame()
+	{
+		List<string> log = Run(InputFile("debug"));
+		Assert.Contains("6: time scale: 0", log);
+		Assert.Contains("20: HUD hidden: True", log);
+		Assert.Contains("31: screen Fight", log);
+		Assert.Contains("45: mission title: De landing", log);
+		Assert.Contains(log, l => l.StartsWith("70: GUI: ") && l.Contains("TextArea: Request failed: Not signed in") && !l.Contains("Logout"));
+		Assert.Contains("70: time scale: 1", log);
+		Assert.Contains(log, l => l.Contains("Blood"));
+		Assert.DoesNotContain(log, l => l.Contains("status:") && l.Contains("player") && !l.EndsWith("health 100"));
+		Assert.Contains(log, l => l.StartsWith("90: GUI: Label: 30 FPS | Label: Current: Brain (AI_B_Melee_"));
+		Assert.Contains("300: screenshots: BOSS_300.png", log);
+	}
+
+	[Fact]
+	public void CursorHidesWhileTheFightRunsAndShowsWhilePaused()
+	{
+		List<string> log = Run("5 hold O", "6 release O", "30 hold I", "31 release I", "40 hold I", "41 release I");
+		Assert.Equal(new[] { "1: cursor: shown", "6: cursor: hidden", "31: cursor: shown", "41: cursor: hidden" }, log.FindAll(l => l.Contains("cursor")));
 	}
 }

@@ -42,6 +42,8 @@ public static class DebugScene
 		Status.Watch("mission title", () => title.text.Value);
 		UIPanel.hideUI = false;
 		Status.Watch("HUD hidden", () => UIPanel.hideUI);
+		B.Object("Screenshots").AddComponent<ScreenshotTaker>();
+		Status.Watch("screenshots", () => string.Join(", ", Host.screenshots));
 		Status.Watch("GUI", () => Time.frameCount % 10 == 0 ? gui = Drawn() : gui);
 
 		MouseScene.Build();

@@ -85,4 +85,11 @@ public class DebugTests
 		List<string> log = Run("5 hold O", "6 release O", "30 hold I", "31 release I", "40 hold I", "41 release I");
 		Assert.Equal(new[] { "1: cursor: shown", "6: cursor: hidden", "31: cursor: shown", "41: cursor: hidden" }, log.FindAll(l => l.Contains("cursor")));
 	}
+
+	[Fact]
+	public void AnimationDebuggerListsThePlayersStatesInTheEditorOnly()
+	{
+		Assert.Contains(Run(InputFile("editor")), l => l.Contains("| Label: walk L: 00 W: "));
+		Assert.DoesNotContain(Run("5 hold O", "6 release O", "20 hold W", "40 release W"), l => l.Contains("states at weight 0"));
+	}
 }

@@ -44,6 +44,7 @@ public static class DebugScene
 		Status.Watch("HUD hidden", () => UIPanel.hideUI);
 		B.Object("Screenshots").AddComponent<ScreenshotTaker>();
 		Status.Watch("screenshots", () => string.Join(", ", Host.screenshots));
+		gui = "";
 		Status.Watch("GUI", () => Time.frameCount % 10 == 0 ? gui = Drawn() : gui);
 
 		MouseScene.Build();
@@ -89,11 +90,25 @@ public static class DebugScene
 			+ spawner.playerInstance.GetComponent<CharacterStatus>().health;
 	}
 
-	/// <summary>The texts drawn, without places, textures and repeats.</summary>
+	/// <summary>The texts drawn, without places, textures and repeats; AnimationDebugger's rows (layer, weight, time, name)
+	/// one item each, those at weight 0 only counted.</summary>
 	private static string Drawn()
 	{
 		List<string> texts = Host.guiDrawn.Where(l => !l.StartsWith("DrawTexture")).Select(l => l.Split(" @ ")[0].Replace('\n', ' ')).ToList();
-		return string.Join(" | ", texts.Where((t, i) => i == 0 || t != texts[i - 1]));
+		List<string> shown = new List<string>();
+		int still = 0;
+		for(int i = 0; i < texts.Count; i++)
+		{
+			if(texts[i].StartsWith("Label: L: "))
+			{
+				if(texts[i + 1] == "Label: W: 0.000") still++;
+				else shown.Add("Label: " + texts[i + 3].Substring(7) + " " + texts[i].Substring(7) + " " + texts[i + 1].Substring(7) + " " + texts[i + 2].Substring(7));
+				i += 3;
+			}
+			else if(i == 0 || texts[i] != texts[i - 1]) shown.Add(texts[i]);
+		}
+		if(still > 0) shown.Add(still + " more states at weight 0");
+		return string.Join(" | ", shown);
 	}
 
 	private static IEnumerator ReadParameters()

@@ -46,15 +46,29 @@ public class NavigationEntity : MonoBehaviour, INavigationEntity
 		get { return gameObject; }
 	}
 
+	/// <summary>
+	/// Set by FlockCreator.AddToFlock; the flock pushes its active members apart.
+	/// </summary>
+	public FlockCreator flock;
+
 	private Vector3 frameDisplacement = Vector3.zero;
 	private int displacementFrame = -1;
 
 	/// <summary>
-	/// This frame's moves added up, kept on the mesh; zero in a frame without moves.
+	/// This frame's moves added up, plus the flock's push while flocking displacement is allowed,
+	/// kept on the mesh.
 	/// </summary>
 	public Vector3 displacement
 	{
-		get { return displacementFrame == Time.frameCount ? CalculateClampedVector(frameDisplacement) : Vector3.zero; }
+		get
+		{
+			Vector3 delta = displacementFrame == Time.frameCount ? frameDisplacement : Vector3.zero;
+			if (flock != null && isActive && allowFlockingDisplacement)
+			{
+				delta += flock.GetSeparation(this) * Time.deltaTime;
+			}
+			return CalculateClampedVector(delta);
+		}
 	}
 
 	public void Move(Vector3 delta)
@@ -69,17 +83,31 @@ public class NavigationEntity : MonoBehaviour, INavigationEntity
 
 	/// <summary>
 	/// The part of delta that keeps the entity on the mesh; off a mesh, or not forced on it, all of it.
+	/// A move that would leave the mesh ends just inside the current polygon's nearest edge instead,
+	/// so the entity slides along the border.
 	/// </summary>
 	public Vector3 CalculateClampedVector(Vector3 delta)
 	{
-		if (!forceOnMesh || currentPolygon == null)
+		if (!forceOnMesh || currentPolygon == null || NavigationMesh.FindPolygonForPoint(position + delta) != null)
 		{
 			return delta;
 		}
-		throw new System.NotImplementedException();
+		Vector3 onEdge = currentPolygon.GetClosestPointOnEdges(position + delta);
+		return new Vector3(onEdge.x - position.x, delta.y, onEdge.z - position.z);
 	}
 
+	/// <summary>
+	/// Keeps currentPolygon on the polygon under the entity; off the mesh it stays the last one.
+	/// </summary>
 	protected virtual void Update()
 	{
+		if (currentPolygon == null || !currentPolygon.Contains(position))
+		{
+			NavigationPolygon polygon = NavigationMesh.FindPolygonForPoint(position);
+			if (polygon != null)
+			{
+				currentPolygon = polygon;
+			}
+		}
 	}
 }

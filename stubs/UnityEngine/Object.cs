@@ -207,7 +207,7 @@ namespace UnityEngine
 				return map.TryGetValue(unityObject, out mapped) ? mapped : value;
 			}
 			Type t = value.GetType();
-			if(t.IsPrimitive || t.IsEnum || t == typeof(string) || t.Namespace == "UnityEngine") return value;
+			if(t.IsPrimitive || t.IsEnum || t == typeof(string) || (t.Namespace == "UnityEngine" && !t.IsArray)) return value;
 			if(t.IsArray)
 			{
 				Array source = (Array)value;

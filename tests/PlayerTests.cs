@@ -19,9 +19,9 @@ public class PlayerTests
 		List<string> log = Run("player", "10 hold W", "50 release W", "50 hold D", "90 release D");
 		Assert.Contains("12: player: walk facing (0.0, 0.0, 1.0)", log);
 		Assert.Contains("17: player: run facing (0.0, 0.0, 1.0)", log);
-		Assert.Contains("30: status: t=1.0 player at (0.0, 0.0, 2.1) facing (0.0, 0.0, 1.0)", log);
+		Assert.Contains("30: status: t=1.0 player (0.0, 0.0, 2.1) health 100 enemies 0 player at (0.0, 0.0, 2.1) facing (0.0, 0.0, 1.0)", log);
 		Assert.Contains("54: player: run facing (1.0, 0.0, 0.0)", log);
-		Assert.Contains("90: status: t=3.0 player at (4.5, 0.0, 5.6) facing (1.0, 0.0, 0.0)", log);
+		Assert.Contains("90: status: t=3.0 player (4.5, 0.0, 5.6) health 100 enemies 0 player at (4.5, 0.0, 5.6) facing (1.0, 0.0, 0.0)", log);
 		Assert.Contains("101: player: idle facing (1.0, 0.0, 0.0)", log);
 		Assert.Contains("27: sound: #3 footstep.wav at (0.0, 0.0, 1.5)", log);
 	}

@@ -19,10 +19,10 @@ public class CombatantRegistration : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The combatants of every other faction.
+	/// The living combatants of every other faction.
 	/// </summary>
 	public List<Combatant> GetOpposingForce(int faction)
 	{
-		return combatants.FindAll(c => c.entity.faction != faction);
+		return combatants.FindAll(c => c.entity.faction != faction && c.gameStatus == CharacterGameStatus.active);
 	}
 }

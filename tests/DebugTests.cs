@@ -74,9 +74,12 @@ public class DebugTests
 		Assert.Contains(log, l => l.StartsWith("70: GUI: ") && l.Contains("TextArea: Request failed: Not signed in") && !l.Contains("Logout"));
 		Assert.Contains("70: time scale: 1", log);
 		Assert.Contains(log, l => l.Contains("Blood"));
-		Assert.DoesNotContain(log, l => l.Contains("status:") && l.Contains("player") && !l.EndsWith("health 100"));
+		Assert.DoesNotContain(log, l => l.Contains("status:") && l.Contains(" health ") && !l.Contains(" health 100 "));
+		Assert.Equal(new[] { "165: rage 1.00" }, log.FindAll(l => l.Contains(": rage ")));
+		Assert.Contains(log, l => l.StartsWith("201: special move Behead on Enemy"));
 		Assert.Contains(log, l => l.StartsWith("90: GUI: Label: 30 FPS | Label: Current: Brain (AI_B_Melee_"));
 		Assert.Contains("300: screenshots: BOSS_300.png", log);
+		Assert.Contains("320: screen Won", log);
 	}
 
 	[Fact]

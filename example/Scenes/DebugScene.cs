@@ -25,6 +25,25 @@ public static class DebugScene
 		}
 	}
 
+	/// <summary>Logs rage changes and special moves.</summary>
+	public class RageLog : MonoBehaviour
+	{
+		private void OnEnable()
+		{
+			GameEvents.Subscribe<RageChangedEvent>(Changed);
+			GameEvents.Subscribe<Rage.RageActivatedEvent>(Activated);
+		}
+
+		private void OnDisable()
+		{
+			GameEvents.Unsubscribe<RageChangedEvent>(Changed);
+			GameEvents.Unsubscribe<Rage.RageActivatedEvent>(Activated);
+		}
+
+		private void Changed(RageChangedEvent e) { Debug.Log("rage " + e.percentage.ToString("0.00")); }
+		private void Activated(Rage.RageActivatedEvent e) { Debug.Log("special move " + e.attackType + " on " + e.target.name); }
+	}
+
 	public static void Build()
 	{
 		Page.Open();
@@ -42,6 +61,7 @@ public static class DebugScene
 		Status.Watch("mission title", () => title.text.Value);
 		UIPanel.hideUI = false;
 		Status.Watch("HUD hidden", () => UIPanel.hideUI);
+		B.Object("Rage log").AddComponent<RageLog>();
 		B.Object("Screenshots").AddComponent<ScreenshotTaker>();
 		Status.Watch("screenshots", () => string.Join(", ", Host.screenshots));
 		gui = "";
@@ -62,7 +82,7 @@ public static class DebugScene
 		B.Add<RangeBase>(playerPrefab, "activator", true);
 		playerPrefab.AddComponent<AnimationDebugger>();
 		playerPrefab.AddComponent<EnemyAttackPermissions>();
-		PlayerSpawner spawner = PlayerPrefab.Level(playerPrefab);
+		PlayerPrefab.Level(playerPrefab);
 		B.Add<AICombatControl>(B.Object("AICombatControl"), "positionCount", 2).tag = "AICombatControl";
 		B.Object("FlockManager").AddComponent<FlockCreator>().tag = "FlockManager";
 		GameObject enemy = EnemyPrefab.Build();
@@ -86,8 +106,6 @@ public static class DebugScene
 		fight.panel.AddOutputSlot("Next", won);
 		foreach(InterfaceScreen screen in new[] { intro, fight, won }) screen.onActivated += s => Debug.Log("screen " + s.name);
 		B.Add<Spaghetti.StateMachineRunner>(flow.gameObject, "entry", intro);
-		Status.scene = () => spawner.playerInstance == null ? "" : "player at " + spawner.playerInstance.position + " health "
-			+ spawner.playerInstance.GetComponent<CharacterStatus>().health;
 	}
 
 	/// <summary>The texts drawn, without places, textures and repeats; AnimationDebugger's rows (layer, weight, time, name)

@@ -29,8 +29,7 @@ public class DebugTests
 	[Fact]
 	public void PageAnswerFillsParametersAfterAddressAndReceiverTakesOneAnswer()
 	{
-		List<string> log = Run("1 url http://game/?level=1&mode=hard", "20 page sendInitVariables level=5", "30 page askName Ann", "30 page askName Bob",
-			"40 page askName Cy");
+		List<string> log = Run(InputFile("web"));
 		Assert.Contains("1: level before the page answers: 1", log);
 		Assert.Contains("19: [ParameterGetter] Received 'level': '5'", log);
 		Assert.Contains("21: level after: 5", log);
@@ -50,7 +49,7 @@ public class DebugTests
 	[Fact]
 	public void HoldingThreeFingersOnAnOpenMenuPausesOnceSoOneCloseResumesTime()
 	{
-		List<string> log = Run("5 touch 0 100 100", "5 touch 1 200 100", "5 touch 2 300 100", "150 lift 0", "150 lift 1", "150 lift 2", "160 hold I", "161 release I");
+		List<string> log = Run(InputFile("hold"));
 		Assert.Equal(new[] { "1: time scale: 1", "96: time scale: 0", "161: time scale: 1" }, log.FindAll(l => l.Contains("time scale")));
 		Assert.Contains(log, l => l.StartsWith("100: GUI: Box:  | Button: Cheats"));
 	}
@@ -85,8 +84,8 @@ public class DebugTests
 	[Fact]
 	public void CursorHidesWhileTheFightRunsAndShowsWhilePaused()
 	{
-		List<string> log = Run("5 hold O", "6 release O", "30 hold I", "31 release I", "40 hold I", "41 release I");
-		Assert.Equal(new[] { "1: cursor: shown", "6: cursor: hidden", "31: cursor: shown", "41: cursor: hidden" }, log.FindAll(l => l.Contains("cursor")));
+		List<string> log = Run(InputFile("cursor"));
+		Assert.Equal(new[] { "1: cursor: shown", "6: cursor: hidden", "31: cursor: shown", "41: cursor: hidden", "61: cursor: shown" }, log.FindAll(l => l.Contains("cursor")));
 	}
 
 	[Fact]

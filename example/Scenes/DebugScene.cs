@@ -1,6 +1,8 @@
-// Scene "debug": the debug menu (Cheats, Loc, Social), DebugLines, MouseHider and MouseManagement, the web page's
-// parameters and a JSReceiver, a RangeSystem with a sleeper (jobs 16 to 19). The log shows what the GUI draws,
-// the time scale and the cursor whenever they change (the GUI sampled every 10 frames).
+// Scene "debug" (jobs 16 to 19): the debug menu (Cheats, Loc, Social), DebugLines, MouseHider and MouseManagement, the
+// web page's parameters and a JSReceiver, a RangeSystem with a sleeper and the player as activator; a flow of an intro
+// cutscene and a fight segment that hides the mouse, spawning the player (with AnimationDebugger) and two enemies
+// (with DebugShowCurrentBehaviour). The log shows the time scale, cursor, localized title, HUD switch, screenshots,
+// rage and what the GUI draws whenever they change (the GUI sampled every 10 frames).
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -129,6 +131,7 @@ public static class DebugScene
 		return string.Join(" | ", shown);
 	}
 
+	/// <summary>A reader of the page's parameters: one before the page answers, one once it has (or the wait expired).</summary>
 	private static IEnumerator ReadParameters()
 	{
 		yield return null;

@@ -155,6 +155,7 @@ public class DebugCheatComponent : DebugMenuComponent
 			// within this player's RageAttackCount.
 			overrideRageAttackIndex = Math.MathMod(overrideRageAttackIndex, rageAttack.RageAttackCount);
 			rageAttack.ForceRageIndex = overrideRageAttackIndex;
+			rageAttack.ForceRageEnabled = overrideRageAttack;
 		}
 	}
 

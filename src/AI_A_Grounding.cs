@@ -9,12 +9,6 @@ public class AI_A_Grounding : AnimatedAction
 	[SerializeField]
 	private float fallSpeed = 5f;
 
-	private NavigationEntity _navigationEntity;
-	private NavigationEntity navigationEntity
-	{
-		get { return _navigationEntity = _navigationEntity ?? character.GetComponentInChildren<NavigationEntity>(); }
-	}
-
 	private void Update()
 	{
 		navigationEntity.Move(Vector3.down * fallSpeed * Time.deltaTime);

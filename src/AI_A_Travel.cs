@@ -11,12 +11,6 @@ public class AI_A_Travel : AnimatedAction
 		get { return _moveDirection; }
 	}
 
-	private NavigationEntity _navigationEntity;
-	private NavigationEntity navigationEntity
-	{
-		get { return _navigationEntity = _navigationEntity ?? character.GetComponentInChildren<NavigationEntity>(); }
-	}
-
 	private AI_I_Pathing _pathing;
 	private AI_I_Pathing pathing
 	{

@@ -8,12 +8,6 @@ public class A_MoveInDirection : AnimatedAction
 	[SerializeField]
 	private float moveSpeed;
 
-	private NavigationEntity _navigationEntity;
-	private NavigationEntity navigationEntity
-	{
-		get { return _navigationEntity = _navigationEntity ?? character.GetComponentInChildren<NavigationEntity>(); }
-	}
-
 	public void SetMoveSpeed(float speed)
 	{
 		moveSpeed = speed;

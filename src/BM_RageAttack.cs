@@ -45,22 +45,4 @@ public class BM_RageAttack : CharacterState, IState
 	public void Run()
 	{
 	}
-
-	void IState.Activate()
-	{
-		Activate();
-	}
-
-	void IState.Deactivate()
-	{
-		Deactivate();
-	}
-
-	bool IState.isActive
-	{
-		get
-		{
-			return isActive;
-		}
-	}
 }

@@ -35,8 +35,6 @@ public static class Hierarchy
 
 	public static void SafeDestroy(Object obj)
 	{
-		if(obj == null)
-			return;
 		if(Application.isPlaying)
 			Object.Destroy(obj);
 		else

@@ -3,5 +3,4 @@
 /// </summary>
 public interface IHidable
 {
-	bool Hidden { get; set; }
 }

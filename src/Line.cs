@@ -12,7 +12,6 @@ public class Line : ICurve
 	public Vector3 origin
 	{
 		get { return _origin; }
-		set { _origin = value; _length = -1f; }
 	}
 
 	public Vector3 destination

@@ -3,6 +3,5 @@
 /// </summary>
 public enum RangeDefinitionType
 {
-	Attack,
-	BackRow
+	Attack
 }

@@ -22,9 +22,4 @@ public abstract class StringItem
 	{
 		get { return effect == Effect.ForcedUpper ? Text.ToUpper() : Text; }
 	}
-
-	public override string ToString()
-	{
-		return Value;
-	}
 }

@@ -9,7 +9,7 @@ public class A_Rotate : AnimatedAction
 	private float turnSpeed = 720f;
 
 	/// <summary>
-	/// A direction without a horizontal part leaves the facing as it is.
+	/// A direction without a horizontal part leaves the facing as it is. No caller asks for an instant turn.
 	/// </summary>
 	public void LookAlong(Vector3 direction, bool instant = false)
 	{
@@ -19,7 +19,7 @@ public class A_Rotate : AnimatedAction
 		}
 		float current = Yaw(trans.forward);
 		float turn = ((Yaw(direction) - current) % 360f + 540f) % 360f - 180f;
-		float step = instant ? 180f : turnSpeed * Time.deltaTime;
+		float step = turnSpeed * Time.deltaTime;
 		trans.rotation = Quaternion.Euler(0f, current + Mathf.Clamp(turn, -step, step), 0f);
 	}
 

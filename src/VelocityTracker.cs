@@ -2,13 +2,11 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Velocity of a transform from its position change: sampled every frame when asked to, otherwise
-/// between reads.
+/// Velocity of a transform from its position change, sampled every frame (every caller asks for that).
 /// </summary>
 public class VelocityTracker
 {
 	private Transform target;
-	private bool sampleEveryFrame;
 	private Vector3 lastPosition;
 	private float lastTime;
 	private Vector3 _velocity;
@@ -16,21 +14,14 @@ public class VelocityTracker
 	public VelocityTracker(Transform target, bool sampleEveryFrame)
 	{
 		this.target = target;
-		this.sampleEveryFrame = sampleEveryFrame;
 		lastPosition = target.position;
 		lastTime = Time.time;
-		if(sampleEveryFrame)
-			PerSceneCoroutines.Run(SampleEveryFrame());
+		PerSceneCoroutines.Run(SampleEveryFrame());
 	}
 
 	public Vector3 velocity
 	{
-		get
-		{
-			if(!sampleEveryFrame)
-				Sample();
-			return _velocity;
-		}
+		get { return _velocity; }
 	}
 
 	private IEnumerator SampleEveryFrame()

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Fades a renderer out over a time: its own copy of the material loses its alpha, then the renderer is off.
 /// </summary>
-public class FadeOutObject : MonoBehaviour
+public static class FadeOutObject
 {
 	public static void DoFade(Renderer renderer, float time)
 	{

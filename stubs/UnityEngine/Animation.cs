@@ -7,7 +7,6 @@ namespace UnityEngine
 {
 	public enum WrapMode
 	{
-		Default = 0,
 		Once = 1,
 		Loop = 2,
 		ClampForever = 8
@@ -38,11 +37,6 @@ namespace UnityEngine
 		public AnimationState this[string name]
 		{
 			get { return states.Find(s => s.name == name); }
-		}
-
-		public bool isPlaying
-		{
-			get { return states.Exists(s => s.enabled); }
 		}
 
 		public void AddClip(AnimationClip clip, string newName)
@@ -99,11 +93,6 @@ namespace UnityEngine
 			if(state == null) return;
 			state.enabled = true;
 			state.Fade(targetWeight, fadeLength, false);
-		}
-
-		public void Stop()
-		{
-			foreach(AnimationState state in states) state.Stop();
 		}
 
 		public IEnumerator GetEnumerator()
@@ -206,11 +195,6 @@ namespace UnityEngine
 			set { time = value * length; }
 		}
 
-		public void AddMixingTransform(Transform mix)
-		{
-			AddMixingTransform(mix, true);
-		}
-
 		public void AddMixingTransform(Transform mix, bool recursive)
 		{
 			mixingTransforms.Add(new KeyValuePair<Transform, bool>(mix, recursive));
@@ -296,8 +280,6 @@ namespace UnityEngine
 		public string functionName = "";
 		public string stringParameter = "";
 		public float floatParameter;
-		public int intParameter;
-		public Object objectReferenceParameter;
 		public float time;
 		public SendMessageOptions messageOptions;
 
@@ -308,8 +290,6 @@ namespace UnityEngine
 		{
 			if(type == typeof(string)) return stringParameter;
 			if(type == typeof(float)) return floatParameter;
-			if(type == typeof(int)) return intParameter;
-			if(typeof(Object).IsAssignableFrom(type)) return objectReferenceParameter;
 			return null;
 		}
 	}

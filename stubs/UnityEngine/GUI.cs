@@ -7,22 +7,12 @@ namespace UnityEngine
 {
 	public enum TextAnchor
 	{
-		UpperLeft,
-		UpperCenter,
-		UpperRight,
-		MiddleLeft,
-		MiddleCenter,
-		MiddleRight,
-		LowerLeft,
-		LowerCenter,
-		LowerRight
+		MiddleCenter
 	}
 
 	public enum ScaleMode
 	{
-		StretchToFill,
-		ScaleAndCrop,
-		ScaleToFit
+		StretchToFill
 	}
 
 	public enum EventType
@@ -60,24 +50,16 @@ namespace UnityEngine
 	{
 		public int fontSize { get; set; }
 		public TextAnchor alignment { get; set; }
-		public GUIStyleState normal { get; set; } = new GUIStyleState();
+		public GUIStyleState normal { get; } = new GUIStyleState();
 	}
 
 	public class GUISkin : Object
 	{
-		public GUIStyle box { get; set; } = new GUIStyle();
+		public GUIStyle box { get; } = new GUIStyle();
 	}
 
 	public sealed class GUILayoutOption
 	{
-		internal readonly string kind;
-		internal readonly float value;
-
-		internal GUILayoutOption(string kind, float value)
-		{
-			this.kind = kind;
-			this.value = value;
-		}
 	}
 
 	public static class GUI
@@ -89,7 +71,7 @@ namespace UnityEngine
 		public static Color backgroundColor { get; set; } = Color.white;
 		public static int depth { get; set; }
 		public static bool enabled { get; set; } = true;
-		public static GUISkin skin { get; set; } = new GUISkin();
+		public static GUISkin skin { get; } = new GUISkin();
 
 		public static void Label(Rect position, string text)
 		{
@@ -229,22 +211,22 @@ namespace UnityEngine
 
 		public static GUILayoutOption Width(float width)
 		{
-			return new GUILayoutOption("Width", width);
+			return new GUILayoutOption();
 		}
 
 		public static GUILayoutOption MaxWidth(float maxWidth)
 		{
-			return new GUILayoutOption("MaxWidth", maxWidth);
+			return new GUILayoutOption();
 		}
 
 		public static GUILayoutOption Height(float height)
 		{
-			return new GUILayoutOption("Height", height);
+			return new GUILayoutOption();
 		}
 
 		public static GUILayoutOption MinHeight(float minHeight)
 		{
-			return new GUILayoutOption("MinHeight", minHeight);
+			return new GUILayoutOption();
 		}
 	}
 

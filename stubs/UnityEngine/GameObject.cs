@@ -33,11 +33,6 @@ namespace UnityEngine
 			get { return _transform; }
 		}
 
-		public GameObject gameObject
-		{
-			get { return this; }
-		}
-
 		public bool activeSelf
 		{
 			get { return activeSelfField; }
@@ -138,11 +133,6 @@ namespace UnityEngine
 			{
 				Collect(child.gameObject, includeInactive, found);
 			}
-		}
-
-		public void SendMessage(string methodName)
-		{
-			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
 		}
 
 		public void SendMessage(string methodName, object value)

@@ -78,11 +78,6 @@ namespace UnityEngine
 		{
 			foreach(GameObject go in GameObject.all.ToArray())
 			{
-				if(typeof(T) == typeof(GameObject))
-				{
-					if(go.activeInHierarchy) return go as T;
-					continue;
-				}
 				if(!go.activeInHierarchy) continue;
 				T found = go.GetComponent<T>();
 				if(found != null) return found;

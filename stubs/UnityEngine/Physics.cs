@@ -114,7 +114,6 @@ namespace UnityEngine
 		public int value
 		{
 			get { return m_Mask; }
-			set { m_Mask = value; }
 		}
 
 		public static implicit operator int(LayerMask mask)
@@ -365,16 +364,11 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Body state only (unit mass, no simulation): forces change its velocities.</summary>
+	/// <summary>A body with no simulation: forces on it move nothing.</summary>
 	public class Rigidbody : Component
 	{
-		internal Vector3 velocity;
-		internal Vector3 angularVelocity;
-
 		public void AddForceAtPosition(Vector3 force, Vector3 position)
 		{
-			velocity += force * Time.deltaTime;
-			angularVelocity += Vector3.Cross(position - transform.position, force) * Time.deltaTime;
 		}
 	}
 }

@@ -84,18 +84,14 @@ namespace UnityEngine
 
 		public Material(Shader shader)
 		{
-			this.shader = shader;
 		}
 
 		public Material(Material source)
 		{
 			name = source.name;
-			shader = source.shader;
 			color = source.color;
 			vectors = new Dictionary<string, Vector4>(source.vectors);
 		}
-
-		public Shader shader { get; set; }
 
 		public Color color { get; set; } = Color.white;
 
@@ -122,7 +118,6 @@ namespace UnityEngine
 
 	public enum LightType
 	{
-		Spot,
 		Directional,
 		Point
 	}
@@ -134,7 +129,6 @@ namespace UnityEngine
 		public LightType type
 		{
 			get { return _type; }
-			set { _type = value; }
 		}
 	}
 
@@ -169,18 +163,6 @@ namespace UnityEngine
 
 		// The camera rendering right now, null outside rendering.
 		public static Camera current { get; internal set; }
-
-		public float fieldOfView
-		{
-			get { return _fieldOfView; }
-			set { _fieldOfView = value; }
-		}
-
-		public bool orthographic
-		{
-			get { return _orthographic; }
-			set { _orthographic = value; }
-		}
 
 		public float orthographicSize
 		{

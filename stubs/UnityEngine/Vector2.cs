@@ -1,6 +1,5 @@
 // Stand-in for Unity's Vector2: a 2D point or direction (screen and GUI positions), with Unity's operators.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -33,10 +32,5 @@ namespace UnityEngine
 
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
-		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Vector4: four floats, as shader properties take them (a Vector3 converts with w = 0).
+// Stand-in for Unity's Vector4, as shader properties take it: the callers only pass and read Vector3s, so w (0) is not kept.
 namespace UnityEngine
 {
 	public struct Vector4
@@ -6,17 +6,15 @@ namespace UnityEngine
 		public float x;
 		public float y;
 		public float z;
-		public float w;
 
-		public Vector4(float x, float y, float z, float w)
+		public Vector4(float x, float y, float z)
 		{
 			this.x = x;
 			this.y = y;
 			this.z = z;
-			this.w = w;
 		}
 
-		public static implicit operator Vector4(Vector3 v) { return new Vector4(v.x, v.y, v.z, 0f); }
+		public static implicit operator Vector4(Vector3 v) { return new Vector4(v.x, v.y, v.z); }
 		public static implicit operator Vector3(Vector4 v) { return new Vector3(v.x, v.y, v.z); }
 	}
 }

@@ -1,5 +1,4 @@
 // Stand-in for Unity's Component, Behaviour and MonoBehaviour: the scripts' base classes and their coroutines.
-using System;
 using System.Collections;
 
 namespace UnityEngine

@@ -55,13 +55,8 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj)
 		{
-			Destroy(obj, 0f);
-		}
-
-		public static void Destroy(Object obj, float delay)
-		{
 			if(IsNull(obj)) return;
-			Host.QueueDestroy(obj, Time.time + delay);
+			Host.destroyQueue.Add(obj);
 		}
 
 		public static void DestroyImmediate(Object obj)
@@ -97,24 +92,18 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			return (T)Instantiate((Object)original);
-		}
-
-		public static Object Instantiate(Object original)
-		{
-			GameObject source = original is Component ? ((Component)original).gameObject : (GameObject)original;
-			return Clone(original, source, source.transform.localPosition, source.transform.localRotation);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			GameObject source = original is Component ? ((Component)original).gameObject : (GameObject)original;
-			return Clone(original, source, position, rotation);
+			Transform source = Source(original).transform;
+			return Instantiate(original, source.localPosition, source.localRotation);
 		}
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			return (T)Instantiate((Object)original, position, rotation);
+			return (T)Clone(original, Source(original), position, rotation);
+		}
+
+		private static GameObject Source(Object original)
+		{
+			return original is Component ? ((Component)original).gameObject : (GameObject)original;
 		}
 
 		private static Object Clone(Object original, GameObject source, Vector3 position, Quaternion rotation)

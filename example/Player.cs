@@ -95,6 +95,9 @@ public class Player
 		case "screen":
 			Host.SetScreen(int.Parse(args[0]), int.Parse(args[1]), 0f);
 			break;
+		case "move":
+			Host.Find(args[0]).transform.position = new Vector3(F(args[1]), F(args[2]), F(args[3]));
+			break;
 		case "pick":
 			UIPopupList list = Host.Find(args[0]).GetComponent<UIPopupList>();
 			list.value = list.items[int.Parse(args[1])];

@@ -39,7 +39,7 @@ public class CombatTests
 		Assert.Contains("136: enemy: dead, hurt collider off", Fight);
 		Assert.Contains("136: sound: #5 impact.wav at (0.0, 0.0, 1.5)", Fight);
 		Assert.Contains("181: enemy alpha: 0.5", Fight);
-		Assert.Contains("199: enemy: cleaned up", Fight);
+		Assert.Contains("198: enemy: cleaned up", Fight);
 	}
 
 	[Fact]

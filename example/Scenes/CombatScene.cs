@@ -1,6 +1,7 @@
 // Scene "combat": the player, an enemy body in front of it (the player's body without controls, faded and cleaned up
-// after death) and one behind it that a ragdoll replaces (jobs 5 and 6). The log tells the player's upper-layer clips,
-// the weapons turning lethal, the damage and death events, effects, sounds, and the enemies' state, fade and cleanup.
+// after death, or at once out of the camera's sight) and one behind it that a ragdoll replaces (jobs 5 and 6). The log
+// tells the player's upper-layer clips, the weapons turning lethal, the damage and death events, effects, sounds, and the
+// enemies' state, fade and cleanup.
 using System.Linq;
 using UnityEngine;
 
@@ -32,11 +33,12 @@ public static class CombatScene
 		Status.Watch("camera system", () => cameraSystem.position);
 	}
 
-	/// <summary>An enemy body without AI, of a faction of its own: at death replaced by the ragdoll, or without one cleaned up a second later with a one-second fade.</summary>
+	/// <summary>An enemy body without AI, of a faction of its own: at death replaced by the ragdoll, or without one cleaned up a second later with a one-second fade, or at once when no camera sees its mesh.</summary>
 	public static GameObject Enemy(GameObject ragdoll = null)
 	{
 		GameObject enemy = PlayerPrefab.Body("Enemy", 1, Entity.Type.ENEMY);
-		global::Build.Add<CleanUpAfterDeath>(enemy, "characterEvents", enemy.GetComponent<CharacterEvents>(), "cleanupTime", 1f, "fadeTime", 1f, "ragdoll", ragdoll);
+		CleanUpAfterDeath cleaner = global::Build.Add<CleanUpAfterDeath>(enemy, "characterEvents", enemy.GetComponent<CharacterEvents>(), "cleanupTime", 1f, "fadeTime", 1f, "ragdoll", ragdoll);
+		global::Build.Add<CleanUpOnBecameInvisible>(enemy.transform.Find("Model/Mesh").gameObject, "cleaner", cleaner);
 		Host.MakePrefab(enemy);
 		return enemy;
 	}

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
@@ -11,9 +12,18 @@ public abstract class DependentInterfaceScreen : InterfaceScreen
 	protected override void Activate()
 	{
 		base.Activate();
-		// No screen names a dependency yet, so waiting for one is not written.
-		if(OnDefineDependencies().Count > 0)
-			throw new System.NotImplementedException();
-		SendEvent("Next");
+		StartCoroutine(WaitForDependencies(OnDefineDependencies()));
+	}
+
+	private IEnumerator WaitForDependencies(List<InterfaceDependency> dependencies)
+	{
+		foreach(InterfaceDependency dependency in dependencies)
+		{
+			while(!dependency.IsMet)
+			{
+				yield return null;
+			}
+		}
+		SendEvent("Next", true);
 	}
 }

@@ -1,6 +1,7 @@
 /// <summary>
-/// Something a DependentInterfaceScreen needs.
+/// Something a DependentInterfaceScreen needs before it moves on.
 /// </summary>
-public class InterfaceDependency
+public abstract class InterfaceDependency
 {
+	public abstract bool IsMet { get; }
 }

@@ -90,11 +90,7 @@ namespace UnityEngine
 
 		public T GetComponent<T>()
 		{
-			foreach(Component c in components)
-			{
-				if(c is T && !c.destroyed) return (T)(object)c;
-			}
-			return default(T);
+			return (T)(object)GetComponent(typeof(T));
 		}
 
 		public T[] GetComponents<T>()

@@ -41,20 +41,16 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		private int _fingerId;
-		private Vector2 _position;
-		private TouchPhase _phase;
-
 		internal Touch(int fingerId, Vector2 position, TouchPhase phase)
 		{
-			_fingerId = fingerId;
-			_position = position;
-			_phase = phase;
+			this.fingerId = fingerId;
+			this.position = position;
+			this.phase = phase;
 		}
 
-		public int fingerId { get { return _fingerId; } }
-		public Vector2 position { get { return _position; } }
-		public TouchPhase phase { get { return _phase; } }
+		public int fingerId { get; }
+		public Vector2 position { get; }
+		public TouchPhase phase { get; }
 	}
 
 	public static class Input

@@ -71,7 +71,7 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T>() where T : Object
 		{
-			foreach(GameObject go in GameObject.all.ToArray())
+			foreach(GameObject go in GameObject.all)
 			{
 				if(!go.activeInHierarchy) continue;
 				T found = go.GetComponent<T>();
@@ -151,7 +151,7 @@ namespace UnityEngine
 			return copy;
 		}
 
-		internal static IEnumerable<FieldInfo> SerializedFields(Type type)
+		private static IEnumerable<FieldInfo> SerializedFields(Type type)
 		{
 			for(Type t = type; t != null && t != typeof(Component) && t != typeof(object); t = t.BaseType)
 			{

@@ -151,27 +151,8 @@ namespace UnityEngine
 
 		internal Vector3 Scale()
 		{
-			Vector3 s = Vector3.one;
-			for(Transform t = transform; t != null; t = t.parent) s = Vector3.Scale(s, t.localScale);
+			Vector3 s = transform.lossyScale;
 			return new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z));
-		}
-
-		internal Vector3 WorldCenter(Vector3 center)
-		{
-			return transform.position + transform.rotation * Vector3.Scale(Scale(), center);
-		}
-
-		/// <summary>The segment a-b and radius r of a capsule along local axis direction (0 x, 1 y, 2 z).</summary>
-		internal void Capsule(Vector3 center, float radius, float height, int direction, out Vector3 a, out Vector3 b, out float r)
-		{
-			Vector3 s = Scale();
-			Vector3 axis = direction == 0 ? Vector3.right : direction == 1 ? Vector3.up : Vector3.forward;
-			float along = direction == 0 ? s.x : direction == 1 ? s.y : s.z;
-			r = radius * (direction == 0 ? Math.Max(s.y, s.z) : direction == 1 ? Math.Max(s.x, s.z) : Math.Max(s.x, s.y));
-			Vector3 half = transform.rotation * axis * Math.Max(height * along * 0.5f - r, 0f);
-			Vector3 c = WorldCenter(center);
-			a = c - half;
-			b = c + half;
 		}
 
 		internal static void RoundExtent(Vector3 a, Vector3 b, float r, out Vector3 min, out Vector3 max)
@@ -234,7 +215,7 @@ namespace UnityEngine
 			Quaternion rotation = transform.rotation;
 			Vector3 ex = rotation * new Vector3(half.x, 0f, 0f), ey = rotation * new Vector3(0f, half.y, 0f), ez = rotation * new Vector3(0f, 0f, half.z);
 			Vector3 extents = new Vector3(Math.Abs(ex.x) + Math.Abs(ey.x) + Math.Abs(ez.x), Math.Abs(ex.y) + Math.Abs(ey.y) + Math.Abs(ez.y), Math.Abs(ex.z) + Math.Abs(ey.z) + Math.Abs(ez.z));
-			Vector3 c = WorldCenter(center);
+			Vector3 c = transform.TransformPoint(center);
 			min = c - extents;
 			max = c + extents;
 		}
@@ -278,14 +259,14 @@ namespace UnityEngine
 		internal override void Extent(out Vector3 min, out Vector3 max)
 		{
 			Vector3 s = Scale();
-			Vector3 c = WorldCenter(center);
+			Vector3 c = transform.TransformPoint(center);
 			RoundExtent(c, c, radius * Math.Max(s.x, Math.Max(s.y, s.z)), out min, out max);
 		}
 
 		internal override bool Cast(Vector3 origin, Vector3 direction, out float distance, out Vector3 normal)
 		{
 			Vector3 s = Scale();
-			Vector3 c = WorldCenter(center);
+			Vector3 c = transform.TransformPoint(center);
 			return RoundCast(origin, direction, c, c, radius * Math.Max(s.x, Math.Max(s.y, s.z)), out distance, out normal);
 		}
 	}
@@ -297,11 +278,24 @@ namespace UnityEngine
 		public float height = 2f;
 		public int direction = 1;
 
+		/// <summary>The segment a-b and radius r of the capsule along local axis direction (0 x, 1 y, 2 z).</summary>
+		private void Capsule(out Vector3 a, out Vector3 b, out float r)
+		{
+			Vector3 s = Scale();
+			Vector3 axis = direction == 0 ? Vector3.right : direction == 1 ? Vector3.up : Vector3.forward;
+			float along = direction == 0 ? s.x : direction == 1 ? s.y : s.z;
+			r = radius * (direction == 0 ? Math.Max(s.y, s.z) : direction == 1 ? Math.Max(s.x, s.z) : Math.Max(s.x, s.y));
+			Vector3 half = transform.rotation * axis * Math.Max(height * along * 0.5f - r, 0f);
+			Vector3 c = transform.TransformPoint(center);
+			a = c - half;
+			b = c + half;
+		}
+
 		internal override void Extent(out Vector3 min, out Vector3 max)
 		{
 			Vector3 a, b;
 			float r;
-			Capsule(center, radius, height, direction, out a, out b, out r);
+			Capsule(out a, out b, out r);
 			RoundExtent(a, b, r, out min, out max);
 		}
 
@@ -309,22 +303,24 @@ namespace UnityEngine
 		{
 			Vector3 a, b;
 			float r;
-			Capsule(center, radius, height, this.direction, out a, out b, out r);
+			Capsule(out a, out b, out r);
 			return RoundCast(origin, direction, a, b, r, out distance, out normal);
 		}
 	}
 
 	/// <summary>
-	/// An upright capsule standing on its transform's position. Move slides the object without walls; it lands on the
+	/// An upright capsule collider standing on its transform's position. Move slides the object without walls; it lands on the
 	/// first solid collider below (within a step), else on the ground plane y = 0, and is grounded when it moved down onto it.
 	/// </summary>
-	public class CharacterController : Collider
+	public class CharacterController : CapsuleCollider
 	{
-		[SerializeField] private Vector3 center = new Vector3(0f, 1f, 0f);
-		[SerializeField] private float radius = 0.5f;
-		[SerializeField] private float height = 2f;
 		[SerializeField] private float stepOffset = 0.3f;
 		private bool grounded;
+
+		public CharacterController()
+		{
+			center = new Vector3(0f, 1f, 0f);
+		}
 
 		public bool isGrounded
 		{
@@ -345,22 +341,6 @@ namespace UnityEngine
 				grounded = motion.y < 0f;
 			}
 			transform.position = to;
-		}
-
-		internal override void Extent(out Vector3 min, out Vector3 max)
-		{
-			Vector3 a, b;
-			float r;
-			Capsule(center, radius, height, 1, out a, out b, out r);
-			RoundExtent(a, b, r, out min, out max);
-		}
-
-		internal override bool Cast(Vector3 origin, Vector3 direction, out float distance, out Vector3 normal)
-		{
-			Vector3 a, b;
-			float r;
-			Capsule(center, radius, height, 1, out a, out b, out r);
-			return RoundCast(origin, direction, a, b, r, out distance, out normal);
 		}
 	}
 

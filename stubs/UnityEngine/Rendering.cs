@@ -61,7 +61,7 @@ namespace UnityEngine
 
 	public class Shader : Object
 	{
-		internal static readonly Dictionary<string, Color> globalColors = new Dictionary<string, Color>();
+		private static readonly Dictionary<string, Color> globalColors = new Dictionary<string, Color>();
 
 		public static int globalMaximumLOD { get; set; } = int.MaxValue;
 

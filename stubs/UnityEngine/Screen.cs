@@ -3,33 +3,24 @@ namespace UnityEngine
 {
 	public static class Screen
 	{
-		private static int _width = 1024;
-		private static int _height = 768;
-		private static float _dpi;
-
-		public static int width { get { return _width; } }
-		public static int height { get { return _height; } }
+		public static int width { get; internal set; } = 1024;
+		public static int height { get; internal set; } = 768;
 
 		// 0 when the device does not report it.
-		public static float dpi { get { return _dpi; } }
+		public static float dpi { get; internal set; }
 
 		public static bool showCursor { get; set; } = true;
 
 		public static bool fullScreen { get; set; }
-
-		internal static void Set(int width, int height, float dpi)
-		{
-			_width = width;
-			_height = height;
-			_dpi = dpi;
-		}
 	}
 
 	public static partial class Host
 	{
 		public static void SetScreen(int width, int height, float dpi)
 		{
-			Screen.Set(width, height, dpi);
+			Screen.width = width;
+			Screen.height = height;
+			Screen.dpi = dpi;
 		}
 	}
 }

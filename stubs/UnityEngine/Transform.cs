@@ -35,7 +35,7 @@ namespace UnityEngine
 			if(_parent != null) _parent.children.Add(this);
 		}
 
-		private Vector3 lossyScale
+		internal Vector3 lossyScale
 		{
 			get { return _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); }
 		}
@@ -73,7 +73,7 @@ namespace UnityEngine
 			get { return Matrix4x4.TRS(position, rotation, lossyScale); }
 		}
 
-		private Vector3 TransformPoint(Vector3 point)
+		internal Vector3 TransformPoint(Vector3 point)
 		{
 			return position + rotation * Vector3.Scale(lossyScale, point);
 		}

@@ -1,4 +1,5 @@
 // Scene building for the host: objects and components with their serialized fields, as a scene file gives them.
+using System.Reflection;
 using UnityEngine;
 
 public static class Build
@@ -11,6 +12,14 @@ public static class Build
 		return go;
 	}
 
+	/// <summary>An object tagged with its name, as the game finds its managers by tag.</summary>
+	public static GameObject Tagged(string name, Transform parent = null, Vector3 position = default(Vector3))
+	{
+		GameObject go = Object(name, parent, position);
+		go.tag = name;
+		return go;
+	}
+
 	/// <summary>Adds a component and sets its serialized fields from name, value pairs.</summary>
 	public static T Add<T>(GameObject go, params object[] fields) where T : Component
 	{
@@ -19,8 +28,22 @@ public static class Build
 		return component;
 	}
 
+	/// <summary>Adds a flow screen that logs "screen name" when entered.</summary>
+	public static T Screen<T>(string name, Transform parent, params object[] fields) where T : InterfaceScreen
+	{
+		T screen = Add<T>(Object(name, parent), fields);
+		screen.onActivated += s => Debug.Log("screen " + s.name);
+		return screen;
+	}
+
 	public static void Set(object target, params object[] fields)
 	{
 		for(int i = 0; i < fields.Length; i += 2) Host.SetField(target, (string)fields[i], fields[i + 1]);
+	}
+
+	/// <summary>Reads a private serialized field.</summary>
+	public static object Get(object target, string name)
+	{
+		return target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
 	}
 }

@@ -1,4 +1,4 @@
-// The host's status line: what the log shows once a second, plus what a scene watches.
+// The host's status line: what the log shows once a second, plus what a scene watches and the game events it logs.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -63,5 +63,28 @@ public static class Status
 			shown[w.Key] = now;
 			Host.Log(w.Key + ": " + now);
 		}
+	}
+}
+
+/// <summary>Logs the game events given to On, each as its line, while the scene runs.</summary>
+public class EventLog : MonoBehaviour
+{
+	private readonly List<Action<bool>> subscriptions = new List<Action<bool>>();
+
+	public EventLog On<T>(Func<T, string> line)
+	{
+		Action<T> handler = e => Debug.Log(line(e));
+		subscriptions.Add(on => { if(on) GameEvents.Subscribe(handler); else GameEvents.Unsubscribe(handler); });
+		return this;
+	}
+
+	private void OnEnable()
+	{
+		foreach(Action<bool> s in subscriptions) s(true);
+	}
+
+	private void OnDisable()
+	{
+		foreach(Action<bool> s in subscriptions) s(false);
 	}
 }

@@ -1,27 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class AITests
 {
-	// A run of the game starts with fresh statics: the random seed and the pathing's frame spread.
-	private static List<string> Run(params string[] input)
-	{
-		UnityEngine.Random.seed = 0;
-		typeof(FrameDistributionID<AI_I_Pathing>).GetField("nextId", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
-		List<string> log = new List<string>();
-		Host.logWriter = log.Add;
-		new Player("ai", input).Run();
-		Host.logWriter = System.Console.WriteLine;
-		return log;
-	}
-
 	[Fact]
 	public void EnemiesPathTakeTurnsHangBackAreBlockedReactToHitsAndHeadForTheLedgeEdge()
 	{
-		List<string> log = Run("285 hold LeftShift", "465 release LeftShift", "500 hold Space", "501 release Space", "540 hold D", "540 hold S",
+		List<string> log = PlayerTests.Run("ai", "285 hold LeftShift", "465 release LeftShift", "500 hold Space", "501 release Space", "540 hold D", "540 hold S",
 			"570 release S", "570 release D", "600 hold D", "600 hold W", "625 release W", "660 release D", "720 hold A", "780 release A");
 
 		Assert.Equal(3, log.Where(l => l.Contains(" is on North-west")).Select(l => l.Split(' ')[2]).Distinct().Count());
@@ -95,7 +82,7 @@ public class AITests
 		Host.Load(() =>
 		{
 			NavMeshPrefab.Build();
-			Build.Object("Registration").AddComponent<CombatantRegistration>().tag = "CombatantRegistration";
+			Build.Tagged("CombatantRegistration").AddComponent<CombatantRegistration>();
 			near = Entity("Near", nearOnLedge ? 2f : -2f, 2f);
 			Host.SetField(near.GetComponent<Combatant>(), "attractionLevel", nearAttraction);
 			Entity("Far", -8f, -8f);
@@ -127,7 +114,7 @@ public class AITests
 		{
 			NavMeshPrefab.Build();
 			PlayerPrefab.Spawn(new Vector3(-5f, 0f, 5f)).gameObject.AddComponent<EnemyAttackPermissions>();
-			Build.Object("AICombatControl").AddComponent<AICombatControl>().tag = "AICombatControl";
+			Build.Tagged("AICombatControl").AddComponent<AICombatControl>();
 			enemy = (GameObject)Object.Instantiate(EnemyPrefab.Build(), new Vector3(-5f, 0f, 5f - distance), Quaternion.identity);
 		});
 		Host.Step();

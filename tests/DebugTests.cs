@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -14,22 +12,13 @@ public class DebugTests
 		typeof(ParameterGetter).GetProperty("ready").SetValue(null, false);
 		typeof(ParameterGetter).GetField("_urlParameters", statics).SetValue(null, null);
 		typeof(ParameterGetter).GetField("_parameters", statics).SetValue(null, new Dictionary<string, string>());
-		List<string> log = new List<string>();
-		Host.logWriter = log.Add;
-		new Player("debug", input).Run();
-		Host.logWriter = System.Console.WriteLine;
-		return log;
-	}
-
-	private static string[] InputFile(string name, [CallerFilePath] string here = "")
-	{
-		return File.ReadAllLines(Path.Combine(Path.GetDirectoryName(here), "../example/input/" + name + ".txt"));
+		return PlayerTests.Run("debug", input);
 	}
 
 	[Fact]
 	public void PageAnswerFillsParametersAfterAddressAndReceiverTakesOneAnswer()
 	{
-		List<string> log = Run(InputFile("web"));
+		List<string> log = Run(PlayerTests.InputFile("web"));
 		Assert.Contains("1: level before the page answers: 1", log);
 		Assert.Contains("19: [ParameterGetter] Received 'level': '5'", log);
 		Assert.Contains("21: level after: 5", log);
@@ -49,7 +38,7 @@ public class DebugTests
 	[Fact]
 	public void HoldingThreeFingersOnAnOpenMenuPausesOnceSoOneCloseResumesTime()
 	{
-		List<string> log = Run(InputFile("hold"));
+		List<string> log = Run(PlayerTests.InputFile("hold"));
 		Assert.Equal(new[] { "1: time scale: 1", "96: time scale: 0", "161: time scale: 1" }, log.FindAll(l => l.Contains("time scale")));
 		Assert.Contains(log, l => l.StartsWith("100: GUI: Box:  | Button: Cheats"));
 	}
@@ -57,7 +46,7 @@ public class DebugTests
 	[Fact]
 	public void SleeperHearsThePlayerEnterAndLeaveOnce()
 	{
-		List<string> log = Run(InputFile("range"));
+		List<string> log = Run(PlayerTests.InputFile("range"));
 		Assert.Equal(2, log.FindAll(l => l.Contains("Sleeper hears Player(Clone)")).Count);
 		Assert.True(log.FindIndex(l => l.EndsWith("Sleeper hears Player(Clone) enter")) < log.FindIndex(l => l.EndsWith("Sleeper hears Player(Clone) leave")));
 	}
@@ -65,7 +54,7 @@ public class DebugTests
 	[Fact]
 	public void MenuPausesAndItsCheatsLocAndSocialTabsActOnTheGame()
 	{
-		List<string> log = Run(InputFile("debug"));
+		List<string> log = Run(PlayerTests.InputFile("debug"));
 		Assert.Contains("6: time scale: 0", log);
 		Assert.Contains("20: HUD hidden: True", log);
 		Assert.Contains("31: screen Fight", log);
@@ -84,14 +73,14 @@ public class DebugTests
 	[Fact]
 	public void CursorHidesWhileTheFightRunsAndShowsWhilePaused()
 	{
-		List<string> log = Run(InputFile("cursor"));
+		List<string> log = Run(PlayerTests.InputFile("cursor"));
 		Assert.Equal(new[] { "1: cursor: shown", "6: cursor: hidden", "31: cursor: shown", "41: cursor: hidden", "61: cursor: shown" }, log.FindAll(l => l.Contains("cursor")));
 	}
 
 	[Fact]
 	public void AnimationDebuggerListsThePlayersStatesInTheEditorOnly()
 	{
-		Assert.Contains(Run(InputFile("editor")), l => l.Contains("| Label: walk L: 00 W: "));
+		Assert.Contains(Run(PlayerTests.InputFile("editor")), l => l.Contains("| Label: walk L: 00 W: "));
 		Assert.DoesNotContain(Run("5 hold O", "6 release O", "20 hold W", "40 release W"), l => l.Contains("states at weight 0"));
 	}
 }

@@ -19,11 +19,7 @@ public class FlowTests
 	private static List<string> Run(params string[] input)
 	{
 		NewSession();
-		List<string> log = new List<string>();
-		Host.logWriter = log.Add;
-		new Player("level", input).Run();
-		Host.logWriter = System.Console.WriteLine;
-		return log;
+		return PlayerTests.Run("level", input);
 	}
 
 	/// <summary>The screens entered, in order, with the lines the game and the scene log between them.</summary>

@@ -5,15 +5,6 @@ using Xunit;
 
 public class MenuTests
 {
-	private static List<string> Run(params string[] input)
-	{
-		List<string> log = new List<string>();
-		Host.logWriter = log.Add;
-		new Player("menu", input).Run();
-		Host.logWriter = System.Console.WriteLine;
-		return log;
-	}
-
 	private static List<string> Lines(List<string> log, string start)
 	{
 		return log.FindAll(l => l.Substring(l.IndexOf(' ') + 1).StartsWith(start));
@@ -22,7 +13,7 @@ public class MenuTests
 	[Fact]
 	public void ConfirmPopupPausesAndItsAnswersDriveTheFlowAndTheTickSetsTheOption()
 	{
-		List<string> log = Run("10 tap QuitButton", "20 tap ButtonCancel", "30 tap ControlsButton", "35 tap Back", "40 tap Play", "58 tap ButtonClose", "62 pref option_show_tutorial False", "66 pref option_show_tutorial True", "75 tap TutorialToggle", "80 tap ButtonClose", "170 tap QuitButton", "180 hold Return");
+		List<string> log = PlayerTests.Run("menu", "10 tap QuitButton", "20 tap ButtonCancel", "30 tap ControlsButton", "35 tap Back", "40 tap Play", "58 tap ButtonClose", "62 pref option_show_tutorial False", "66 pref option_show_tutorial True", "75 tap TutorialToggle", "80 tap ButtonClose", "170 tap QuitButton", "180 hold Return");
 		Assert.Contains("10: popup: Quit the game? [ButtonCancel 'Cancel'] [ButtonConfirm 'Quit']", log);
 		Assert.Contains("10: time: paused", log);
 		Assert.Contains("19: screen MissionSelect", log);
@@ -40,7 +31,7 @@ public class MenuTests
 	[Fact]
 	public void NoticesShowOneAfterAnotherWithTheImmediateOneFirst()
 	{
-		List<string> log = Run("10 notice 0.3 Wave one", "12 notice 0.3 Wave two", "14 notice 0.3 Wave three", "20 notice! 0.3 Retreat!");
+		List<string> log = PlayerTests.Run("menu", "10 notice 0.3 Wave one", "12 notice 0.3 Wave two", "14 notice 0.3 Wave three", "20 notice! 0.3 Retreat!");
 		Assert.Equal(new[] { "18: notice: Wave one", "22: notice: -", "41: notice: Retreat!", "54: notice: -", "74: notice: Wave two",
 			"86: notice: -", "107: notice: Wave three" }, Lines(log, "notice: ").GetRange(1, 7));
 	}
@@ -48,7 +39,7 @@ public class MenuTests
 	[Fact]
 	public void ScoreShowsTheIncrementUntilTwoSecondsAfterTheLastChange()
 	{
-		List<string> log = Run("10 score 100 100", "40 score 150 50");
+		List<string> log = PlayerTests.Run("menu", "10 score 100 100", "40 score 150 50");
 		Assert.Equal(new[] { "1: score: Score: 0 ", "10: score: Score: 100 +100", "40: score: Score: 150 +50", "100: score: Score: 150 " },
 			Lines(log, "score: "));
 	}
@@ -56,7 +47,7 @@ public class MenuTests
 	[Fact]
 	public void MissionsSelectByToggleOrCentringAndTheOutroUnlocksTheNext()
 	{
-		List<string> log = Run("10 tap Toggle3", "20 center MISSION_2", "30 tap Toggle1", "40 tap Play", "60 hold Return", "61 release Return", "110 hold Return", "111 release Return", "160 center MISSION_2");
+		List<string> log = PlayerTests.Run("menu", "10 tap Toggle3", "20 center MISSION_2", "30 tap Toggle1", "40 tap Play", "60 hold Return", "61 release Return", "110 hold Return", "111 release Return", "160 center MISSION_2");
 		Assert.Contains("1: tiles: MISSION_1 at x=0; MISSION_2 locked at x=300; MISSION_3 locked at x=600; MISSION_4 locked at x=900; ", log);
 		Assert.Equal(new[] { "1: title: THE LANDING", "10: title: THE FLEET", "20: title: THE PASS", "30: title: THE LANDING", "40: title: -",
 			"141: title: THE LANDING", "160: title: THE PASS" }, Lines(log, "title: "));
@@ -67,7 +58,7 @@ public class MenuTests
 	[Fact]
 	public void ACompletionUnlocksOnlyTheMissionAfterIt()
 	{
-		List<string> log = Run("0 pref completed_mission_2 True");
+		List<string> log = PlayerTests.Run("menu", "0 pref completed_mission_2 True");
 		Assert.Contains("1: saved progress: 1 open, 2 locked done, 3 open, 4 locked", log);
 	}
 

@@ -4,19 +4,10 @@ using Xunit;
 
 public class MouseTests
 {
-	private static List<string> Run(string[] input)
-	{
-		List<string> log = new List<string>();
-		Host.logWriter = log.Add;
-		new Player("mouse", input).Run();
-		Host.logWriter = System.Console.WriteLine;
-		return log;
-	}
-
 	[Fact]
 	public void ClickDoubleClickAndDragAreEachReportedOnce()
 	{
-		List<string> log = Run(new[] { "10 hold Mouse0", "12 release Mouse0", "40 hold Mouse0", "41 release Mouse0", "43 hold Mouse0",
+		List<string> log = PlayerTests.Run("mouse", new[] { "10 hold Mouse0", "12 release Mouse0", "40 hold Mouse0", "41 release Mouse0", "43 hold Mouse0",
 			"44 release Mouse0", "70 mouse 100 100", "71 hold Mouse0", "75 mouse 140 100", "85 release Mouse0" });
 		Assert.Equal(1, log.FindAll(l => l.EndsWith(": click Select")).Count);
 		Assert.Equal(1, log.FindAll(l => l.EndsWith(": double click Select")).Count);

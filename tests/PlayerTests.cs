@@ -1,16 +1,28 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
 public class PlayerTests
 {
+	/// <summary>Runs the scene on the input lines, returning the log.</summary>
 	internal static List<string> Run(string scene, params string[] input)
 	{
+		// The enemies' pathing frames follow a static count of pathing instances: start it as a new process does.
+		typeof(FrameDistributionID<AI_I_Pathing>).GetField("nextId", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
 		List<string> log = new List<string>();
 		Host.logWriter = log.Add;
 		new Player(scene, input).Run();
 		Host.logWriter = System.Console.WriteLine;
 		return log;
+	}
+
+	/// <summary>The lines of example/input/name.txt.</summary>
+	internal static string[] InputFile(string name, [CallerFilePath] string here = "")
+	{
+		return File.ReadAllLines(Path.Combine(Path.GetDirectoryName(here), "../example/input/" + name + ".txt"));
 	}
 
 	[Fact]

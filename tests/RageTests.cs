@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Reflection;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -104,20 +101,10 @@ public class RageTests
 		});
 	}
 
-	private static string Input([CallerFilePath] string here = "")
-	{
-		return Path.Combine(Path.GetDirectoryName(here), "../example/input/rage.txt");
-	}
-
 	[Fact]
 	public void SwordHitsFillRageAndTheRageKeyKillsTheTargetOnceTheIntroAllowsIt()
 	{
-		// The enemies' pathing frames follow a static count of pathing instances: start it as a new process does.
-		typeof(FrameDistributionID<AI_I_Pathing>).GetField("nextId", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
-		List<string> log = new List<string>();
-		Host.logWriter = log.Add;
-		new Player("rage", File.ReadAllLines(Input())).Run();
-		Host.logWriter = Console.WriteLine;
+		List<string> log = PlayerTests.Run("rage", PlayerTests.InputFile("rage"));
 		Assert.Equal(new[] { "11: rage denied", "29: rage 0.25", "46: rage 0.50", "66: rage 0.75", "66: rage 1.00", "101: rage denied",
 			"123: rage available", "201: rage 0.00", "201: rage unavailable", "247: Enemy(Clone) died", "247: rage attack over" },
 			log.FindAll(l => l.Contains(": rage ") && !l.Contains("attack B") && !l.Contains("target") || l.StartsWith("247: Enemy")));

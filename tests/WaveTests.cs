@@ -1,25 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.IO;
-using System.Reflection;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
 public class WaveTests
 {
-	/// <summary>Runs the scene on its input file in example/input, returning the log.</summary>
-	private static List<string> Run(string scene, [CallerFilePath] string here = "")
-	{
-		// The enemies' pathing frames follow a static count of pathing instances: start it as a new process does.
-		typeof(FrameDistributionID<AI_I_Pathing>).GetField("nextId", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
-		List<string> log = new List<string>();
-		Host.logWriter = log.Add;
-		new Player(scene, File.ReadAllLines(Path.Combine(Path.GetDirectoryName(here), "../example/input/" + scene + ".txt"))).Run();
-		Host.logWriter = System.Console.WriteLine;
-		return log;
-	}
-
 	private static int Frame(List<string> log, string part)
 	{
 		string line = log.Find(l => l.Contains(part));
@@ -30,7 +15,7 @@ public class WaveTests
 	[Fact]
 	public void WavesSpawnFasterNamedEnemiesAndSegmentsMoveOnByKillsTimeoutStragglersBossAndWalking()
 	{
-		List<string> log = Run("waves");
+		List<string> log = PlayerTests.Run("waves", PlayerTests.InputFile("waves"));
 		List<string> beach = log.FindAll(l => l.Contains("(ENEMY) spawns") && Frame(log, "Support starts") > int.Parse(l.Split(':')[0]));
 		Assert.Equal(new[] { "2.50", "3.00", "3.50", "4.00" }, beach.ConvertAll(l => l.Substring(l.Length - 4)));
 		Assert.DoesNotContain(beach, l => l.Contains(": Enemy"));
@@ -51,7 +36,7 @@ public class WaveTests
 	[Fact]
 	public void SegmentCutsceneAndTimerVolleysFireOneArrowPerZoneThatHurtsSticksSplashesAndFades()
 	{
-		List<string> log = Run("arrows");
+		List<string> log = PlayerTests.Run("arrows", PlayerTests.InputFile("arrows"));
 		Assert.Equal(new[] { "31", "190", "244", "331" }, log.FindAll(l => l.EndsWith(": volley starts from Launcher")).ConvertAll(l => l.Split(':')[0]));
 		Assert.Equal(20, log.FindAll(l => l.Contains(" launched at (")).Count);
 		foreach(string part in new[] { ": Player notices a rain: yes, from (0.0, 1.0, -25.0)", ": Soldier health: 75", ": Player health: 75", "after an arc up to y 8.", "stuck in Soldier",
@@ -71,13 +56,6 @@ public class WaveTests
 		return go;
 	}
 
-	private static GameObject Tagged(string tag)
-	{
-		GameObject go = Build.Object(tag);
-		go.tag = tag;
-		return go;
-	}
-
 	[Fact]
 	public void SpawnPointsOutOfViewComeFirstAndLooserOnesFillTheRestWithoutRepeats()
 	{
@@ -85,7 +63,7 @@ public class WaveTests
 		SpawnGroup group = null;
 		Host.Load(() =>
 		{
-			Build.Object("Camera").AddComponent<Camera>().tag = "MainCamera";
+			Build.Tagged("MainCamera").AddComponent<Camera>();
 			group = Build.Object("Group").AddComponent<SpawnGroup>();
 			foreach(float z in new[] { -5f, -6f, 5f, 6f }) Build.Object("Point", group.transform, new Vector3(0f, 0f, z));
 		});
@@ -105,12 +83,12 @@ public class WaveTests
 		int finished = 0;
 		Host.Load(() =>
 		{
-			Tagged("CombatantRegistration").AddComponent<CombatantRegistration>();
-			Tagged("FlockManager").AddComponent<FlockCreator>();
+			Build.Tagged("CombatantRegistration").AddComponent<CombatantRegistration>();
+			Build.Tagged("FlockManager").AddComponent<FlockCreator>();
 			GameObject player = Body("Player", Entity.Type.FRIENDLY), enemy = Body("Enemy", Entity.Type.ENEMY);
 			Host.MakePrefab(player);
 			Host.MakePrefab(enemy);
-			Build.Add<PlayerSpawner>(Tagged("PlayerSpawner"), "playerPrefab", player);
+			Build.Add<PlayerSpawner>(Build.Tagged("PlayerSpawner"), "playerPrefab", player);
 			SpawnGroup group = Build.Object("Group").AddComponent<SpawnGroup>();
 			Build.Object("A", group.transform, Vector3.right);
 			Build.Object("B", group.transform, -Vector3.right);
@@ -142,7 +120,7 @@ public class WaveTests
 		Combatant player = null, soldier = null, boss = null;
 		Host.Load(() =>
 		{
-			Tagged("CombatantRegistration").AddComponent<CombatantRegistration>();
+			Build.Tagged("CombatantRegistration").AddComponent<CombatantRegistration>();
 			Build.Object("Screenshots").AddComponent<ScreenshotTaker>();
 			segment = Build.Object("Segment").AddComponent<InterfaceScreen>();
 			Build.Add<TakeEnemyScreenshot>(segment.gameObject, "initialChance", 1f, "repeatChance", 1f);

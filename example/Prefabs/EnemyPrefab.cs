@@ -2,7 +2,6 @@
 // collider, impact effects and sounds) with a weapon and cleanup, its infos and actions, and the AI_StatePrioritizer
 // with the melee behaviours in priority order.
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using B = Build;
 
@@ -74,17 +73,13 @@ public static class EnemyPrefab
 		// Model: the attack and hit clips on the upper layer, the attacks' events making the weapon lethal
 		GameObject model = enemy.transform.Find("Model").gameObject;
 		Animation animation = model.GetComponent<Animation>();
-		animation.AddClip(Host.MakeClip("walkback", 1f, WrapMode.Loop), "walkback");
-		List<AnimationEntry> entries = (List<AnimationEntry>)typeof(AnimationProperties).GetField("entries", BindingFlags.NonPublic | BindingFlags.Instance)
-			.GetValue(model.GetComponent<AnimationProperties>());
-		foreach(string clip in new[] { "attack1", "attack2", "gethit1", "gethit2" })
-		{
-			animation.AddClip(Host.MakeClip(clip, clip.StartsWith("attack") ? 1f : 0.5f, WrapMode.Once), clip);
-			AnimationEntry entry = new AnimationEntry(model.GetComponent<AnimationProperties>(), clip);
-			entry._layer = 1;
-			if(clip.StartsWith("attack")) entry.events.AddRange(new[] { Event("SetLethal", 0.4f), Event("SetUnlethal", 0.7f) });
-			entries.Add(entry);
-		}
+		PlayerPrefab.Clips(animation, WrapMode.Loop, 1f, "walkback");
+		PlayerPrefab.Clips(animation, WrapMode.Once, 1f, "attack1", "attack2");
+		PlayerPrefab.Clips(animation, WrapMode.Once, 0.5f, "gethit1", "gethit2");
+		AnimationProperties properties = model.GetComponent<AnimationProperties>();
+		List<AnimationEntry> entries = (List<AnimationEntry>)B.Get(properties, "entries");
+		foreach(string clip in new[] { "attack1", "attack2" }) entries.Add(PlayerPrefab.Entry(properties, clip, 1, "SetLethal", 0.4f, "SetUnlethal", 0.7f));
+		foreach(string clip in new[] { "gethit1", "gethit2" }) entries.Add(PlayerPrefab.Entry(properties, clip, 1));
 		model.AddComponent<MappedAnimation>();
 		GameObject weapon = B.Object("Weapon", model.transform, new Vector3(0f, 1f, 1f));
 		B.Add<CapsuleColliderAdder>(weapon, "radius", 0.6f, "height", 0f);
@@ -100,8 +95,19 @@ public static class EnemyPrefab
 		return enemy;
 	}
 
-	private static AnimationEntry.EventTrigger Event(string key, float normalizedTime)
+	/// <summary>The scene parts enemies need: the AICombatControl with two waiting positions and the flock manager.</summary>
+	public static FlockCreator Level()
 	{
-		return new AnimationEntry.EventTrigger { stringParameter = key, normalizedTime = normalizedTime };
+		B.Add<AICombatControl>(B.Tagged("AICombatControl"), "positionCount", 2);
+		return B.Tagged("FlockManager").AddComponent<FlockCreator>();
+	}
+
+	/// <summary>The level's parts and a group spawning one of the prefab at each point into the flock.</summary>
+	public static void Spawn(GameObject prefab, params Vector3[] points)
+	{
+		FlockCreator flock = Level();
+		GameObject group = B.Object("SpawnGroup");
+		for(int i = 0; i < points.Length; i++) B.Object("SpawnPoint " + (i + 1), group.transform, points[i]);
+		B.Add<TestSpawnGroup>(group, "spawnGroup", group.AddComponent<SpawnGroup>(), "prefabToSpawn", prefab, "flock", flock, "numberToSpawn", points.Length);
 	}
 }

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
+using B = Build;
 
 public static class PlayerPrefab
 {
@@ -11,47 +12,42 @@ public static class PlayerPrefab
 	public static Transform Spawn(Vector3 position)
 	{
 		PlayerSpawner spawner = Level();
-		return spawner.GetPlayer(global::Build.Object("SpawnPoint", null, position).transform);
+		return spawner.GetPlayer(B.Object("SpawnPoint", null, position).transform);
 	}
 
 	/// <summary>Camera system with the main camera, input, combatant registration and the player spawner holding the prefab (this one, or a new one).</summary>
 	public static PlayerSpawner Level(GameObject playerPrefab = null)
 	{
-		GameObject cameraSystem = global::Build.Object("CameraSystem", null, new Vector3(0f, 8f, -8f));
-		cameraSystem.tag = "CameraSystem";
+		GameObject cameraSystem = B.Tagged("CameraSystem", null, new Vector3(0f, 8f, -8f));
 		cameraSystem.AddComponent<CameraShaker>();
-		GameObject cam = global::Build.Object("MainCamera", cameraSystem.transform, new Vector3(0f, 8f, -8f));
-		cam.tag = "MainCamera";
+		GameObject cam = B.Tagged("MainCamera", cameraSystem.transform, new Vector3(0f, 8f, -8f));
 		cam.transform.rotation = Quaternion.Euler(45f, 0f, 0f);
 		cam.AddComponent<Camera>();
 		Input();
-		global::Build.Object("CombatantRegistration").AddComponent<CombatantRegistration>().tag = "CombatantRegistration";
-		GameObject ground = global::Build.Object("Ground", null, new Vector3(0f, -0.5f, 0f));
+		B.Tagged("CombatantRegistration").AddComponent<CombatantRegistration>();
+		GameObject ground = B.Object("Ground", null, new Vector3(0f, -0.5f, 0f));
 		ground.tag = "Terrain";
-		global::Build.Add<BoxCollider>(ground, "size", new Vector3(100f, 1f, 100f));
-		GameObject spawner = global::Build.Object("PlayerSpawner");
-		spawner.tag = "PlayerSpawner";
-		return global::Build.Add<PlayerSpawner>(spawner, "playerPrefab", playerPrefab ?? Build());
+		B.Add<BoxCollider>(ground, "size", new Vector3(100f, 1f, 100f));
+		return B.Add<PlayerSpawner>(B.Tagged("PlayerSpawner"), "playerPrefab", playerPrefab ?? Build());
 	}
 
 	/// <summary>The InputManager with a joystick bottom-left and the attack, block, rage and shield-bash buttons bottom-right, each drawn.</summary>
 	public static InputManager Input()
 	{
-		GameObject go = global::Build.Object("InputManager");
-		go.tag = "InputManager";
-		GameObject stick = global::Build.Object("Joystick", go.transform);
+		GameObject go = B.Tagged("InputManager");
+		GameObject stick = B.Object("Joystick", go.transform);
 		Keyframe[] linear = { new Keyframe(0f, 0f, 1f, 1f), new Keyframe(1f, 1f, 1f, 1f) };
-		VirtualJoystick joystick = global::Build.Add<VirtualJoystick>(stick, "horizontalSensitivityCurve", new AnimationCurve(linear), "verticalSensitivityCurve", new AnimationCurve(linear));
-		global::Build.Add<VirtualJoystickDisplay>(stick, "joystick", joystick, "backgroundTexture", Texture("stick_back"), "thumbTexture", Texture("stick_thumb"));
-		return global::Build.Add<InputManager>(go, "joystick", joystick, "attackButton", Button(go, "Attack", 864f, 608f), "blockButton", Button(go, "Block", 724f, 608f),
+		VirtualJoystick joystick = B.Add<VirtualJoystick>(stick, "horizontalSensitivityCurve", new AnimationCurve(linear), "verticalSensitivityCurve", new AnimationCurve(linear));
+		B.Add<VirtualJoystickDisplay>(stick, "joystick", joystick, "backgroundTexture", Texture("stick_back"), "thumbTexture", Texture("stick_thumb"));
+		return B.Add<InputManager>(go, "joystick", joystick, "attackButton", Button(go, "Attack", 864f, 608f), "blockButton", Button(go, "Block", 724f, 608f),
 			"rageButton", Button(go, "Rage", 864f, 468f), "shieldBashButton", Button(go, "ShieldBash", 724f, 468f));
 	}
 
 	private static VirtualButton Button(GameObject parent, string name, float x, float y)
 	{
-		GameObject go = global::Build.Object(name + "Button", parent.transform);
-		VirtualButton button = global::Build.Add<VirtualButton>(go, "screenRectangle", new Rect(x, y, 120f, 120f));
-		global::Build.Add<VirtualButtonDisplay>(go, "button", button, "normalTexture", Texture(name + "_up"), "pressedTexture", Texture(name + "_down"));
+		GameObject go = B.Object(name + "Button", parent.transform);
+		VirtualButton button = B.Add<VirtualButton>(go, "screenRectangle", new Rect(x, y, 120f, 120f));
+		B.Add<VirtualButtonDisplay>(go, "button", button, "normalTexture", Texture(name + "_up"), "pressedTexture", Texture(name + "_down"));
 		return button;
 	}
 
@@ -70,37 +66,37 @@ public static class PlayerPrefab
 		CharacterEvents events = root.GetComponent<CharacterEvents>();
 		GameObject model = root.transform.Find("Model").gameObject;
 
-		GameObject controls = global::Build.Object("Controls", root.transform);
-		global::Build.Add<PlayerInputController>(controls, "player", root);
+		GameObject controls = B.Object("Controls", root.transform);
+		B.Add<PlayerInputController>(controls, "player", root);
 		TravelControl travel = controls.AddComponent<TravelControl>();
 		FacingControl facing = controls.AddComponent<FacingControl>();
 		AttackControl attack = controls.AddComponent<AttackControl>();
 		DefenceControl defence = controls.AddComponent<DefenceControl>();
 		controls.AddComponent<RageControl>();
 		root.AddComponent<TargetInfo>();
-		PlayerTargetFinding targeting = global::Build.Add<PlayerTargetFinding>(root, "combatant", root.GetComponent<Combatant>(), "facingControl", facing);
+		PlayerTargetFinding targeting = B.Add<PlayerTargetFinding>(root, "combatant", root.GetComponent<Combatant>(), "facingControl", facing);
 		Rage rage = root.AddComponent<Rage>();
 
-		GameObject actions = global::Build.Object("Actions", root.transform);
+		GameObject actions = B.Object("Actions", root.transform);
 		actions.AddComponent<A_Walk>();
 		actions.AddComponent<A_Rotate>();
 		A_Block block = actions.AddComponent<A_Block>();
-		GameObject states = global::Build.Object("States", root.transform);
-		BM_TakeHit_Block blockHit = global::Build.Add<BM_TakeHit_Block>(states, "characterEvents", events, "getHitAction", actions.AddComponent<A_TakeHit_Block>(),
+		GameObject states = B.Object("States", root.transform);
+		BM_TakeHit_Block blockHit = B.Add<BM_TakeHit_Block>(states, "characterEvents", events, "getHitAction", actions.AddComponent<A_TakeHit_Block>(),
 			"blockAction", block, "slideAction", actions.AddComponent<A_Slide>(), "defenceControl", defence);
-		BM_Attack bash = global::Build.Add<BM_Attack>(states, "attackControl", attack, "attackInput", AttackInput.Attack2, "attackManager", Attacks(actions, "ShieldBash", "shieldbash"));
-		BM_Attack swing = global::Build.Add<BM_Attack>(states, "attackControl", attack, "attackInput", AttackInput.Attack1, "attackManager", Attacks(actions, "Attack", "attack1", "attack2", "attack3"));
+		BM_Attack bash = B.Add<BM_Attack>(states, "attackControl", attack, "attackInput", AttackInput.Attack2, "attackManager", Attacks(actions, "ShieldBash", "shieldbash"));
+		BM_Attack swing = B.Add<BM_Attack>(states, "attackControl", attack, "attackInput", AttackInput.Attack1, "attackManager", Attacks(actions, "Attack", "attack1", "attack2", "attack3"));
 		OrderExecution order = new OrderExecution();
-		order.behaviours.AddRange(new CharacterState[] { blockHit, bash, swing, global::Build.Add<BM_Block>(states, "defenceControl", defence, "blockAction", block),
-			global::Build.Add<BM_Walk>(states, "travelControl", travel, "rotationControl", facing) });
-		A_RageAttack rageAttack = global::Build.Add<A_RageAttack>(actions, "specialMoves", new List<string> { "rage_impale", "rage_behead" }, "rage", rage);
-		order.behaviours.Insert(0, global::Build.Add<BM_RageAttack>(states, "attackControl", attack, "targetFinding", targeting, "rage", rage, "rageAttack", rageAttack));
-		global::Build.Add<StateMachine>(states, "order", order);
+		order.behaviours.AddRange(new CharacterState[] { blockHit, bash, swing, B.Add<BM_Block>(states, "defenceControl", defence, "blockAction", block),
+			B.Add<BM_Walk>(states, "travelControl", travel, "rotationControl", facing) });
+		A_RageAttack rageAttack = B.Add<A_RageAttack>(actions, "specialMoves", new List<string> { "rage_impale", "rage_behead" }, "rage", rage);
+		order.behaviours.Insert(0, B.Add<BM_RageAttack>(states, "attackControl", attack, "targetFinding", targeting, "rage", rage, "rageAttack", rageAttack));
+		B.Add<StateMachine>(states, "order", order);
 
 		GameObject hurt = root.transform.Find("Model/HurtCollider").gameObject;
-		hurt.GetComponent<CombatDamageCollider>().modifiers = new DamageModifier[] { global::Build.Add<BlockModifier>(hurt, "blockAction", block) };
+		hurt.GetComponent<CombatDamageCollider>().modifiers = new DamageModifier[] { B.Add<BlockModifier>(hurt, "blockAction", block) };
 		root.AddComponent<BlockInfo>();
-		global::Build.Add<CameraShakeOnBlock>(root, "characterEvents", events);
+		B.Add<CameraShakeOnBlock>(root, "characterEvents", events);
 
 		Animation animation = model.GetComponent<Animation>();
 		Clips(animation, WrapMode.Once, 0.5f, "attack1", "attack2", "attack3", "shieldbash");
@@ -108,7 +104,7 @@ public static class PlayerPrefab
 		Clips(animation, WrapMode.Loop, 1f, "block");
 		Clips(animation, WrapMode.Once, 1.5f, "rage_impale", "rage_behead");
 		AnimationProperties properties = model.GetComponent<AnimationProperties>();
-		List<AnimationEntry> entries = (List<AnimationEntry>)Field(properties, "entries");
+		List<AnimationEntry> entries = (List<AnimationEntry>)B.Get(properties, "entries");
 		entries.Add(Entry(properties, "attack1", 1, "SetHitDir>>right", 0.2f, "SetLethal>>Sword", 0.3f, "SetUnlethal>>Sword", 0.7f));
 		entries.Add(Entry(properties, "attack2", 1, "SetHitDir>>left", 0.2f, "SetLethal>>Sword", 0.3f, "SetUnlethal>>Sword", 0.7f));
 		entries.Add(Entry(properties, "attack3", 1, "SetHitDir>>frontal", 0.2f, "SetLethal>>Sword", 0.3f, "SetUnlethal>>Sword", 0.7f));
@@ -118,7 +114,7 @@ public static class PlayerPrefab
 		entries.Add(Entry(properties, "rage_impale", 1));
 		entries.Add(Entry(properties, "rage_behead", 1));
 
-		GameObject weapons = global::Build.Object("Weapons", model.transform);
+		GameObject weapons = B.Object("Weapons", model.transform);
 		CombatAttackCollider sword = Weapon(weapons, "Sword", new DamageInfo(DamageType.melee, 25f), swing, events);
 		CombatAttackCollider shield = Weapon(weapons, "Shield", new DamageInfo(DamageType.shield, 5f) { pushbackDistance = 1f }, bash, events);
 		CombatAttackColliderDistributor colliders = weapons.AddComponent<CombatAttackColliderDistributor>();
@@ -139,23 +135,23 @@ public static class PlayerPrefab
 	/// </summary>
 	public static GameObject Body(string name, int faction, Entity.Type type)
 	{
-		GameObject root = global::Build.Object(name);
+		GameObject root = B.Object(name);
 		root.AddComponent<CharacterRoot>();
 		CharacterEvents events = root.AddComponent<CharacterEvents>();
 		NavigationEntity navigation = root.AddComponent<NavigationEntity>();
-		global::Build.Add<Combatant>(root, "entity", new Entity { faction = faction, type = type }, "navigationEntity", navigation);
-		global::Build.Add<CharacterStatus>(root, "characterEvents", events);
-		global::Build.Add<CharacterMoverCC>(root, "characterController", root.AddComponent<CharacterController>(), "navigationEntity", navigation);
+		B.Add<Combatant>(root, "entity", new Entity { faction = faction, type = type }, "navigationEntity", navigation);
+		B.Add<CharacterStatus>(root, "characterEvents", events);
+		B.Add<CharacterMoverCC>(root, "characterController", root.AddComponent<CharacterController>(), "navigationEntity", navigation);
 		SurfaceTagChecker ground = root.AddComponent<SurfaceTagChecker>();
-		global::Build.Add<CharacterMovementAnimation>(root, "idleAnimation", "idle", "walkAnimation", "walk", "runAnimation", "run");
-		global::Build.Add<CharacterSoundEffects>(root, "soundEffects", new List<CharacterSoundEffects.SoundEffect> { Sound("impact"), Sound("block"), Sound("shield_impact"), Sound("footstep") });
+		B.Add<CharacterMovementAnimation>(root, "idleAnimation", "idle", "walkAnimation", "walk", "runAnimation", "run");
+		B.Add<CharacterSoundEffects>(root, "soundEffects", new List<CharacterSoundEffects.SoundEffect> { Sound("impact"), Sound("block"), Sound("shield_impact"), Sound("footstep") });
 		CharacterImpactSoundSet melee = new CharacterImpactSoundSet { damageType = DamageType.melee };
 		CharacterImpactSoundSet shield = new CharacterImpactSoundSet { damageType = DamageType.shield, impactSound = "shield_impact" };
-		global::Build.Add<CharacterImpactSounds>(root, "characterEvents", events, "impactSoundSets", new List<CharacterImpactSoundSet> { melee, shield });
-		CharacterFootstepSounds footsteps = global::Build.Add<CharacterFootstepSounds>(root, "groundedChecker", ground);
+		B.Add<CharacterImpactSounds>(root, "characterEvents", events, "impactSoundSets", new List<CharacterImpactSoundSet> { melee, shield });
+		CharacterFootstepSounds footsteps = B.Add<CharacterFootstepSounds>(root, "groundedChecker", ground);
 		footsteps.footstepSoundSets.Add(new CharacterFootstepSoundSet { footstepSound = "footstep" });
 
-		GameObject model = global::Build.Object("Model", root.transform);
+		GameObject model = B.Object("Model", root.transform);
 		Animation animation = model.AddComponent<Animation>();
 		Clips(animation, WrapMode.Loop, 2f, "idle");
 		Clips(animation, WrapMode.Loop, 1f, "walk");
@@ -164,13 +160,13 @@ public static class PlayerPrefab
 		Host.SetField(properties, "entries", new List<AnimationEntry> { Entry(properties, "walk", 0, "TriggerFootStep", 0f, "TriggerFootStep", 0.5f),
 			Entry(properties, "run", 0, "TriggerFootStep", 0f, "TriggerFootStep", 0.5f) });
 		model.AddComponent<AnimationEventsDistributor>().entries.Add(new DistributionDescription("TriggerFootStep", new GameObject[] { root }));
-		global::Build.Add<Renderer>(global::Build.Object("Mesh", model.transform), "_sharedMaterial", new Material((Shader)null));
+		B.Add<Renderer>(B.Object("Mesh", model.transform), "_sharedMaterial", new Material((Shader)null));
 
-		GameObject hurt = global::Build.Object("HurtCollider", model.transform);
-		global::Build.Add<CapsuleCollider>(hurt, "center", new Vector3(0f, 1f, 0f), "radius", 0.4f, "height", 1.8f, "isTrigger", true);
-		global::Build.Add<CombatDamageCollider>(hurt, "characterEvents", events);
-		Transform impact = global::Build.Object("ImpactPoint", model.transform, new Vector3(0f, 1.3f, 0f)).transform;
-		global::Build.Add<CharacterImpactEffects>(root, "characterEvents", events, "navigationEntity", navigation, "impactTransform", impact,
+		GameObject hurt = B.Object("HurtCollider", model.transform);
+		B.Add<CapsuleCollider>(hurt, "center", new Vector3(0f, 1f, 0f), "radius", 0.4f, "height", 1.8f, "isTrigger", true);
+		B.Add<CombatDamageCollider>(hurt, "characterEvents", events);
+		Transform impact = B.Object("ImpactPoint", model.transform, new Vector3(0f, 1.3f, 0f)).transform;
+		B.Add<CharacterImpactEffects>(root, "characterEvents", events, "navigationEntity", navigation, "impactTransform", impact,
 			"bloodEffect", Effect("Blood"), "blockEffect", Effect("BlockSparks"), "shieldHitEffect", Effect("ShieldHit"));
 		return root;
 	}
@@ -178,7 +174,7 @@ public static class PlayerPrefab
 	/// <summary>An effect prefab; its instances tell the log where they appear.</summary>
 	private static GameObject Effect(string name)
 	{
-		GameObject effect = global::Build.Object(name);
+		GameObject effect = B.Object(name);
 		effect.AddComponent<EffectLog>();
 		Host.MakePrefab(effect);
 		return effect;
@@ -193,13 +189,13 @@ public static class PlayerPrefab
 		return effect;
 	}
 
-	private static void Clips(Animation animation, WrapMode wrapMode, float length, params string[] names)
+	public static void Clips(Animation animation, WrapMode wrapMode, float length, params string[] names)
 	{
 		foreach(string name in names) animation.AddClip(Host.MakeClip(name, length, wrapMode), name);
 	}
 
 	/// <summary>An animation entry on a layer with its events as pairs of "Key>>Arg" and normalized time.</summary>
-	private static AnimationEntry Entry(AnimationProperties properties, string name, int layer, params object[] events)
+	public static AnimationEntry Entry(AnimationProperties properties, string name, int layer, params object[] events)
 	{
 		AnimationEntry entry = new AnimationEntry(properties, name);
 		entry._layer = layer;
@@ -210,7 +206,7 @@ public static class PlayerPrefab
 	/// <summary>A managed attack: its PlayerAttackManager with the attack and tail actions, one attack description a clip.</summary>
 	private static PlayerAttackManager Attacks(GameObject actions, string name, params string[] clips)
 	{
-		GameObject go = global::Build.Object(name, actions.transform);
+		GameObject go = B.Object(name, actions.transform);
 		PlayerAttackManager manager = go.AddComponent<PlayerAttackManager>();
 		manager.attackAction = go.AddComponent<A_Attack_Managed>();
 		manager.attackTail = go.AddComponent<A_Attack_Managed_Tail>();
@@ -221,9 +217,9 @@ public static class PlayerPrefab
 	/// <summary>A weapon in front of the body: its damage, the collider it adds while lethal, and the state it hits in.</summary>
 	private static CombatAttackCollider Weapon(GameObject weapons, string name, DamageInfo damage, CharacterState state, CharacterEvents events)
 	{
-		GameObject go = global::Build.Object(name, weapons.transform, new Vector3(0f, 1f, 1f));
-		global::Build.Add<CapsuleColliderAdder>(go, "radius", 0.6f, "height", 1.5f, "direction", CapsuleColliderAdder.Direction.X_Axis);
-		CombatAttackCollider collider = global::Build.Add<CombatAttackCollider>(go, "weapon", global::Build.Add<Weapon>(go, "damage", damage), "characterEvents", events);
+		GameObject go = B.Object(name, weapons.transform, new Vector3(0f, 1f, 1f));
+		B.Add<CapsuleColliderAdder>(go, "radius", 0.6f, "height", 1.5f, "direction", CapsuleColliderAdder.Direction.X_Axis);
+		CombatAttackCollider collider = B.Add<CombatAttackCollider>(go, "weapon", B.Add<Weapon>(go, "damage", damage), "characterEvents", events);
 		collider.requiredStates.Add(state);
 		return collider;
 	}
@@ -232,13 +228,8 @@ public static class PlayerPrefab
 	private static void Map(CombatAttackColliderDistributor distributor, CombatAttackCollider collider)
 	{
 		object mapper = System.Activator.CreateInstance(typeof(CombatAttackColliderDistributor).GetNestedType("ColliderMapper", BindingFlags.NonPublic), true);
-		global::Build.Set(mapper, "collider", collider, "identifier", collider.name);
-		((IList)Field(distributor, "weaponColliderMappings")).Add(mapper);
-	}
-
-	private static object Field(object target, string name)
-	{
-		return target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+		B.Set(mapper, "collider", collider, "identifier", collider.name);
+		((IList)B.Get(distributor, "weaponColliderMappings")).Add(mapper);
 	}
 }
 

@@ -11,20 +11,15 @@ public static class AIScene
 		NavMeshPrefab.Build();
 		Transform player = PlayerPrefab.Spawn(new Vector3(-5f, 0f, 5f));
 		player.gameObject.AddComponent<EnemyAttackPermissions>();
-		B.Add<AICombatControl>(B.Object("AICombatControl"), "positionCount", 2).tag = "AICombatControl";
-		FlockCreator flock = B.Object("FlockManager").AddComponent<FlockCreator>();
-		flock.tag = "FlockManager";
 		GameObject enemy = EnemyPrefab.Build();
 		enemy.AddComponent<AIWatch>();
-		GameObject group = B.Object("SpawnGroup");
-		B.Object("SpawnPoint 1", group.transform, new Vector3(8f, 0f, -8f));
-		B.Object("SpawnPoint 2", group.transform, new Vector3(5f, 0f, -8f));
-		B.Object("SpawnPoint 3", group.transform, new Vector3(8f, 0f, -5f));
-		B.Add<TestSpawnGroup>(group, "spawnGroup", group.AddComponent<SpawnGroup>(), "prefabToSpawn", enemy, "flock", flock, "numberToSpawn", 3);
+		EnemyPrefab.Spawn(enemy, new Vector3(8f, 0f, -8f), new Vector3(5f, 0f, -8f), new Vector3(8f, 0f, -5f));
 		AIWatch.count = 0;
 		CharacterStatus status = player.GetComponent<CharacterStatus>();
 		Status.scene = () => "player at (" + player.position.x.ToString("0.0") + ", " + player.position.z.ToString("0.0") + ") health " + status.health;
-		B.Object("Log").AddComponent<AILog>();
+		GameObject log = B.Object("Log");
+		log.AddComponent<EventLog>().On<AttackStartEvent>(e => e.attacker.name + " attacks " + e.target.name);
+		log.AddComponent<HitLog>();
 		CombatScene.WatchPlayer(player);
 		StateMachine states = player.GetComponentInChildren<StateMachine>();
 		Status.Watch("player state", () => states.currentState == null ? "none" : states.currentState.GetType().Name);
@@ -73,24 +68,13 @@ public class AIWatch : MonoBehaviour
 	}
 }
 
-/// <summary>The log's view of the fight: who attacks whom, and the player's hits after they are dealt.</summary>
-public class AILog : MonoBehaviour
+/// <summary>Logs the player's hits after they are dealt (its handler joins after the player's own).</summary>
+public class HitLog : MonoBehaviour
 {
 	private void Start()
 	{
-		GameEvents.Subscribe<AttackStartEvent>(OnAttackStart);
 		GameObject player = GameObject.FindWithTag("Player");
 		player.GetComponent<CharacterEvents>().damageEvent += d => Debug.Log("player hit by " + d.damager.name + ": " + d.damageResult
 			+ ", health " + player.GetComponent<CharacterStatus>().health);
-	}
-
-	private void OnDestroy()
-	{
-		GameEvents.Unsubscribe<AttackStartEvent>(OnAttackStart);
-	}
-
-	private void OnAttackStart(AttackStartEvent e)
-	{
-		Debug.Log(e.attacker.name + " attacks " + e.target.name);
 	}
 }

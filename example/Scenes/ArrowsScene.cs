@@ -3,6 +3,7 @@
 using System.Collections.Generic;
 using Spaghetti;
 using UnityEngine;
+using B = Build;
 
 public static class ArrowsScene
 {
@@ -13,39 +14,39 @@ public static class ArrowsScene
 	{
 		ArrowWatch.count = 0;
 		PlayerSpawner spawner = PlayerPrefab.Level(Player());
-		GameObject hud = Tagged("HUDManager");
+		GameObject hud = B.Tagged("HUDManager");
 		ControlSelector selector = hud.AddComponent<ControlSelector>();
 		hud.AddComponent<MouseHider>();
 		Status.Watch("HUD controls", () => selector.type);
 		Status.Watch("cursor shown", () => Screen.showCursor);
-		GameObject soldier = global::Build.Object("Soldier", null, new Vector3(-2f, 0f, 0f));
+		GameObject soldier = B.Object("Soldier", null, new Vector3(-2f, 0f, 0f));
 		CharacterEvents events = soldier.AddComponent<CharacterEvents>();
-		global::Build.Add<CharacterStatus>(soldier, "characterEvents", events);
-		global::Build.Add<Combatant>(soldier, "entity", new Entity { type = Entity.Type.ENEMY, faction = 1 });
-		global::Build.Add<CapsuleCollider>(soldier, "center", Vector3.up);
-		global::Build.Add<CombatDamageCollider>(soldier, "characterEvents", events);
+		B.Add<CharacterStatus>(soldier, "characterEvents", events);
+		B.Add<Combatant>(soldier, "entity", new Entity { type = Entity.Type.ENEMY, faction = 1 });
+		B.Add<CapsuleCollider>(soldier, "center", Vector3.up);
+		B.Add<CombatDamageCollider>(soldier, "characterEvents", events);
 		soldier.layer = Body;
 		soldier.AddComponent<ArrowRainInfo>();
 		Watch("Soldier", () => soldier.transform);
 		Watch("Player", () => spawner.playerInstance);
 		Status.scene = () => spawner.playerInstance != null ? "player at " + P(spawner.playerInstance.position) : "";
 		ArrowLauncher launcher = Range(true);
-		global::Build.Add<ArrowAimZone>(global::Build.Object("On soldier", launcher.aimZonesRoot.transform, new Vector3(-2f, 1f, 0f)), "_radius", 0.3f);
-		global::Build.Add<TestArrowRainSpawn>(launcher.gameObject, "launcher", launcher, "interval", 11f);
+		B.Add<ArrowAimZone>(B.Object("On soldier", launcher.aimZonesRoot.transform, new Vector3(-2f, 1f, 0f)), "_radius", 0.3f);
+		B.Add<TestArrowRainSpawn>(launcher.gameObject, "launcher", launcher, "interval", 11f);
 		List<ArrowLauncher> launchers = new List<ArrowLauncher> { launcher };
 
-		GameObject flow = global::Build.Object("Flow");
-		SimpleAttackWaveSegment segment = global::Build.Add<SimpleAttackWaveSegment>(global::Build.Object("Rain segment", flow.transform),
+		GameObject flow = B.Object("Flow");
+		SimpleAttackWaveSegment segment = B.Add<SimpleAttackWaveSegment>(B.Object("Rain segment", flow.transform),
 			"waves", new List<AttackWave>(), "completionDelay", 7f, "toggleToArcheryHUD", true, "hideMouseInThisPhase", true,
-			"desiredPosition", global::Build.Object("Player start", flow.transform, new Vector3(-6f, 0f, 0f)).transform);
-		global::Build.Add<ArrowRain>(segment.gameObject, "playableSegment", segment, "minimumInterval", 5f, "initialOffset", 1f, "maxDeviation", 1f, "launchers", launchers);
-		GenericCutscene cutscene = global::Build.Add<GenericCutscene>(global::Build.Object("Rain cutscene", flow.transform), "duration", 11f);
-		global::Build.Add<ArrowRainInCutscene>(cutscene.gameObject, "cutscene", cutscene, "initialOffset", 1f, "launchers", launchers);
-		ExitScreen exit = global::Build.Object("Exit", flow.transform).AddComponent<ExitScreen>();
+			"desiredPosition", B.Object("Player start", flow.transform, new Vector3(-6f, 0f, 0f)).transform);
+		B.Add<ArrowRain>(segment.gameObject, "playableSegment", segment, "minimumInterval", 5f, "initialOffset", 1f, "maxDeviation", 1f, "launchers", launchers);
+		GenericCutscene cutscene = B.Add<GenericCutscene>(B.Object("Rain cutscene", flow.transform), "duration", 11f);
+		B.Add<ArrowRainInCutscene>(cutscene.gameObject, "cutscene", cutscene, "initialOffset", 1f, "launchers", launchers);
+		ExitScreen exit = B.Object("Exit", flow.transform).AddComponent<ExitScreen>();
 		segment.panel.AddOutputSlot("Next", cutscene);
 		cutscene.panel.AddOutputSlot("Next", exit);
 		foreach(InterfaceScreen screen in new InterfaceScreen[] { segment, cutscene, exit }) screen.onActivated += s => Debug.Log(s.name + " starts");
-		global::Build.Add<StateMachineRunner>(flow, "entry", segment);
+		B.Add<StateMachineRunner>(flow, "entry", segment);
 	}
 
 	/// <summary>The player prefab, its hurt collider on the layer arrows hit, with an ArrowRainInfo.</summary>
@@ -65,31 +66,26 @@ public static class ArrowsScene
 		sounds.Clear();
 		Solid("Water", Water, new Vector3(10f, 0f, 0f), new Vector3(6f, 1f, 20f)).isTrigger = true;
 		Solid("Wooden target", Wood, new Vector3(2f, 1f, 0f), new Vector3(0.6f, 2f, 0.6f));
-		GameObject zones = global::Build.Object("Aim zones");
-		global::Build.Add<ArrowAimZone>(global::Build.Object("On player", zones.transform), "_radius", 0.3f).gameObject.AddComponent<ArrowAimZoneFollowPlayer>();
-		global::Build.Add<ArrowAimZone>(global::Build.Object("On target", zones.transform, new Vector3(2f, 1f, 0f)), "_radius", 0.2f);
-		global::Build.Add<ArrowAimZone>(global::Build.Object("On ground", zones.transform, new Vector3(-10f, 0f, 3f)));
-		global::Build.Add<ArrowAimZone>(global::Build.Object("On water", zones.transform, new Vector3(10f, 0f, 0f)), "_radius", 1.5f);
-		global::Build.Object("Log").AddComponent<SoundLog>();
-		GameObject launcher = global::Build.Object("Launcher", null, new Vector3(0f, 1f, -25f));
-		return global::Build.Add<ArrowLauncher>(launcher, "arrowPrefab", Arrow(watchArrows), "aimZonesRoot", zones,
+		GameObject zones = B.Object("Aim zones");
+		B.Add<ArrowAimZone>(B.Object("On player", zones.transform), "_radius", 0.3f).gameObject.AddComponent<ArrowAimZoneFollowPlayer>();
+		B.Add<ArrowAimZone>(B.Object("On target", zones.transform, new Vector3(2f, 1f, 0f)), "_radius", 0.2f);
+		B.Add<ArrowAimZone>(B.Object("On ground", zones.transform, new Vector3(-10f, 0f, 3f)));
+		B.Add<ArrowAimZone>(B.Object("On water", zones.transform, new Vector3(10f, 0f, 0f)), "_radius", 1.5f);
+		GameObject log = B.Object("Log");
+		log.AddComponent<SoundLog>();
+		log.AddComponent<EventLog>().On<ArrowRainStart>(e => "volley starts from " + e.Launcher.name);
+		GameObject launcher = B.Object("Launcher", null, new Vector3(0f, 1f, -25f));
+		return B.Add<ArrowLauncher>(launcher, "arrowPrefab", Arrow(watchArrows), "aimZonesRoot", zones,
 			"arrowDistributionCurve", new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f)), "minInterval", 0.1f, "maxInterval", 0.4f,
-			"leftmostSpawn", global::Build.Object("Left", launcher.transform, new Vector3(-12f, 1f, -25f)).transform,
-			"rightmostSpawn", global::Build.Object("Right", launcher.transform, new Vector3(12f, 1f, -25f)).transform);
-	}
-
-	private static GameObject Tagged(string tag)
-	{
-		GameObject go = global::Build.Object(tag);
-		go.tag = tag;
-		return go;
+			"leftmostSpawn", B.Object("Left", launcher.transform, new Vector3(-12f, 1f, -25f)).transform,
+			"rightmostSpawn", B.Object("Right", launcher.transform, new Vector3(12f, 1f, -25f)).transform);
 	}
 
 	private static BoxCollider Solid(string name, int layer, Vector3 center, Vector3 size)
 	{
-		GameObject go = global::Build.Object(name, null, center);
+		GameObject go = B.Object(name, null, center);
 		go.layer = layer;
-		return global::Build.Add<BoxCollider>(go, "size", size);
+		return B.Add<BoxCollider>(go, "size", size);
 	}
 
 	/// <summary>Logs a character's health and whether its ArrowRainInfo reports a rain, once it is there.</summary>
@@ -103,21 +99,21 @@ public static class ArrowsScene
 	/// <summary>The arrow prefab: flight, linecast hits, impact, fly-by sound and splash.</summary>
 	private static GameObject Arrow(bool watch)
 	{
-		GameObject arrow = global::Build.Object("Arrow");
-		GameObject mesh = global::Build.Object("Mesh", arrow.transform);
-		Renderer renderer = global::Build.Add<Renderer>(mesh, "_sharedMaterial", new Material((Shader)null));
+		GameObject arrow = B.Object("Arrow");
+		GameObject mesh = B.Object("Mesh", arrow.transform);
+		Renderer renderer = B.Add<Renderer>(mesh, "_sharedMaterial", new Material((Shader)null));
 		arrow.AddComponent<TrailRenderer>();
 		arrow.AddComponent<Projectile>();
 		arrow.AddComponent<ProjectileVerticalMovement>();
-		ProjectileLineHitTest hitTest = global::Build.Add<ProjectileLineHitTest>(arrow, "linecastMask", (LayerMask)(1 << Ground | 1 << Wood | 1 << Body));
-		Weapon weapon = global::Build.Add<Weapon>(arrow, "damage", new DamageInfo(DamageType.melee, 25f));
-		global::Build.Add<ProjectileImpact>(arrow, "lineHitTest", hitTest, "weapon", weapon, "renderers", new Renderer[] { renderer },
+		ProjectileLineHitTest hitTest = B.Add<ProjectileLineHitTest>(arrow, "linecastMask", (LayerMask)(1 << Ground | 1 << Wood | 1 << Body));
+		Weapon weapon = B.Add<Weapon>(arrow, "damage", new DamageInfo(DamageType.melee, 25f));
+		B.Add<ProjectileImpact>(arrow, "lineHitTest", hitTest, "weapon", weapon, "renderers", new Renderer[] { renderer },
 			"cleanupTime", 1f, "parentOnHit", true, "fleshSounds", new List<AudioAsset> { Sound("flesh") }, "woodSounds", new List<AudioAsset> { Sound("wood") });
-		global::Build.Add<ArrowSound>(arrow, "flySounds", new List<AudioAsset> { Sound("fly-by") }, "playDistance", 8f);
-		GameObject splash = global::Build.Object("Splash");
+		B.Add<ArrowSound>(arrow, "flySounds", new List<AudioAsset> { Sound("fly-by") }, "playDistance", 8f);
+		GameObject splash = B.Object("Splash");
 		Host.MakePrefab(splash);
-		global::Build.Add<SplashOnImpact>(arrow, "impactSplash", splash, "waterLayer", (LayerMask)(1 << Water), "splashSFX", Sound("splash"));
-		global::Build.Add<SphereCollider>(arrow, "radius", 0.1f, "isTrigger", true);
+		B.Add<SplashOnImpact>(arrow, "impactSplash", splash, "waterLayer", (LayerMask)(1 << Water), "splashSFX", Sound("splash"));
+		B.Add<SphereCollider>(arrow, "radius", 0.1f, "isTrigger", true);
 		if(watch) arrow.AddComponent<ArrowWatch>();
 		Host.MakePrefab(arrow);
 		return arrow;
@@ -136,7 +132,7 @@ public static class ArrowsScene
 		return "(" + v.x.ToString("0.0") + ", " + v.y.ToString("0.0") + ", " + v.z.ToString("0.0") + ")";
 	}
 
-	/// <summary>Logs the volleys' starts and the arrows' sounds played.</summary>
+	/// <summary>Logs the arrows' sounds played.</summary>
 	public class SoundLog : MonoBehaviour
 	{
 		private int played;
@@ -144,17 +140,6 @@ public static class ArrowsScene
 		private void OnEnable()
 		{
 			AudioPlayer.blasts.Clear();
-			GameEvents.Subscribe<ArrowRainStart>(OnStart);
-		}
-
-		private void OnDisable()
-		{
-			GameEvents.Unsubscribe<ArrowRainStart>(OnStart);
-		}
-
-		private void OnStart(ArrowRainStart e)
-		{
-			Debug.Log("volley starts from " + e.Launcher.name);
 		}
 
 		private void LateUpdate()

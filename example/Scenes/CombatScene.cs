@@ -4,6 +4,7 @@
 // enemies' state, fade and cleanup.
 using System.Linq;
 using UnityEngine;
+using B = Build;
 
 public static class CombatScene
 {
@@ -12,7 +13,9 @@ public static class CombatScene
 		Transform player = PlayerPrefab.Spawn(Vector3.zero);
 		GameObject enemy = (GameObject)Object.Instantiate(Enemy(), new Vector3(0f, 0f, 1.5f), Quaternion.Euler(0f, 180f, 0f));
 		GameObject behind = (GameObject)Object.Instantiate(Enemy(Ragdoll()), new Vector3(0f, 0f, -2.5f), Quaternion.identity);
-		global::Build.Object("Log").AddComponent<CombatLog>();
+		B.Object("Log").AddComponent<EventLog>().On<DamageEvent>(e => "DamageEvent: " + e.damageInfo.victim.name + " hit by " + e.damageInfo.damager.name + ", "
+			+ e.damageInfo.damageType + " " + e.damageInfo.damageResult + " " + e.damageInfo.effectiveDamage + ", health " + e.damageInfo.victim.GetComponent<CharacterStatus>().health)
+			.On<DeathEvent>(e => "DeathEvent: " + e.damageInfo.victim.name + " died");
 		WatchPlayer(player);
 		Status.Watch("enemy", () => enemy == null ? "cleaned up" : enemy.GetComponent<CharacterStatus>().gameStatus + ", hurt collider "
 			+ (enemy.transform.Find("Model/HurtCollider").GetComponent<Collider>().enabled ? "on" : "off"));
@@ -37,8 +40,8 @@ public static class CombatScene
 	public static GameObject Enemy(GameObject ragdoll = null)
 	{
 		GameObject enemy = PlayerPrefab.Body("Enemy", 1, Entity.Type.ENEMY);
-		CleanUpAfterDeath cleaner = global::Build.Add<CleanUpAfterDeath>(enemy, "characterEvents", enemy.GetComponent<CharacterEvents>(), "cleanupTime", 1f, "fadeTime", 1f, "ragdoll", ragdoll);
-		global::Build.Add<CleanUpOnBecameInvisible>(enemy.transform.Find("Model/Mesh").gameObject, "cleaner", cleaner);
+		CleanUpAfterDeath cleaner = B.Add<CleanUpAfterDeath>(enemy, "characterEvents", enemy.GetComponent<CharacterEvents>(), "cleanupTime", 1f, "fadeTime", 1f, "ragdoll", ragdoll);
+		B.Add<CleanUpOnBecameInvisible>(enemy.transform.Find("Model/Mesh").gameObject, "cleaner", cleaner);
 		Host.MakePrefab(enemy);
 		return enemy;
 	}
@@ -46,41 +49,13 @@ public static class CombatScene
 	/// <summary>A ragdoll prefab: a model with the body's mesh and a pelvis as its base body, glowing when the player's hit killed it.</summary>
 	private static GameObject Ragdoll()
 	{
-		GameObject ragdoll = global::Build.Object("Ragdoll");
+		GameObject ragdoll = B.Object("Ragdoll");
 		ragdoll.AddComponent<EffectLog>();
-		global::Build.Add<BasicHitFlash>(ragdoll, "glowColor", Color.red);
-		GameObject model = global::Build.Object("Model", ragdoll.transform);
-		global::Build.Add<Renderer>(global::Build.Object("Mesh", model.transform), "_sharedMaterial", new Material((Shader)null));
-		global::Build.Add<InertRagdoll>(model, "baseBody", global::Build.Object("Pelvis", model.transform, Vector3.up).AddComponent<Rigidbody>());
+		B.Add<BasicHitFlash>(ragdoll, "glowColor", Color.red);
+		GameObject model = B.Object("Model", ragdoll.transform);
+		B.Add<Renderer>(B.Object("Mesh", model.transform), "_sharedMaterial", new Material((Shader)null));
+		B.Add<InertRagdoll>(model, "baseBody", B.Object("Pelvis", model.transform, Vector3.up).AddComponent<Rigidbody>());
 		Host.MakePrefab(ragdoll);
 		return ragdoll;
-	}
-}
-
-/// <summary>Logs the damage and death events as GameEvents passes them on, while the scene runs.</summary>
-public class CombatLog : MonoBehaviour
-{
-	private void OnEnable()
-	{
-		GameEvents.Subscribe<DamageEvent>(OnDamage);
-		GameEvents.Subscribe<DeathEvent>(OnDeath);
-	}
-
-	private void OnDisable()
-	{
-		GameEvents.Unsubscribe<DamageEvent>(OnDamage);
-		GameEvents.Unsubscribe<DeathEvent>(OnDeath);
-	}
-
-	private void OnDamage(DamageEvent e)
-	{
-		DamageInfo d = e.damageInfo;
-		Debug.Log("DamageEvent: " + d.victim.name + " hit by " + d.damager.name + ", " + d.damageType + " " + d.damageResult + " " + d.effectiveDamage
-			+ ", health " + d.victim.GetComponent<CharacterStatus>().health);
-	}
-
-	private void OnDeath(DeathEvent e)
-	{
-		Debug.Log("DeathEvent: " + e.damageInfo.victim.name + " died");
 	}
 }

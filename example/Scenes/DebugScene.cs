@@ -27,25 +27,6 @@ public static class DebugScene
 		}
 	}
 
-	/// <summary>Logs rage changes and special moves.</summary>
-	public class RageLog : MonoBehaviour
-	{
-		private void OnEnable()
-		{
-			GameEvents.Subscribe<RageChangedEvent>(Changed);
-			GameEvents.Subscribe<Rage.RageActivatedEvent>(Activated);
-		}
-
-		private void OnDisable()
-		{
-			GameEvents.Unsubscribe<RageChangedEvent>(Changed);
-			GameEvents.Unsubscribe<Rage.RageActivatedEvent>(Activated);
-		}
-
-		private void Changed(RageChangedEvent e) { Debug.Log("rage " + e.percentage.ToString("0.00")); }
-		private void Activated(Rage.RageActivatedEvent e) { Debug.Log("special move " + e.attackType + " on " + e.target.name); }
-	}
-
 	public static void Build()
 	{
 		Page.Open();
@@ -63,7 +44,8 @@ public static class DebugScene
 		Status.Watch("mission title", () => title.text.Value);
 		UIPanel.hideUI = false;
 		Status.Watch("HUD hidden", () => UIPanel.hideUI);
-		B.Object("Rage log").AddComponent<RageLog>();
+		B.Object("Rage log").AddComponent<EventLog>().On<RageChangedEvent>(e => "rage " + e.percentage.ToString("0.00"))
+			.On<Rage.RageActivatedEvent>(e => "special move " + e.attackType + " on " + e.target.name);
 		B.Object("Screenshots").AddComponent<ScreenshotTaker>();
 		Status.Watch("screenshots", () => string.Join(", ", Host.screenshots));
 		gui = "";
@@ -85,8 +67,7 @@ public static class DebugScene
 		playerPrefab.AddComponent<AnimationDebugger>();
 		playerPrefab.AddComponent<EnemyAttackPermissions>();
 		PlayerPrefab.Level(playerPrefab);
-		B.Add<AICombatControl>(B.Object("AICombatControl"), "positionCount", 2).tag = "AICombatControl";
-		B.Object("FlockManager").AddComponent<FlockCreator>().tag = "FlockManager";
+		EnemyPrefab.Level();
 		GameObject enemy = EnemyPrefab.Build();
 		B.Add<DebugShowCurrentBehaviour>(enemy, "brain", enemy.GetComponentInChildren<AI_StatePrioritizer>());
 		GameObject boats = B.Object("Boats");
@@ -100,13 +81,12 @@ public static class DebugScene
 		wave.spawnSets.Add(set);
 
 		Transform flow = B.Object("Flow").transform;
-		GenericCutscene intro = B.Add<GenericCutscene>(B.Object("Intro", flow), "duration", 20f);
-		SimpleAttackWaveSegment fight = B.Add<SimpleAttackWaveSegment>(B.Object("Fight", flow), "desiredPosition", B.Object("Start", flow, new Vector3(-5f, 0f, -5f)).transform,
+		GenericCutscene intro = B.Screen<GenericCutscene>("Intro", flow, "duration", 20f);
+		SimpleAttackWaveSegment fight = B.Screen<SimpleAttackWaveSegment>("Fight", flow, "desiredPosition", B.Object("Start", flow, new Vector3(-5f, 0f, -5f)).transform,
 			"waves", new List<AttackWave> { wave }, "hideMouseInThisPhase", true, "completionDelay", 1f);
-		InterfaceScreen won = B.Object("Won", flow).AddComponent<InterfaceScreen>();
+		InterfaceScreen won = B.Screen<InterfaceScreen>("Won", flow);
 		intro.panel.AddOutputSlot("Next", fight);
 		fight.panel.AddOutputSlot("Next", won);
-		foreach(InterfaceScreen screen in new[] { intro, fight, won }) screen.onActivated += s => Debug.Log("screen " + s.name);
 		B.Add<Spaghetti.StateMachineRunner>(flow.gameObject, "entry", intro);
 	}
 

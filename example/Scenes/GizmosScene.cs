@@ -18,8 +18,7 @@ public static class GizmosScene
 			"rightFoot", B.Object("Right Foot", model, player.position + new Vector3(0.2f, 0.1f, -0.1f)).transform);
 		B.Add<CharacterTargetLocator>(model.gameObject, "rangedTargetLocation", head.name, "limbLookUp", model.gameObject.AddComponent<LimbLookup>());
 
-		B.Add<AICombatControl>(B.Object("AICombatControl"), "positionCount", 2).tag = "AICombatControl";
-		B.Object("FlockManager").AddComponent<FlockCreator>().tag = "FlockManager";
+		EnemyPrefab.Level();
 		Object.Instantiate(EnemyPrefab.Build(), new Vector3(3f, 0f, 3f), Quaternion.identity);
 		GameObject group = B.Object("SpawnGroup");
 		B.Add<SpawnGroup>(group, "color", Color.red);

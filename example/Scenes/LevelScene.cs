@@ -10,43 +10,11 @@ using B = Build;
 
 public static class LevelScene
 {
-	/// <summary>Logs the flow's events while the scene runs.</summary>
-	public class FlowLog : MonoBehaviour
-	{
-		private void OnEnable()
-		{
-			GameEvents.Subscribe<CheckpointReachedEvent>(Reached);
-			GameEvents.Subscribe<CheckPointSpawnEvent>(Spawn);
-			GameEvents.Subscribe<QuitGameEvent>(Quit);
-			GameEvents.Subscribe<GameCompleteEvent>(Complete);
-		}
-
-		private void OnDisable()
-		{
-			GameEvents.Unsubscribe<CheckpointReachedEvent>(Reached);
-			GameEvents.Unsubscribe<CheckPointSpawnEvent>(Spawn);
-			GameEvents.Unsubscribe<QuitGameEvent>(Quit);
-			GameEvents.Unsubscribe<GameCompleteEvent>(Complete);
-		}
-
-		private void Reached(CheckpointReachedEvent e) { Debug.Log("checkpoint reached " + e.Identifier); }
-		private void Spawn(CheckPointSpawnEvent e) { Debug.Log("checkpoint spawn " + e.Identifier); }
-		private void Quit(QuitGameEvent e) { Debug.Log("quit game"); }
-		private void Complete(GameCompleteEvent e) { Debug.Log("game complete, delay " + e.delay + " duration " + e.duration); }
-	}
-
-	private static T Screen<T>(string name, Transform flow, params object[] fields) where T : InterfaceScreen
-	{
-		T screen = B.Add<T>(B.Object(name, flow), fields);
-		screen.onActivated += s => Debug.Log("screen " + s.name);
-		return screen;
-	}
-
 	/// <summary>An attack-wave segment (no waves yet) that places the player at z and ends after completionDelay.</summary>
 	private static SimpleAttackWaveSegment Segment(string name, Transform flow, float z, float completionDelay, bool onlyForRespawn = false)
 	{
 		Transform start = B.Object(name + "Start", flow, new Vector3(0f, 0f, z)).transform;
-		return Screen<SimpleAttackWaveSegment>(name, flow, "waves", new List<AttackWave>(), "desiredPosition", start, "completionDelay", completionDelay,
+		return B.Screen<SimpleAttackWaveSegment>(name, flow, "waves", new List<AttackWave>(), "desiredPosition", start, "completionDelay", completionDelay,
 			"onlyForRespawn", onlyForRespawn);
 	}
 
@@ -60,29 +28,31 @@ public static class LevelScene
 	public static void Build()
 	{
 		PlayerPrefab.Level();
-		B.Object("FlowLog").AddComponent<FlowLog>();
+		B.Object("FlowLog").AddComponent<EventLog>().On<CheckpointReachedEvent>(e => "checkpoint reached " + e.Identifier)
+			.On<CheckPointSpawnEvent>(e => "checkpoint spawn " + e.Identifier).On<QuitGameEvent>(e => "quit game")
+			.On<GameCompleteEvent>(e => "game complete, delay " + e.delay + " duration " + e.duration);
 		B.Object("Cheats").AddComponent<DebugCheatComponent>();
 
 		Transform flow = B.Object("Flow").transform;
-		IS_IntroLevel intro = Screen<IS_IntroLevel>("IntroLevel", flow);
-		LevelFlowSegment start = Screen<LevelFlowSegment>("LevelStart", flow);
-		CheckpointChecker checker = Screen<CheckpointChecker>("CheckpointChecker", flow);
-		FirstPlayScreen firstPlay = Screen<FirstPlayScreen>("FirstPlay", flow);
-		GenericCutscene cutscene = Screen<GenericCutscene>("IntroCutscene", flow, "duration", 10f);
+		IS_IntroLevel intro = B.Screen<IS_IntroLevel>("IntroLevel", flow);
+		LevelFlowSegment start = B.Screen<LevelFlowSegment>("LevelStart", flow);
+		CheckpointChecker checker = B.Screen<CheckpointChecker>("CheckpointChecker", flow);
+		FirstPlayScreen firstPlay = B.Screen<FirstPlayScreen>("FirstPlay", flow);
+		GenericCutscene cutscene = B.Screen<GenericCutscene>("IntroCutscene", flow, "duration", 10f);
 		SimpleAttackWaveSegment beach = Segment("Beach", flow, 0f, 20f);
 		SimpleAttackWaveSegment pass = Segment("Pass", flow, 20f, 3f);
 		B.Add<Checkpoint>(pass.gameObject, "CheckpointName", "Pass");
 		SimpleAttackWaveSegment passRespawn = Segment("PassRespawn", flow, 20f, 3f, true);
-		ClearCheckpoint clear = Screen<ClearCheckpoint>("ClearCheckpoint", flow);
+		ClearCheckpoint clear = B.Screen<ClearCheckpoint>("ClearCheckpoint", flow);
 		SimpleAttackWaveSegment ships = Segment("Ships", flow, 40f, 3f);
-		OutroSegment outro = Screen<OutroSegment>("Outro", flow, "duration", 1.5f, "gameCompleteDelay", 0.5f);
+		OutroSegment outro = B.Screen<OutroSegment>("Outro", flow, "duration", 1.5f, "gameCompleteDelay", 0.5f);
 		GameObject completeGui = B.Object("GameCompleteGUI");
 		completeGui.SetActive(false);
-		GameCompleteScreen complete = Screen<GameCompleteScreen>("GameComplete", flow, "gui", completeGui);
-		ExitScreen exit = Screen<ExitScreen>("Exit", flow);
+		GameCompleteScreen complete = B.Screen<GameCompleteScreen>("GameComplete", flow, "gui", completeGui);
+		ExitScreen exit = B.Screen<ExitScreen>("Exit", flow);
 		GameObject pauseGui = B.Object("PauseGUI");
 		pauseGui.SetActive(false);
-		GUIInterfaceScreen pause = Screen<GUIInterfaceScreen>("PauseMenu", flow, "gui", pauseGui);
+		GUIInterfaceScreen pause = B.Screen<GUIInterfaceScreen>("PauseMenu", flow, "gui", pauseGui);
 
 		intro.panel.AddOutputSlot("Next", start);
 		start.panel.AddOutputSlot("Next", checker);

@@ -7,14 +7,6 @@ using B = Build;
 
 public static class MenuScene
 {
-	/// <summary>Logs each MissionSelectedEvent while the scene runs.</summary>
-	public class SelectionLog : MonoBehaviour
-	{
-		private void OnEnable() { GameEvents.Subscribe<MissionSelectedEvent>(Selected); }
-		private void OnDisable() { GameEvents.Unsubscribe<MissionSelectedEvent>(Selected); }
-		private void Selected(MissionSelectedEvent e) { Debug.Log("mission selected " + e.selectedMission.MissionId); }
-	}
-
 	private static SerializedString Text(string key)
 	{
 		SerializedString s = new SerializedString();
@@ -46,14 +38,6 @@ public static class MenuScene
 		return go.AddComponent<UIToggle>();
 	}
 
-	private static T Screen<T>(string name, Transform parent, GameObject gui = null) where T : InterfaceScreen
-	{
-		T screen = B.Add<T>(B.Object(name, parent));
-		if(gui != null) B.Set(screen, "gui", gui);
-		screen.onActivated += s => Debug.Log("screen " + s.name);
-		return screen;
-	}
-
 	private static string Shown(GameObject go, UILabel label)
 	{
 		return go.activeInHierarchy ? label.text.Value : "-";
@@ -61,7 +45,7 @@ public static class MenuScene
 
 	public static void Build()
 	{
-		B.Object("SelectionLog").AddComponent<SelectionLog>();
+		B.Object("SelectionLog").AddComponent<EventLog>().On<MissionSelectedEvent>(e => "mission selected " + e.selectedMission.MissionId);
 		B.Object("Localization").AddComponent<Localization>();
 		Transform ui = B.Object("UI Root").transform;
 
@@ -113,20 +97,18 @@ public static class MenuScene
 		GameObject controlsGui = B.Object("ControlsGUI", ui);
 		GameObject quitGui = B.Object("QuitGUI", ui);
 		foreach(GameObject gui in new[] { selectGui, controlsGui, quitGui }) gui.SetActive(false);
-		GUIInterfaceScreen select = Screen<GUIInterfaceScreen>("MissionSelect", flow, selectGui);
-		ControlsScreen controls = Screen<ControlsScreen>("Controls", flow, controlsGui);
-		ConfirmationScreen quit = Screen<ConfirmationScreen>("Quit", flow, quitGui);
+		GUIInterfaceScreen select = B.Screen<GUIInterfaceScreen>("MissionSelect", flow, "gui", selectGui);
+		ControlsScreen controls = B.Screen<ControlsScreen>("Controls", flow, "gui", controlsGui);
+		ConfirmationScreen quit = B.Screen<ConfirmationScreen>("Quit", flow, "gui", quitGui);
 		B.Set(quit, "popupMessage", Text("popup_quit_body"), "cancelButtonLabel", Text("popup_button_cancel"),
 			"closeButtonLabel", Text("popup_button_close"), "confirmButtonLabel", Text("popup_button_confirm"));
-		ExitScreen exit = Screen<ExitScreen>("Exit", flow);
-		GenericCutscene level = Screen<GenericCutscene>("Level", flow);
-		B.Set(level, "duration", 2f);
+		ExitScreen exit = B.Screen<ExitScreen>("Exit", flow);
+		GenericCutscene level = B.Screen<GenericCutscene>("Level", flow, "duration", 2f);
 		B.Add<TriggerPopupOnState>(level.gameObject, "timeOffset", 0.5f, "interfaceScreen", level,
 			"popupHeader", Text("tutorial_move_header"), "popupBody", Text("tutorial_move_body"), "popupWebPlayerBody", new SerializedString(),
 			"headerParameters", new TriggerPopupOnState.ReplaceParameter[0], "bodyWebParameters", new TriggerPopupOnState.ReplaceParameter[0],
 			"bodyParameters", new[] { new TriggerPopupOnState.ReplaceParameter { paramater = "keys", to = "WASD" } });
-		OutroSegment outro = Screen<OutroSegment>("Outro", flow);
-		B.Set(outro, "duration", 1f);
+		OutroSegment outro = B.Screen<OutroSegment>("Outro", flow, "duration", 1f);
 		outro.gameObject.AddComponent<SetMissionCompleted>();
 		B.Add<TriggerPopupOnState>(outro.gameObject, "interfaceScreen", outro, "popupType", PopUp.Type.Alert,
 			"popupHeader", new SerializedString(), "popupBody", Text("outro_complete_body"), "popupWebPlayerBody", new SerializedString(),

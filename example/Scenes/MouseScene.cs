@@ -1,12 +1,13 @@
 // Scene "mouse": MouseManagement with the left button and Space as Select, and the right button as Action (job 17).
 using System.Collections.Generic;
 using UnityEngine;
+using B = Build;
 
 public static class MouseScene
 {
 	public static void Build()
 	{
-		GameObject go = global::Build.Object("Mouse");
+		GameObject go = B.Object("Mouse");
 		MouseManagement mouse = go.AddComponent<MouseManagement>();
 		MouseManagement.KeyInputMapper select = new MouseManagement.KeyInputMapper();
 		select.keyInput = KeyInput.Select;

@@ -12,14 +12,7 @@ public static class RageScene
 		NavMeshPrefab.Build();
 		Transform player = PlayerPrefab.Spawn(new Vector3(-5f, 0f, -5f));
 		player.gameObject.AddComponent<EnemyAttackPermissions>();
-		B.Add<AICombatControl>(B.Object("AICombatControl"), "positionCount", 2).tag = "AICombatControl";
-		FlockCreator flock = B.Object("FlockManager").AddComponent<FlockCreator>();
-		flock.tag = "FlockManager";
-		GameObject group = B.Object("SpawnGroup");
-		B.Object("SpawnPoint 1", group.transform, new Vector3(-5f, 0f, -2f));
-		B.Object("SpawnPoint 2", group.transform, new Vector3(-3f, 0f, 0f));
-		B.Object("SpawnPoint 3", group.transform, new Vector3(-7f, 0f, 0f));
-		B.Add<TestSpawnGroup>(group, "spawnGroup", group.AddComponent<SpawnGroup>(), "prefabToSpawn", EnemyPrefab.Build(), "flock", flock, "numberToSpawn", 3);
+		EnemyPrefab.Spawn(EnemyPrefab.Build(), new Vector3(-5f, 0f, -2f), new Vector3(-3f, 0f, 0f), new Vector3(-7f, 0f, 0f));
 
 		// Flow: a 4 s intro that disallows rage, then the battle.
 		GameObject intro = B.Object("Intro");
@@ -44,11 +37,20 @@ public static class RageScene
 			"rageGraphics", B.Object("Raging", button.transform), "foreground", foreground, "icon", icon,
 			"sendButtonEvent", button.AddComponent<SendButtonEvent>());
 
-		B.Add<RageLog>(B.Object("RageLog"), "bar", barProgress, "overlay", overlayProgress, "button", foreground, "icon", icon,
+		GameObject logObject = B.Object("RageLog");
+		RageLog log = B.Add<RageLog>(logObject, "bar", barProgress, "overlay", overlayProgress, "button", foreground, "icon", icon,
 			"sendButtonEvent", button.GetComponent<SendButtonEvent>());
+		logObject.AddComponent<EventLog>().On<RageChangedEvent>(e => "rage " + e.percentage.ToString("0.00"))
+			.On<Rage.RageBecameAvailableEvent>(e => "rage available").On<Rage.RageBecameUnavailableEvent>(e => "rage unavailable")
+			.On<RageDeniedEvent>(e => "rage denied").On<Rage.RageDeactivatedEvent>(e => "rage attack over").On<DeathEvent>(e => e.damageInfo.victim.name + " died")
+			.On<Rage.RageActivatedEvent>(e =>
+			{
+				log.target = e.target.GetComponent<RageTargetInfo>();
+				return "rage attack " + e.attackType + " by " + e.attacker.name + " on " + e.target.name + " at " + e.targetPosition;
+			});
 	}
 
-	/// <summary>Logs the rage events and deaths, the rage target's marks when they change, and the HUD's values every 4 frames while they change.</summary>
+	/// <summary>Logs the rage target's marks when they change, and the HUD's values every 4 frames while they change.</summary>
 	public class RageLog : MonoBehaviour
 	{
 		[SerializeField] private UIProgressBar bar;
@@ -56,44 +58,9 @@ public static class RageScene
 		[SerializeField] private UISprite button;
 		[SerializeField] private UISprite icon;
 		[SerializeField] private SendButtonEvent sendButtonEvent;
-		private RageTargetInfo target;
+		public RageTargetInfo target;
 		private string lastHud;
 		private string lastTarget;
-
-		private void OnEnable()
-		{
-			GameEvents.Subscribe<RageChangedEvent>(OnChanged);
-			GameEvents.Subscribe<Rage.RageBecameAvailableEvent>(OnAvailable);
-			GameEvents.Subscribe<Rage.RageBecameUnavailableEvent>(OnUnavailable);
-			GameEvents.Subscribe<RageDeniedEvent>(OnDenied);
-			GameEvents.Subscribe<Rage.RageActivatedEvent>(OnActivated);
-			GameEvents.Subscribe<Rage.RageDeactivatedEvent>(OnDeactivated);
-			GameEvents.Subscribe<DeathEvent>(OnDeath);
-		}
-
-		private void OnDisable()
-		{
-			GameEvents.Unsubscribe<RageChangedEvent>(OnChanged);
-			GameEvents.Unsubscribe<Rage.RageBecameAvailableEvent>(OnAvailable);
-			GameEvents.Unsubscribe<Rage.RageBecameUnavailableEvent>(OnUnavailable);
-			GameEvents.Unsubscribe<RageDeniedEvent>(OnDenied);
-			GameEvents.Unsubscribe<Rage.RageActivatedEvent>(OnActivated);
-			GameEvents.Unsubscribe<Rage.RageDeactivatedEvent>(OnDeactivated);
-			GameEvents.Unsubscribe<DeathEvent>(OnDeath);
-		}
-
-		private void OnChanged(RageChangedEvent e) { Debug.Log("rage " + e.percentage.ToString("0.00")); }
-		private void OnAvailable(Rage.RageBecameAvailableEvent e) { Debug.Log("rage available"); }
-		private void OnUnavailable(Rage.RageBecameUnavailableEvent e) { Debug.Log("rage unavailable"); }
-		private void OnDenied(RageDeniedEvent e) { Debug.Log("rage denied"); }
-		private void OnDeactivated(Rage.RageDeactivatedEvent e) { Debug.Log("rage attack over"); }
-		private void OnDeath(DeathEvent e) { Debug.Log(e.damageInfo.victim.name + " died"); }
-
-		private void OnActivated(Rage.RageActivatedEvent e)
-		{
-			Debug.Log("rage attack " + e.attackType + " by " + e.attacker.name + " on " + e.target.name + " at " + e.targetPosition);
-			target = e.target.GetComponent<RageTargetInfo>();
-		}
 
 		private void LateUpdate()
 		{

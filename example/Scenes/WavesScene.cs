@@ -16,10 +16,10 @@ public static class WavesScene
 		playerPrefab.AddComponent<EnemyAttackPermissions>();
 		B.Set(playerPrefab.GetComponent<CharacterStatus>(), "maxHealth", 500f, "health", 500f);
 		PlayerSpawner spawner = PlayerPrefab.Level(playerPrefab);
-		B.Add<AICombatControl>(B.Object("AICombatControl"), "positionCount", 2).tag = "AICombatControl";
-		B.Object("FlockManager").AddComponent<FlockCreator>().tag = "FlockManager";
+		EnemyPrefab.Level();
 		B.Object("Screenshots").AddComponent<ScreenshotTaker>();
-		B.Object("Log").AddComponent<WaveLog>();
+		B.Object("Log").AddComponent<EventLog>().On<CombatModeEndEvent>(e => "combat ends: " + e.segment.name)
+			.On<DeathEvent>(e => e.damageInfo.victim.name + " killed by " + (e.damageInfo.damager != null ? e.damageInfo.damager.name : "an arrow"));
 		ArrowLauncher launcher = ArrowsScene.Range(false);
 		List<ArrowLauncher> launchers = new List<ArrowLauncher> { launcher };
 		GameObject enemy = Enemy("Enemy", Entity.Type.ENEMY, Entity.SubType.NONE, 50f);
@@ -140,7 +140,7 @@ public class EnemyWatch : MonoBehaviour
 			if(t.name == "Helmet" || t.name == "Crest" || t.name == "Visor") parts.Add(t.name);
 		}
 		SpawnInfo info = GetComponent<SpawnInfo>();
-		object speed = typeof(A_MoveInDirection).GetField("moveSpeed", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GetComponentInChildren<A_MoveInDirection>());
+		object speed = B.Get(GetComponentInChildren<A_MoveInDirection>(), "moveSpeed");
 		Entity entity = GetComponent<Combatant>().entity;
 		Debug.Log(name + " (" + entity.type + (entity.subType != Entity.SubType.NONE ? " " + entity.subType : "") + ") spawns at (" + transform.position.x + ", " + transform.position.z + ") wearing "
 			+ string.Join("+", parts) + ", " + info.spawnMethod + " to " + info.spawnTargetPos + ", speed " + ((float)speed).ToString("0.00"));
@@ -149,31 +149,5 @@ public class EnemyWatch : MonoBehaviour
 	private void OnDestroy()
 	{
 		if(status.gameStatus != CharacterGameStatus.dead) Debug.Log(name + " removed");
-	}
-}
-
-/// <summary>Logs deaths, who dealt them, and the end of combat.</summary>
-public class WaveLog : MonoBehaviour
-{
-	private void OnEnable()
-	{
-		GameEvents.Subscribe<DeathEvent>(OnDeath);
-		GameEvents.Subscribe<CombatModeEndEvent>(OnCombatEnd);
-	}
-
-	private void OnDisable()
-	{
-		GameEvents.Unsubscribe<DeathEvent>(OnDeath);
-		GameEvents.Unsubscribe<CombatModeEndEvent>(OnCombatEnd);
-	}
-
-	private void OnDeath(DeathEvent e)
-	{
-		Debug.Log(e.damageInfo.victim.name + " killed by " + (e.damageInfo.damager != null ? e.damageInfo.damager.name : "an arrow"));
-	}
-
-	private void OnCombatEnd(CombatModeEndEvent e)
-	{
-		Debug.Log("combat ends: " + e.segment.name);
 	}
 }

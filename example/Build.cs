@@ -1,4 +1,5 @@
 // Scene building for the host: objects and components with their serialized fields, as a scene file gives them.
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -28,14 +29,6 @@ public static class Build
 		return component;
 	}
 
-	/// <summary>Adds a flow screen that logs "screen name" when entered.</summary>
-	public static T Screen<T>(string name, Transform parent, params object[] fields) where T : InterfaceScreen
-	{
-		T screen = Add<T>(Object(name, parent), fields);
-		screen.onActivated += s => Debug.Log("screen " + s.name);
-		return screen;
-	}
-
 	public static void Set(object target, params object[] fields)
 	{
 		for(int i = 0; i < fields.Length; i += 2) Host.SetField(target, (string)fields[i], fields[i + 1]);
@@ -45,5 +38,21 @@ public static class Build
 	public static object Get(object target, string name)
 	{
 		return target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+	}
+
+	/// <summary>An NGUI button with its collider; a tap runs the callback, as its inspector's onClick would.</summary>
+	public static UIButton Button(string name, Transform parent, EventDelegate.Callback onClick)
+	{
+		GameObject go = Object(name, parent);
+		go.AddComponent<BoxCollider>();
+		return Add<UIButton>(go, "onClick", new List<EventDelegate> { new EventDelegate(onClick) });
+	}
+
+	/// <summary>Adds a flow screen that logs "screen name" when entered.</summary>
+	public static T Screen<T>(string name, Transform parent, params object[] fields) where T : InterfaceScreen
+	{
+		T screen = Add<T>(Object(name, parent), fields);
+		screen.onActivated += s => Debug.Log("screen " + s.name);
+		return screen;
 	}
 }

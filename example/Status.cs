@@ -40,6 +40,12 @@ public static class Status
 		return line + (Hierarchy.GetComponentWithTag<CombatantRegistration>("CombatantRegistration") != null ? " enemies " + enemies : "");
 	}
 
+	/// <summary>A place on the ground, "(x, z)".</summary>
+	public static string XZ(Vector3 p)
+	{
+		return "(" + p.x.ToString("0.0") + ", " + p.z.ToString("0.0") + ")";
+	}
+
 	/// <summary>Logs the value under its name whenever it changes (looked at after every frame).</summary>
 	public static void Watch(string name, Func<object> value)
 	{

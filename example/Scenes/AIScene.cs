@@ -16,7 +16,7 @@ public static class AIScene
 		EnemyPrefab.Spawn(enemy, new Vector3(8f, 0f, -8f), new Vector3(5f, 0f, -8f), new Vector3(8f, 0f, -5f));
 		AIWatch.count = 0;
 		CharacterStatus status = player.GetComponent<CharacterStatus>();
-		Status.scene = () => "player at (" + player.position.x.ToString("0.0") + ", " + player.position.z.ToString("0.0") + ") health " + status.health;
+		Status.scene = () => "player at " + Status.XZ(player.position) + " health " + status.health;
 		GameObject log = B.Object("Log");
 		log.AddComponent<EventLog>().On<AttackStartEvent>(e => e.attacker.name + " attacks " + e.target.name);
 		log.AddComponent<HitLog>();
@@ -63,8 +63,7 @@ public class AIWatch : MonoBehaviour
 	{
 		if(Equals(last[index], value)) return;
 		last[index] = value;
-		Vector3 p = transform.position;
-		Debug.Log(name + " " + what + " " + value + " at (" + p.x.ToString("0.0") + ", " + p.z.ToString("0.0") + ")");
+		Debug.Log(name + " " + what + " " + value + " at " + Status.XZ(transform.position));
 	}
 }
 

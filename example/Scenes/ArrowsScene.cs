@@ -29,7 +29,7 @@ public static class ArrowsScene
 		soldier.AddComponent<ArrowRainInfo>();
 		Watch("Soldier", () => soldier.transform);
 		Watch("Player", () => spawner.playerInstance);
-		Status.scene = () => spawner.playerInstance != null ? "player at " + P(spawner.playerInstance.position) : "";
+		Status.scene = () => spawner.playerInstance != null ? "player at " + spawner.playerInstance.position : "";
 		ArrowLauncher launcher = Range(true);
 		B.Add<ArrowAimZone>(B.Object("On soldier", launcher.aimZonesRoot.transform, new Vector3(-2f, 1f, 0f)), "_radius", 0.3f);
 		B.Add<TestArrowRainSpawn>(launcher.gameObject, "launcher", launcher, "interval", 11f);
@@ -93,7 +93,7 @@ public static class ArrowsScene
 	{
 		Status.Watch(name + " health", () => character() != null ? (object)character().GetComponent<CharacterStatus>().health : "-");
 		Status.Watch(name + " notices a rain", () => character() == null ? "-"
-			: character().GetComponent<ArrowRainInfo>().ArrowRainInProgress ? "yes, from " + P(character().GetComponent<ArrowRainInfo>().LaunchPosition) : "no");
+			: character().GetComponent<ArrowRainInfo>().ArrowRainInProgress ? "yes, from " + character().GetComponent<ArrowRainInfo>().LaunchPosition : "no");
 	}
 
 	/// <summary>The arrow prefab: flight, linecast hits, impact, fly-by sound and splash.</summary>
@@ -127,11 +127,6 @@ public static class ArrowsScene
 		return sound;
 	}
 
-	private static string P(Vector3 v)
-	{
-		return "(" + v.x.ToString("0.0") + ", " + v.y.ToString("0.0") + ", " + v.z.ToString("0.0") + ")";
-	}
-
 	/// <summary>Logs the arrows' sounds played.</summary>
 	public class SoundLog : MonoBehaviour
 	{
@@ -146,7 +141,7 @@ public static class ArrowsScene
 		{
 			for(; played < AudioPlayer.blasts.Count; played++)
 			{
-				if(sounds.Contains(AudioPlayer.blasts[played].Key)) Debug.Log("sound " + AudioPlayer.blasts[played].Key.name + " at " + P(AudioPlayer.blasts[played].Value));
+				if(sounds.Contains(AudioPlayer.blasts[played].Key)) Debug.Log("sound " + AudioPlayer.blasts[played].Key.name + " at " + AudioPlayer.blasts[played].Value);
 			}
 		}
 	}
@@ -163,7 +158,7 @@ public static class ArrowsScene
 		private void Start()
 		{
 			number = ++count;
-			Debug.Log("arrow " + number + " launched at " + P(transform.position));
+			Debug.Log("arrow " + number + " launched at " + transform.position);
 		}
 
 		private void LateUpdate()
@@ -172,7 +167,7 @@ public static class ArrowsScene
 			if(flying && GetComponent<Projectile>() == null)
 			{
 				flying = false;
-				Debug.Log("arrow " + number + " down at " + P(transform.position) + " after an arc up to y " + top.ToString("0.0")
+				Debug.Log("arrow " + number + " down at " + transform.position + " after an arc up to y " + top.ToString("0.0")
 					+ (transform.parent != null ? ", stuck in " + transform.parent.name : ""));
 			}
 			Renderer mesh = transform.Find("Mesh").GetComponent<Renderer>();

@@ -18,13 +18,6 @@ public static class LevelScene
 			"onlyForRespawn", onlyForRespawn);
 	}
 
-	private static UIButton Button(string name, Transform parent)
-	{
-		GameObject go = B.Object(name, parent);
-		go.AddComponent<BoxCollider>();
-		return go.AddComponent<UIButton>();
-	}
-
 	public static void Build()
 	{
 		PlayerPrefab.Level();
@@ -75,15 +68,12 @@ public static class LevelScene
 
 		// The buttons, their onClick set as in the inspector: each screen takes the event only while it is active.
 		Transform hud = B.Object("HUD").transform;
-		EventDelegate.Add(Button("StartButton", hud).onClick, () => intro.SendEvent("Next", true));
-		EventDelegate.Add(Button("AgainButton", hud).onClick, () => exit.SendEvent("Retry", true));
-		UIButton menu = Button("MenuButton", hud);
-		foreach(SimpleAttackWaveSegment segment in new[] { beach, pass, passRespawn, ships })
-		{
-			segment.panel.AddOutputSlot("Menu", pause);
-			EventDelegate.Add(menu.onClick, () => segment.SendEvent("Menu", true));
-		}
-		EventDelegate.Add(Button("RetryButton", pauseGui.transform).onClick, () => pause.SendEvent("Retry"));
-		EventDelegate.Add(Button("QuitButton", pauseGui.transform).onClick, () => pause.SendEvent("Quit"));
+		B.Button("StartButton", hud, () => intro.SendEvent("Next", true));
+		B.Button("AgainButton", hud, () => exit.SendEvent("Retry", true));
+		SimpleAttackWaveSegment[] segments = { beach, pass, passRespawn, ships };
+		foreach(SimpleAttackWaveSegment segment in segments) segment.panel.AddOutputSlot("Menu", pause);
+		B.Button("MenuButton", hud, () => { foreach(SimpleAttackWaveSegment segment in segments) segment.SendEvent("Menu", true); });
+		B.Button("RetryButton", pauseGui.transform, () => pause.SendEvent("Retry"));
+		B.Button("QuitButton", pauseGui.transform, () => pause.SendEvent("Quit"));
 	}
 }

@@ -21,13 +21,12 @@ public static class MenuScene
 		return label;
 	}
 
-	/// <summary>A button with a collider and a label; a tap runs the callback, as its inspector's onClick would.</summary>
+	/// <summary>A button with a label.</summary>
 	private static UIButton Button(string name, Transform parent, EventDelegate.Callback onClick)
 	{
-		GameObject go = B.Object(name, parent);
-		go.AddComponent<BoxCollider>();
-		Label("Label", go.transform);
-		return B.Add<UIButton>(go, "onClick", new List<EventDelegate> { new EventDelegate(onClick) });
+		UIButton button = B.Button(name, parent, onClick);
+		Label("Label", button.transform);
+		return button;
 	}
 
 	private static UIToggle Toggle(string name, Transform parent)

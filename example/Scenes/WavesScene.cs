@@ -65,9 +65,8 @@ public static class WavesScene
 		CheckpointReachedEvent checkpoint;
 		Status.Watch("checkpoint", () => FlowEvents.TryGetLastEvent(out checkpoint) ? checkpoint.Identifier : "none");
 		Status.Watch("screenshots", () => string.Join(", ", Host.screenshots));
-		CharacterStatus health = null;
-		Status.scene = () => spawner.playerInstance == null ? "" : "player at (" + spawner.playerInstance.position.x.ToString("0.0") + ", "
-			+ spawner.playerInstance.position.z.ToString("0.0") + ") health " + (health = health ?? spawner.playerInstance.GetComponent<CharacterStatus>()).health;
+		Status.scene = () => spawner.playerInstance == null ? "" : "player at " + Status.XZ(spawner.playerInstance.position)
+			+ " health " + spawner.playerInstance.GetComponent<CharacterStatus>().health;
 	}
 
 	/// <summary>The enemy prefab as a kind of character, with a name, three helmet configurations and SpawnInfo.</summary>

@@ -17,7 +17,7 @@ public static class Status
 		return "t=" + Time.time.ToString("0.0", CultureInfo.InvariantCulture) + Game() + (scene != null ? " " + scene() : "");
 	}
 
-	/// <summary>The active flow screen, the spawned player's place and health and the living enemies, where the scene has them.</summary>
+	/// <summary>The active flow screen, the spawned player's place and health and the living enemies (opposing faction 0), where the scene has them.</summary>
 	private static string Game()
 	{
 		string line = "";
@@ -28,16 +28,10 @@ public static class Status
 		PlayerSpawner spawner = Hierarchy.GetComponentWithTag<PlayerSpawner>("PlayerSpawner");
 		if(spawner != null && spawner.playerInstance != null)
 		{
-			CharacterStatus status = spawner.playerInstance.GetComponentInChildren<CharacterStatus>();
-			line += " player " + spawner.playerInstance.position + (status != null ? " health " + status.health.ToString(CultureInfo.InvariantCulture) : "");
+			line += " player " + spawner.playerInstance.position + " health " + spawner.playerInstance.GetComponent<CharacterStatus>().health.ToString(CultureInfo.InvariantCulture);
 		}
-		int enemies = 0;
-		foreach(Combatant c in UnityEngine.Object.FindObjectsOfType<Combatant>())
-		{
-			CharacterStatus status = c.GetComponent<CharacterStatus>();
-			if(c.entity.type == Entity.Type.ENEMY && status != null && status.gameStatus == CharacterGameStatus.active) enemies++;
-		}
-		return line + (Hierarchy.GetComponentWithTag<CombatantRegistration>("CombatantRegistration") != null ? " enemies " + enemies : "");
+		CombatantRegistration registration = Hierarchy.GetComponentWithTag<CombatantRegistration>("CombatantRegistration");
+		return line + (registration != null ? " enemies " + registration.GetOpposingForce(0).Count : "");
 	}
 
 	/// <summary>A place on the ground, "(x, z)".</summary>

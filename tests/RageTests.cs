@@ -7,12 +7,7 @@ public class RageTests
 {
 	private readonly List<string> events = new List<string>();
 
-	private void OnChanged(RageChangedEvent e) { events.Add("changed " + e.percentage); }
-	private void OnAvailable(Rage.RageBecameAvailableEvent e) { events.Add("available"); }
-	private void OnUnavailable(Rage.RageBecameUnavailableEvent e) { events.Add("unavailable"); }
-	private void OnDenied(RageDeniedEvent e) { events.Add("denied"); }
-
-	/// <summary>Loads a lone player with Rage (full at 30 damage) and records the rage events while test runs.</summary>
+	/// <summary>Loads a lone player with Rage (full at 30 damage) and records the rage events (the log's lines) while test runs.</summary>
 	private void WithRage(Action<Rage, Combatant> test)
 	{
 		Host.Reset();
@@ -24,21 +19,17 @@ public class RageTests
 			player = go.AddComponent<Combatant>();
 			go.AddComponent<CharacterStatus>();
 			rage = Build.Add<Rage>(go, "fullRage", 30f);
+			Build.Object("Log").AddComponent<EventLog>().On<RageChangedEvent>(e => "changed " + e.percentage).On<Rage.RageBecameAvailableEvent>(e => "available")
+				.On<Rage.RageBecameUnavailableEvent>(e => "unavailable").On<RageDeniedEvent>(e => "denied");
 		});
-		GameEvents.Subscribe<RageChangedEvent>(OnChanged);
-		GameEvents.Subscribe<Rage.RageBecameAvailableEvent>(OnAvailable);
-		GameEvents.Subscribe<Rage.RageBecameUnavailableEvent>(OnUnavailable);
-		GameEvents.Subscribe<RageDeniedEvent>(OnDenied);
+		Host.logWriter = l => events.Add(l.Substring(l.IndexOf(' ') + 1));
 		try
 		{
 			test(rage, player);
 		}
 		finally
 		{
-			GameEvents.Unsubscribe<RageChangedEvent>(OnChanged);
-			GameEvents.Unsubscribe<Rage.RageBecameAvailableEvent>(OnAvailable);
-			GameEvents.Unsubscribe<Rage.RageBecameUnavailableEvent>(OnUnavailable);
-			GameEvents.Unsubscribe<RageDeniedEvent>(OnDenied);
+			Host.logWriter = Console.WriteLine;
 			Host.Reset();
 		}
 	}

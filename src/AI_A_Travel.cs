@@ -5,11 +5,7 @@ using UnityEngine;
 /// </summary>
 public class AI_A_Travel : AnimatedAction
 {
-	private Vector3 _moveDirection;
-	public Vector3 moveDirection
-	{
-		get { return _moveDirection; }
-	}
+	public Vector3 moveDirection { get; private set; }
 
 	private AI_I_Pathing _pathing;
 	private AI_I_Pathing pathing
@@ -51,7 +47,7 @@ public class AI_A_Travel : AnimatedAction
 
 	public void MoveInDirection(Vector3 direction)
 	{
-		_moveDirection = direction.normalized;
-		mover.Move(_moveDirection);
+		moveDirection = direction.normalized;
+		mover.Move(moveDirection);
 	}
 }

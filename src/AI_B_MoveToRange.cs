@@ -21,11 +21,7 @@ public abstract class AI_B_MoveToRange : AI_Behaviour, IState
 		get { return ranges.GetRangeDefinition(rangeType); }
 	}
 
-	private RangeState _rangeState;
-	protected RangeState rangeState
-	{
-		get { return _rangeState; }
-	}
+	protected RangeState rangeState { get; private set; }
 
 	public abstract bool IsValid();
 
@@ -39,16 +35,16 @@ public abstract class AI_B_MoveToRange : AI_Behaviour, IState
 		float distanceSqr = Math.FlattenY(targetPosition - trans.position).sqrMagnitude;
 		if (distanceSqr < rangeDefinition.minRange * rangeDefinition.minRange)
 		{
-			_rangeState = RangeState.TooClose;
+			rangeState = RangeState.TooClose;
 		}
 		else if (distanceSqr > rangeDefinition.maxRange * rangeDefinition.maxRange)
 		{
-			_rangeState = RangeState.TooFar;
+			rangeState = RangeState.TooFar;
 		}
 		else
 		{
-			_rangeState = RangeState.InRange;
+			rangeState = RangeState.InRange;
 		}
-		return _rangeState;
+		return rangeState;
 	}
 }

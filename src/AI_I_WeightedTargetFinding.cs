@@ -33,22 +33,13 @@ public class AI_I_WeightedTargetFinding : MonoBehaviour {
 		}
 	}
 
-	/// <summary>
-	/// Offers the opposing force with each one's distance every frame while alive; the cooldown
-	/// keeps a choice for targetCooldownTime.
-	/// </summary>
+	// Offers the opposing force with their distances every frame while alive.
 	void Update () {
 		if (combatant.gameStatus == CharacterGameStatus.dead) {
 			return;
 		}
-		List<TargetCombatantDistance> targets = new List<TargetCombatantDistance>();
-		foreach (Combatant opponent in combatantRegistration.GetOpposingForce(combatant.entity.faction)) {
-			TargetCombatantDistance tcd = new TargetCombatantDistance();
-			tcd.combatant = opponent;
-			tcd.distance = Vector3.Distance(opponent.position, navigationEntity.position);
-			targets.Add(tcd);
-		}
-		DetermineTarget(targets);
+		DetermineTarget(combatantRegistration.GetOpposingForce(combatant.entity.faction).ConvertAll(
+			opponent => new TargetCombatantDistance { combatant = opponent, distance = Vector3.Distance(opponent.position, navigationEntity.position) }));
 	}
 
 	/// <summary>

@@ -11,17 +11,9 @@ public abstract class AnimatedAction : MonoBehaviour
 		get { return _character = _character ?? transform.GetComponentInParents<CharacterRoot>(); }
 	}
 
-	private Transform _trans;
 	protected Transform trans
 	{
-		get
-		{
-			if (_trans == null)
-			{
-				_trans = character.trans;
-			}
-			return _trans;
-		}
+		get { return character.trans; }
 	}
 
 	private NavigationEntity _navigationEntity;

@@ -13,7 +13,7 @@ public class ExitScreen : InterfaceScreen
     protected override void Activate()
     {
         base.Activate();
-        FlowEvents.Invoke<QuitGameEvent>(new QuitGameEvent());
+        FlowEvents.Invoke(new QuitGameEvent());
         Application.Quit();
     }
 }

@@ -41,16 +41,11 @@ public class InterfaceScreen : MonoBehaviour
 			onDeactivated(this);
 	}
 
-	public void SendEvent(string eventName)
-	{
-		SendEvent(eventName, false);
-	}
-
 	/// <summary>
 	/// With onlyWhileActive the event is dropped when the flow is not in this screen, e.g. a
 	/// segment's coroutine or trigger that finishes after the flow has moved on.
 	/// </summary>
-	public void SendEvent(string eventName, bool onlyWhileActive)
+	public void SendEvent(string eventName, bool onlyWhileActive = false)
 	{
 		if(onlyWhileActive && !isActive)
 			return;

@@ -5,42 +5,29 @@ using UnityEngine;
 /// </summary>
 public class Line : ICurve
 {
-	private Vector3 _origin;
-	private Vector3 _destination;
-	private float _length = -1f;
+	private float storedLength = -1f;
 
-	public Vector3 origin
-	{
-		get { return _origin; }
-	}
+	public Vector3 origin { get; private set; }
 
-	public Vector3 destination
-	{
-		get { return _destination; }
-		set { _destination = value; _length = -1f; }
-	}
+	public Vector3 destination { get; set; }
 
+	/// <summary>
+	/// The length the line was made with, else the distance between its ends.
+	/// </summary>
 	public float length
 	{
-		get
-		{
-			if (_length < 0f)
-			{
-				_length = Vector3.Distance(_origin, _destination);
-			}
-			return _length;
-		}
+		get { return storedLength >= 0f ? storedLength : Vector3.Distance(origin, destination); }
 	}
 
 	public Line(Vector3 origin, Vector3 destination)
 	{
-		_origin = origin;
-		_destination = destination;
+		this.origin = origin;
+		this.destination = destination;
 	}
 
 	public Line(Vector3 origin, Vector3 destination, float length) : this(origin, destination)
 	{
-		_length = length;
+		storedLength = length;
 	}
 
 	/// <summary>

@@ -70,25 +70,17 @@ public class Localization : MonoBehaviour
 	private static string[][] rows;
 	private static Dictionary<string, string> texts;
 
-	private static bool _loadingFinished;
-	public static bool loadingFinished
-	{
-		get { return _loadingFinished; }
-	}
+	public static bool loadingFinished { get; private set; }
 
 	private static Locale currentLocale;
 
-	private static LocaleIndex _currentIndex;
-	public static LocaleIndex currentIndex
-	{
-		get { return _currentIndex; }
-	}
+	public static LocaleIndex currentIndex { get; private set; }
 
 	private void Awake()
 	{
 		Load(DATA_PATH);
 		ChangeLanguage(currentIndex.environmentLocale);
-		_loadingFinished = true;
+		loadingFinished = true;
 	}
 
 	/// <summary>
@@ -112,7 +104,7 @@ public class Localization : MonoBehaviour
 		}
 		string systemLanguage = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
 		index.environmentLocale = index.locales.Find(l => l.language == systemLanguage) ?? index.locales[0];
-		_currentIndex = index;
+		currentIndex = index;
 	}
 
 	/// <summary>
@@ -134,10 +126,10 @@ public class Localization : MonoBehaviour
 	/// </summary>
 	public void ForceWebReload(Action onFinished)
 	{
-		_loadingFinished = false;
+		loadingFinished = false;
 		Load(webDataPath);
 		ChangeLanguage(currentLocale);
-		_loadingFinished = true;
+		loadingFinished = true;
 		if(onFinished != null)
 		{
 			onFinished();

@@ -34,12 +34,7 @@ public class NavigationEntity : MonoBehaviour, INavigationEntity
 		set { trans.position = value; }
 	}
 
-	private NavigationPolygon _currentPolygon;
-	public NavigationPolygon currentPolygon
-	{
-		get { return _currentPolygon; }
-		set { _currentPolygon = value; }
-	}
+	public NavigationPolygon currentPolygon { get; set; }
 
 	public GameObject connectedGameObject
 	{

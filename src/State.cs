@@ -7,21 +7,17 @@ namespace SpaghettiMachine
 	/// </summary>
 	public abstract class State : MonoBehaviour
 	{
-		private bool _isActive;
-		public bool isActive
-		{
-			get { return _isActive; }
-		}
+		public bool isActive { get; private set; }
 
 		public void Activate()
 		{
-			_isActive = true;
+			isActive = true;
 			OnActivate();
 		}
 
 		public void Deactivate()
 		{
-			_isActive = false;
+			isActive = false;
 			OnDeactivate();
 		}
 

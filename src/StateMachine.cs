@@ -8,12 +8,7 @@ public class StateMachine : MonoBehaviour
 	[SerializeField]
 	private OrderExecution order = new OrderExecution();
 
-	private IState _currentState;
-	public IState currentState
-	{
-		get { return _currentState; }
-		private set { _currentState = value; }
-	}
+	public IState currentState { get; private set; }
 
 	private void Update()
 	{

@@ -10,11 +10,7 @@ public struct Timer
 	private float duration;
 	private bool realtime;
 
-	public Timer(float duration) : this(duration, false)
-	{
-	}
-
-	public Timer(float duration, bool realtime)
+	public Timer(float duration, bool realtime = false)
 	{
 		this.duration = duration;
 		this.realtime = realtime;

@@ -9,7 +9,6 @@ public class VelocityTracker
 	private Transform target;
 	private Vector3 lastPosition;
 	private float lastTime;
-	private Vector3 _velocity;
 
 	public VelocityTracker(Transform target, bool sampleEveryFrame)
 	{
@@ -19,10 +18,7 @@ public class VelocityTracker
 		PerSceneCoroutines.Run(SampleEveryFrame());
 	}
 
-	public Vector3 velocity
-	{
-		get { return _velocity; }
-	}
+	public Vector3 velocity { get; private set; }
 
 	private IEnumerator SampleEveryFrame()
 	{
@@ -41,7 +37,7 @@ public class VelocityTracker
 		float dt = Time.time - lastTime;
 		if(dt <= 0f)
 			return;
-		_velocity = (target.position - lastPosition) / dt;
+		velocity = (target.position - lastPosition) / dt;
 		lastPosition = target.position;
 		lastTime = Time.time;
 	}

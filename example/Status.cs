@@ -1,4 +1,4 @@
-// The host's status line: what the log shows once a second, plus what a scene watches.
+// The host's status line: what the log shows once a second, plus what a scene watches and the game events it logs.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -17,7 +17,7 @@ public static class Status
 		return "t=" + Time.time.ToString("0.0", CultureInfo.InvariantCulture) + Game() + (scene != null ? " " + scene() : "");
 	}
 
-	/// <summary>The active flow screen, the spawned player's place and health and the living enemies, where the scene has them.</summary>
+	/// <summary>The active flow screen, the spawned player's place and health and the living enemies (opposing faction 0), where the scene has them.</summary>
 	private static string Game()
 	{
 		string line = "";
@@ -28,16 +28,16 @@ public static class Status
 		PlayerSpawner spawner = Hierarchy.GetComponentWithTag<PlayerSpawner>("PlayerSpawner");
 		if(spawner != null && spawner.playerInstance != null)
 		{
-			CharacterStatus status = spawner.playerInstance.GetComponentInChildren<CharacterStatus>();
-			line += " player " + spawner.playerInstance.position + (status != null ? " health " + status.health.ToString(CultureInfo.InvariantCulture) : "");
+			line += " player " + spawner.playerInstance.position + " health " + spawner.playerInstance.GetComponent<CharacterStatus>().health.ToString(CultureInfo.InvariantCulture);
 		}
-		int enemies = 0;
-		foreach(Combatant c in UnityEngine.Object.FindObjectsOfType<Combatant>())
-		{
-			CharacterStatus status = c.GetComponent<CharacterStatus>();
-			if(c.entity.type == Entity.Type.ENEMY && status != null && status.gameStatus == CharacterGameStatus.active) enemies++;
-		}
-		return line + (Hierarchy.GetComponentWithTag<CombatantRegistration>("CombatantRegistration") != null ? " enemies " + enemies : "");
+		CombatantRegistration registration = Hierarchy.GetComponentWithTag<CombatantRegistration>("CombatantRegistration");
+		return line + (registration != null ? " enemies " + registration.GetOpposingForce(0).Count : "");
+	}
+
+	/// <summary>A place on the ground, "(x, z)".</summary>
+	public static string XZ(Vector3 p)
+	{
+		return "(" + p.x.ToString("0.0") + ", " + p.z.ToString("0.0") + ")";
 	}
 
 	/// <summary>Logs the value under its name whenever it changes (looked at after every frame).</summary>
@@ -63,5 +63,28 @@ public static class Status
 			shown[w.Key] = now;
 			Host.Log(w.Key + ": " + now);
 		}
+	}
+}
+
+/// <summary>Logs the game events given to On, each as its line, while the scene runs.</summary>
+public class EventLog : MonoBehaviour
+{
+	private readonly List<Action<bool>> subscriptions = new List<Action<bool>>();
+
+	public EventLog On<T>(Func<T, string> line)
+	{
+		Action<T> handler = e => Debug.Log(line(e));
+		subscriptions.Add(on => { if(on) GameEvents.Subscribe(handler); else GameEvents.Unsubscribe(handler); });
+		return this;
+	}
+
+	private void OnEnable()
+	{
+		foreach(Action<bool> s in subscriptions) s(true);
+	}
+
+	private void OnDisable()
+	{
+		foreach(Action<bool> s in subscriptions) s(false);
 	}
 }

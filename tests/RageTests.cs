@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Reflection;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -10,12 +7,7 @@ public class RageTests
 {
 	private readonly List<string> events = new List<string>();
 
-	private void OnChanged(RageChangedEvent e) { events.Add("changed " + e.percentage); }
-	private void OnAvailable(Rage.RageBecameAvailableEvent e) { events.Add("available"); }
-	private void OnUnavailable(Rage.RageBecameUnavailableEvent e) { events.Add("unavailable"); }
-	private void OnDenied(RageDeniedEvent e) { events.Add("denied"); }
-
-	/// <summary>Loads a lone player with Rage (full at 30 damage) and records the rage events while test runs.</summary>
+	/// <summary>Loads a lone player with Rage (full at 30 damage) and records the rage events (the log's lines) while test runs.</summary>
 	private void WithRage(Action<Rage, Combatant> test)
 	{
 		Host.Reset();
@@ -27,21 +19,17 @@ public class RageTests
 			player = go.AddComponent<Combatant>();
 			go.AddComponent<CharacterStatus>();
 			rage = Build.Add<Rage>(go, "fullRage", 30f);
+			Build.Object("Log").AddComponent<EventLog>().On<RageChangedEvent>(e => "changed " + e.percentage).On<Rage.RageBecameAvailableEvent>(e => "available")
+				.On<Rage.RageBecameUnavailableEvent>(e => "unavailable").On<RageDeniedEvent>(e => "denied");
 		});
-		GameEvents.Subscribe<RageChangedEvent>(OnChanged);
-		GameEvents.Subscribe<Rage.RageBecameAvailableEvent>(OnAvailable);
-		GameEvents.Subscribe<Rage.RageBecameUnavailableEvent>(OnUnavailable);
-		GameEvents.Subscribe<RageDeniedEvent>(OnDenied);
+		Host.logWriter = l => events.Add(l.Substring(l.IndexOf(' ') + 1));
 		try
 		{
 			test(rage, player);
 		}
 		finally
 		{
-			GameEvents.Unsubscribe<RageChangedEvent>(OnChanged);
-			GameEvents.Unsubscribe<Rage.RageBecameAvailableEvent>(OnAvailable);
-			GameEvents.Unsubscribe<Rage.RageBecameUnavailableEvent>(OnUnavailable);
-			GameEvents.Unsubscribe<RageDeniedEvent>(OnDenied);
+			Host.logWriter = Console.WriteLine;
 			Host.Reset();
 		}
 	}
@@ -104,20 +92,10 @@ public class RageTests
 		});
 	}
 
-	private static string Input([CallerFilePath] string here = "")
-	{
-		return Path.Combine(Path.GetDirectoryName(here), "../example/input/rage.txt");
-	}
-
 	[Fact]
 	public void SwordHitsFillRageAndTheRageKeyKillsTheTargetOnceTheIntroAllowsIt()
 	{
-		// The enemies' pathing frames follow a static count of pathing instances: start it as a new process does.
-		typeof(FrameDistributionID<AI_I_Pathing>).GetField("nextId", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
-		List<string> log = new List<string>();
-		Host.logWriter = log.Add;
-		new Player("rage", File.ReadAllLines(Input())).Run();
-		Host.logWriter = Console.WriteLine;
+		List<string> log = PlayerTests.Run("rage", PlayerTests.InputFile("rage"));
 		Assert.Equal(new[] { "11: rage denied", "29: rage 0.25", "46: rage 0.50", "66: rage 0.75", "66: rage 1.00", "101: rage denied",
 			"123: rage available", "201: rage 0.00", "201: rage unavailable", "247: Enemy(Clone) died", "247: rage attack over" },
 			log.FindAll(l => l.Contains(": rage ") && !l.Contains("attack B") && !l.Contains("target") || l.StartsWith("247: Enemy")));

@@ -16,6 +16,8 @@ public class AITests
 		List<string> attackers = log.Where(l => l.EndsWith(" attacks Player(Clone)")).Select(l => l.Split(' ')[2]).ToList();
 		Assert.Equal(2, attackers.Distinct().Count());
 		for(int i = 1; i < attackers.Count; i++) Assert.NotEqual(attackers[i - 1], attackers[i]);
+		// Each attack animates once: a clip faded out after its end does not start again.
+		Assert.Equal(attackers.Count, log.Count(l => l.Contains(" animates attack")));
 		Assert.Contains(log, l => l.Contains(" does WaitAtRangedPosition"));
 		Assert.Contains(log, l => l.Contains(" does WaitAtHangBackRange"));
 		Assert.Contains(log, l => l.Contains(" does FallBackToHangBackRange"));

@@ -90,7 +90,7 @@ namespace UnityEngine
 		public void Blend(string animation, float targetWeight, float fadeLength)
 		{
 			AnimationState state = Find(animation);
-			if(state == null) return;
+			if(state == null || (!state.enabled && targetWeight == 0f)) return;
 			state.enabled = true;
 			state.Fade(targetWeight, fadeLength, false);
 		}

@@ -33,6 +33,12 @@ namespace UnityEngine
 			Host.Log("Error: " + Text(message));
 		}
 
+		/// <summary>A script's exception, logged as an error line as Unity does; the frame goes on.</summary>
+		public static void LogException(System.Exception exception)
+		{
+			Host.Log("Error: " + exception.GetType().Name + ": " + exception.Message);
+		}
+
 		private static string Text(object message)
 		{
 			return message == null ? "Null" : message.ToString();

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Turns the attack control's input into its attack manager's attack (Attack1 the chained attacks, Attack2 the
-/// shield bash); valid from the press until the attack has played.
+/// shield bash); valid from the press until the attack has played. A press while another of the character's attacks
+/// plays is ignored, as a press of its own is, so no clip is cut before its weapon turns unlethal.
 /// </summary>
 public class BM_Attack : CharacterState, IState
 {
@@ -18,7 +19,19 @@ public class BM_Attack : CharacterState, IState
 
 	public bool IsValid()
 	{
-		return attackControl.input == attackInput || attackManager.attackAction.isBusy;
+		return attackManager.attackAction.isBusy || (attackControl.input == attackInput && !AnotherAttackPlays());
+	}
+
+	private bool AnotherAttackPlays()
+	{
+		foreach (A_Attack_Managed attack in character.GetComponentsInChildren<A_Attack_Managed>())
+		{
+			if (attack.isBusy)
+			{
+				return true;
+			}
+		}
+		return false;
 	}
 
 	public void Run()

@@ -61,6 +61,17 @@ public class CombatTests
 		Assert.Contains("61: player plays: attack1", log);
 	}
 
+	[Fact]
+	public void ABashPressedDuringASwingIsIgnoredSoLaterSwingsAndBashesHit()
+	{
+		List<string> log = PlayerTests.Run("combat", "30 hold Space", "31 release Space", "35 hold E", "36 release E", "120 hold Space", "121 release Space",
+			"200 hold E", "201 release E");
+		Assert.DoesNotContain(log, l => l.Contains("shieldbash") && l.StartsWith("36: "));
+		Assert.Contains("41: lethal: ", log);
+		Assert.Contains(log, l => l.StartsWith("126: DamageEvent: ") && l.EndsWith("melee Success 25, health 50"));
+		Assert.Contains(log, l => l.StartsWith("206: DamageEvent: ") && l.EndsWith("shield Success 5, health 45"));
+	}
+
 	private static GameObject player, enemy;
 
 	private static CombatDamageCollider Load()

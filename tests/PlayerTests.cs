@@ -50,4 +50,13 @@ public class PlayerTests
 		Assert.Contains(log, l => l.StartsWith("80: drawn:") && l.Contains("Attack_down @ 864,608 120x120"));
 		Assert.Contains("83: AttackButton up", log);
 	}
+
+	[Fact]
+	public void AFollowerMovedByCharacterMoverTransformFollowsThePlayerUntilWithinRange()
+	{
+		List<string> log = Run("player", InputFile("follower"));
+		Assert.Contains("1: follower: (2.0, 2.0)", log);
+		Assert.Contains("43: follower: (1.9, 2.0)", log);
+		Assert.Equal("60: follower: (0.4, 1.5)", log.FindLast(l => l.Contains(": follower: ")));
+	}
 }

@@ -1,5 +1,6 @@
-// Scene "menu": the menu flow (mission select with four missions, controls, quit confirmation), a small level
-// (a tutorial popup on its segment, an outro that completes the mission) and back, the popup, notifier and score HUD (jobs 12 to 15).
+// Scene "menu": the menu flow (mission select with four missions, controls, quit confirmation, a loading screen with the
+// loading popup), a small level (a tutorial popup on its segment, an outro that completes the mission) and back, the popup,
+// notifier and score HUD (jobs 12 to 15).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -113,7 +114,13 @@ public static class MenuScene
 			"popupHeader", new SerializedString(), "popupBody", Text("outro_complete_body"), "popupWebPlayerBody", new SerializedString(),
 			"headerParameters", new TriggerPopupOnState.ReplaceParameter[0], "bodyWebParameters", new TriggerPopupOnState.ReplaceParameter[0],
 			"bodyParameters", new TriggerPopupOnState.ReplaceParameter[0]);
+		InterfaceScreen loading = B.Screen<InterfaceScreen>("Loading", flow);
+		B.Add<TriggerPopupOnState>(loading.gameObject, "interfaceScreen", loading, "popupType", PopUp.Type.Loading,
+			"popupHeader", new SerializedString(), "popupBody", Text("popup_loading_body"), "popupWebPlayerBody", new SerializedString(),
+			"headerParameters", new TriggerPopupOnState.ReplaceParameter[0], "bodyWebParameters", new TriggerPopupOnState.ReplaceParameter[0],
+			"bodyParameters", new TriggerPopupOnState.ReplaceParameter[0]);
 		select.panel.AddOutputSlot("Play", level);
+		select.panel.AddOutputSlot("Load", loading);
 		select.panel.AddOutputSlot("Controls", controls);
 		select.panel.AddOutputSlot("Quit", quit);
 		controls.panel.AddOutputSlot("Back", select);
@@ -127,6 +134,7 @@ public static class MenuScene
 		Button("Play", selectGui.transform, () => select.SendEvent("Play"));
 		Button("ControlsButton", selectGui.transform, () => select.SendEvent("Controls"));
 		Button("QuitButton", selectGui.transform, () => select.SendEvent("Quit"));
+		Button("LoadButton", selectGui.transform, () => select.SendEvent("Load"));
 		Button("Back", controlsGui.transform, () => controls.SendEvent("Back"));
 
 		// The mission selector: tiles made from a prefab in a centred scroll list, a toggle per mission.

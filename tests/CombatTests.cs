@@ -72,6 +72,22 @@ public class CombatTests
 		Assert.Contains(log, l => l.StartsWith("206: DamageEvent: ") && l.EndsWith("shield Success 5, health 45"));
 	}
 
+	[Fact]
+	public void DamageOverTimeBurnsWhileLethalAndInsideAnImmortalDiesOnlyToAnInstantKillAndFakesHitTheirOpponent()
+	{
+		List<string> log = PlayerTests.Run("combat", PlayerTests.InputFile("dot"));
+		Assert.Contains("24: DamageEvent: FakeB hit by nobody, melee Success 10, health 90", log);
+		Assert.Contains("55: DamageEvent: FakeA hit by nobody, melee Success 10, health 90", log);
+		Assert.Contains("40: DamageEvent: Dummy hit by Burner, melee Success 15, health 25", log);
+		Assert.Contains("71: DamageEvent: Dummy hit by Burner, melee Success 15, health 10", log);
+		Assert.Contains("115: DamageEvent: Dummy hit by Burner, melee Success 10, health 0", log);
+		Assert.Contains("146: DamageEvent: Dummy hit by Burner, melee Success 0, health 0", log);
+		Assert.Contains("200: DeathEvent: Dummy died", log);
+		Assert.Equal(7, log.FindAll(l => l.Contains(": DamageEvent: ")).Count);
+		Assert.Single(log, l => l.Contains(": DeathEvent: "));
+		Assert.DoesNotContain(log, l => l.StartsWith("85: "));
+	}
+
 	private static GameObject player, enemy;
 
 	private static CombatDamageCollider Load()

@@ -35,6 +35,24 @@ public class AITests
 		Assert.Equal(3, log.Count(l => l.StartsWith("791: ") && l.Contains(" targets Player(Clone)")));
 	}
 
+	[Fact]
+	public void VariantEnemiesReactByHitSideMoveInDirectionAndChooseBetweenPlayerAndAlly()
+	{
+		List<string> log = PlayerTests.Run("targets", "160 wait");
+
+		// The ally's flames hit enemy 0 (west of it, facing north) from its right and enemy 1 (east of it) from its left.
+		Assert.Contains("21: enemy 0 animates gethit_right1 at (-6.8, -7.3)", log);
+		Assert.Contains("21: enemy 1 animates gethit_left1 at (-3.2, -7.3)", log);
+		Assert.Contains("1: enemy 0 does AI_B_MoveInDirection at (-7.0, -8.9)", log);
+		Assert.Contains("123: enemy 0 does MoveToAttackTarget at (-5.6, 1.1)", log);
+		Assert.Contains("156: enemy 0 does MoveToBackRow at (-5.3, 3.1)", log);
+		// Near the ally the variants take it; the dogpile on it sends enemy 3 to the player, enemy 4 to the ally; nearer the player the variants switch.
+		Assert.Contains("2: enemy 1 targets Ally at (-3.0, -8.8)", log);
+		Assert.Contains("3: enemy 3 targets Player(Clone) at (8.0, -5.0)", log);
+		Assert.Contains("3: enemy 4 targets Ally at (5.0, -8.0)", log);
+		Assert.Contains("124: enemy 0 targets Player(Clone) at (-5.6, 1.1)", log);
+	}
+
 	private static GameObject Entity(string name, float x, float z, int faction = 0)
 	{
 		GameObject go = Build.Object(name, null, new Vector3(x, 0f, z));

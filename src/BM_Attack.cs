@@ -1,3 +1,4 @@
+using SLinq;
 using SpaghettiMachine;
 using UnityEngine;
 
@@ -19,19 +20,8 @@ public class BM_Attack : CharacterState, IState
 
 	public bool IsValid()
 	{
-		return attackManager.attackAction.isBusy || (attackControl.input == attackInput && !AnotherAttackPlays());
-	}
-
-	private bool AnotherAttackPlays()
-	{
-		foreach (A_Attack_Managed attack in character.GetComponentsInChildren<A_Attack_Managed>())
-		{
-			if (attack.isBusy)
-			{
-				return true;
-			}
-		}
-		return false;
+		return attackManager.attackAction.isBusy
+			|| (attackControl.input == attackInput && !character.GetComponentsInChildren<A_Attack_Managed>().Where(a => a.isBusy).Any());
 	}
 
 	public void Run()

@@ -15,6 +15,14 @@ public static class MenuScene
 		return s;
 	}
 
+	/// <summary>A TriggerPopupOnState showing that popup type with the body's text, without header or parameters, when the screen activates.</summary>
+	private static void Popup(InterfaceScreen screen, PopUp.Type type, string body)
+	{
+		TriggerPopupOnState.ReplaceParameter[] none = new TriggerPopupOnState.ReplaceParameter[0];
+		B.Add<TriggerPopupOnState>(screen.gameObject, "interfaceScreen", screen, "popupType", type, "popupHeader", new SerializedString(), "popupBody", Text(body),
+			"popupWebPlayerBody", new SerializedString(), "headerParameters", none, "bodyWebParameters", none, "bodyParameters", none);
+	}
+
 	private static UILabel Label(string name, Transform parent, StringItem text = null)
 	{
 		UILabel label = B.Add<UILabel>(B.Object(name, parent));
@@ -110,15 +118,9 @@ public static class MenuScene
 			"bodyParameters", new[] { new TriggerPopupOnState.ReplaceParameter { paramater = "keys", to = "WASD" } });
 		OutroSegment outro = B.Screen<OutroSegment>("Outro", flow, "duration", 1f);
 		outro.gameObject.AddComponent<SetMissionCompleted>();
-		B.Add<TriggerPopupOnState>(outro.gameObject, "interfaceScreen", outro, "popupType", PopUp.Type.Alert,
-			"popupHeader", new SerializedString(), "popupBody", Text("outro_complete_body"), "popupWebPlayerBody", new SerializedString(),
-			"headerParameters", new TriggerPopupOnState.ReplaceParameter[0], "bodyWebParameters", new TriggerPopupOnState.ReplaceParameter[0],
-			"bodyParameters", new TriggerPopupOnState.ReplaceParameter[0]);
+		Popup(outro, PopUp.Type.Alert, "outro_complete_body");
 		InterfaceScreen loading = B.Screen<InterfaceScreen>("Loading", flow);
-		B.Add<TriggerPopupOnState>(loading.gameObject, "interfaceScreen", loading, "popupType", PopUp.Type.Loading,
-			"popupHeader", new SerializedString(), "popupBody", Text("popup_loading_body"), "popupWebPlayerBody", new SerializedString(),
-			"headerParameters", new TriggerPopupOnState.ReplaceParameter[0], "bodyWebParameters", new TriggerPopupOnState.ReplaceParameter[0],
-			"bodyParameters", new TriggerPopupOnState.ReplaceParameter[0]);
+		Popup(loading, PopUp.Type.Loading, "popup_loading_body");
 		select.panel.AddOutputSlot("Play", level);
 		select.panel.AddOutputSlot("Load", loading);
 		select.panel.AddOutputSlot("Controls", controls);

@@ -13,7 +13,7 @@ public static class TargetsScene
 	{
 		AIScene.Build();
 		GameObject ally = PlayerPrefab.Body("Ally", 0, Entity.Type.FRIENDLY);
-		Host.SetField(ally.GetComponent<Combatant>(), "attractionLevel", 0.25f);
+		B.Set(ally.GetComponent<Combatant>(), "attractionLevel", 0.25f);
 		GameObject model = ally.transform.Find("Model").gameObject;
 		GameObject flames = B.Object("Flames", model.transform, new Vector3(0f, 1f, 0f));
 		B.Add<CapsuleColliderAdder>(flames, "radius", 2f, "height", 0f);

@@ -24,6 +24,13 @@ public class SetupTests
 		Assert.InRange(Vector3.Distance(Brute(log, 30), Brute(log, 210)), 8.85f, 9.15f);
 	}
 
+	[Fact]
+	public void AnEntrysSpeedMultiplierSetsItsStatesSpeed()
+	{
+		List<string> log = PlayerTests.Run("setup");
+		Assert.Contains("1: Brute 2 stride speed: 1.5", log);
+	}
+
 	private static Vector3 Brute(List<string> log, int frame)
 	{
 		string line = log.Find(l => l.StartsWith(frame + ": status:"));

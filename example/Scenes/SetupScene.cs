@@ -1,6 +1,7 @@
 // Scene "setup": the level's setup objects (jobs 20, 21). The player, whose third swing lunges; two brutes from one prefab
 // walk by root motion on a looping stride clip whose entries add the events that lunge them forward and toggle their club
-// and dust; the camera follows the first past water tiles, a gate and a bridge; render settings, shader light, sky dome, UI parts.
+// and dust (the second's entry strides at 1.5 times the speed); the camera follows the first past water tiles, a gate and a
+// bridge; render settings, shader light, sky dome, UI parts.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,6 +21,8 @@ public static class SetupScene
 		GameObject prefab = Brute();
 		Transform brute = Spawn(prefab, "Brute", Vector3.zero);
 		Transform brute2 = Spawn(prefab, "Brute 2", new Vector3(4f, 0f, 0f));
+		((List<AnimationEntry>)B.Get(brute2.GetComponentInChildren<AnimationProperties>(), "entries"))[0]._speedMultiplier = 1.5f;
+		Status.Watch("Brute 2 stride speed", () => brute2.GetComponentInChildren<Animation>()["stride"].speed);
 		Camera cam = CameraRig(brute);
 		Level(ground, brute, cam);
 		UI();

@@ -38,12 +38,13 @@ public class AnimationEntry
 		public EventTrigger() { }
 
 		/// <summary>
-		/// requiredWeight is not copied; copies keep -1.
+		/// Copies every setting, requiredWeight too, so a copied event stays weight-gated.
 		/// </summary>
 		public EventTrigger(EventTrigger src)
 		{
 			stringParameter = src.stringParameter;
 			normalizedTime = src.normalizedTime;
+			requiredWeight = src.requiredWeight;
 			options = src.options;
 		}
 	}

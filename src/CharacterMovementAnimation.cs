@@ -124,13 +124,16 @@ public class CharacterMovementAnimation : MonoBehaviour
         // Acts only on change, so a cross-fade is not restarted every frame.
         if( dir != jumpDir )
         {
+            // The jump cross-fades stop the locomotion clip, so runningAnimation is reset for landing to restart one.
             if( dir == JumpDirection.up )
             {
                 animations.CrossFade( jumpUp );
+                runningAnimation = SpeedType.none;
             }
             else if( dir == JumpDirection.down )
             {
                 animations.CrossFade( fallDown );
+                runningAnimation = SpeedType.none;
             }
             else
             {

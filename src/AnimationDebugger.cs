@@ -75,8 +75,9 @@ public class AnimationDebugger : MonoBehaviour
             AnimationSet a = animationSetsToWatch[j];
             foreach (string animName in a.animations)
             {
-                // A name with no matching state gives null and breaks the draw.
+                // A name with no matching state gives null and is skipped.
                 AnimationState state = animations[animName];
+                if (state == null) { continue; }
                 Color b = c;
                 b.a = backgroundAlpha;
                 GUI.color = b;
@@ -107,6 +108,7 @@ public class AnimationDebugger : MonoBehaviour
 
     public void MonitorAllStates()
     {
+        if (animations == null) { return; }
         AnimationSet set = new AnimationSet();
         foreach (AnimationState state in animations)
         {
@@ -125,12 +127,13 @@ public class AnimationDebugger : MonoBehaviour
     }
 
     /// <summary>
-    /// Higher layers first; equal layers by name.
+    /// Higher layers first; equal layers by name; names with no state last.
     /// </summary>
     int LayerSorter(string animA, string animB)
     {
         AnimationState stateA = animations[animA];
         AnimationState stateB = animations[animB];
+        if (stateA == null || stateB == null) { return (stateA == null).CompareTo(stateB == null); }
         int result = stateB.layer.CompareTo(stateA.layer);
         if (result == 0)
         {

@@ -30,7 +30,10 @@ public class CharacterTargetLocator : MonoBehaviour
     void OnDrawGizmosSelected()
     {
         Gizmos.color = Color.magenta;            
-        // This also runs in the editor, so limbLookUp must be assigned for the gizmo to draw.
-        Gizmos.DrawWireSphere(targetTransform.position, 0.1f);
+        // This also runs in the editor, so limbLookUp must be assigned for the gizmo to draw; a limb not found draws nothing.
+        if (targetTransform != null)
+        {
+            Gizmos.DrawWireSphere(targetTransform.position, 0.1f);
+        }
     }
 }

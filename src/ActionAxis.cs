@@ -47,17 +47,16 @@ public class ActionAxis : MonoBehaviour
     }
 
     /// <summary>
-    /// Color is always red and the passed transform is ignored; the arrow is drawn from this
-    /// object's own position.
+    /// Draws the passed transform's flattened forward as an arrow from its position, in the given color.
     /// </summary>
     private void DrawActionAxis(Transform transform, Color color)
     {
-        Gizmos.color = Color.red;
+        Gizmos.color = color;
         var size = 5.0f;
 
         var arrowSize = 1.0f;
 
-        GizmosUtils.DrawArrowXZ(trans.position, forward * size, arrowSize);
+        GizmosUtils.DrawArrowXZ(transform.position, transform.forward.FlattenY() * size, arrowSize);
     }
 
     /// <summary>

@@ -126,8 +126,8 @@ public class ParameterGetter : UnitySingleton<ParameterGetter>
         string key = split[0].Trim();
         string val = split[1].Trim();
 
-        // Add throws on a key repeated in the address.
-        ret.Add(key,val);
+        // A key repeated in the address keeps its last value.
+        ret[key] = val;
       }
     }
 
@@ -135,20 +135,19 @@ public class ParameterGetter : UnitySingleton<ParameterGetter>
   }
 
   public void ReceiveParameters(string query) {
-    // The whole string is unescaped before splitting, so encoded '&' or '=' act as separators.
-    var splitQuery = WWW.UnEscapeURL(query);
-    var split = splitQuery.Split('&');
+    // Split before unescaping, so an encoded '&' or '=' stays in its key or value.
+    var split = query.Split('&');
 
     foreach(var parameter in split) {
       var keyVal = parameter.Split('=');
       
       // If we don't know what to do with it, discard it.
       if(keyVal.Length == 2) {
-        var key = keyVal[0].Trim();
-        var val = keyVal[1].Trim();
+        var key = WWW.UnEscapeURL(keyVal[0]).Trim();
+        var val = WWW.UnEscapeURL(keyVal[1]).Trim();
 
-        // Add throws on a repeated key, including keys from a second reply.
-        _parameters.Add(key, val);
+        // A repeated key, also from a second reply, keeps its last value.
+        _parameters[key] = val;
         Debug.Log(string.Format("[ParameterGetter] Received '{0}': '{1}'", key, val), this);
       }
     }

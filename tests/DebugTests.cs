@@ -27,11 +27,12 @@ public class DebugTests
 	}
 
 	[Fact]
-	public void EncodedSeparatorsSplitTheAnswerAndPairsWithTwoEqualsAreDropped()
+	public void RepeatedKeysKeepTheLastValueEncodedSeparatorsStayInTheValueAndPairsWithTwoEqualsAreDropped()
 	{
-		List<string> log = Run("1 url http://game/?level=1&bad=a=b", "20 page sendInitVariables name=Ann%26mode%3Deasy&odd=1=2");
-		Assert.Contains("1: found url parameter: level -> 1", log);
-		Assert.Contains("19: [ParameterGetter] Received 'mode': 'easy'", log);
+		List<string> log = Run("1 url http://game/?level=1&bad=a=b&level=2", "20 page sendInitVariables name=Ann%26mode%3Deasy&odd=1=2", "25 page sendInitVariables name=Bo");
+		Assert.Contains("1: level before the page answers: 2", log);
+		Assert.Contains("19: [ParameterGetter] Received 'name': 'Ann&mode=easy'", log);
+		Assert.Contains("24: [ParameterGetter] Received 'name': 'Bo'", log);
 		Assert.DoesNotContain(log, l => l.Contains("parameter: bad") || l.Contains("Received 'odd"));
 	}
 

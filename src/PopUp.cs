@@ -159,10 +159,10 @@ public class PopUp : MonoBehaviour
 
         for (int i = 0; i < closePopupKeys.Length; ++i)
         {
-            if (Input.GetKeyDown(closePopupKeys[i]))
+            if (popupGameObject.activeSelf && Input.GetKeyDown(closePopupKeys[i]))
             {
-                // Only the first matching key is handled per frame, so one press cannot close
-                // twice.
+                // Only the first matching key is handled per frame, and only while a popup is
+                // shown, so one press cannot close twice.
                 RequestClosePopup();
                 break;
             }

@@ -13,7 +13,7 @@ public class MenuTests
 	[Fact]
 	public void ConfirmPopupPausesAndItsAnswersDriveTheFlowAndTheTickSetsTheOption()
 	{
-		List<string> log = PlayerTests.Run("menu", "10 tap QuitButton", "20 tap ButtonCancel", "30 tap ControlsButton", "35 tap Back", "40 tap Play", "58 tap ButtonClose", "62 pref option_show_tutorial False", "66 pref option_show_tutorial True", "75 tap TutorialToggle", "80 tap ButtonClose", "170 tap QuitButton", "180 hold Return");
+		List<string> log = PlayerTests.Run("menu", "10 tap QuitButton", "20 tap ButtonCancel", "30 tap ControlsButton", "35 tap Back", "40 tap Play", "58 tap ButtonClose", "62 pref option_show_tutorial False", "66 pref option_show_tutorial True", "75 tap TutorialToggle", "80 tap ButtonClose", "100 hold Return", "101 release Return", "170 tap QuitButton", "180 hold Return");
 		Assert.Contains("10: popup: Quit the game? [ButtonCancel 'Cancel'] [ButtonConfirm 'Quit']", log);
 		Assert.Contains("10: time: paused", log);
 		Assert.Contains("19: screen MissionSelect", log);
@@ -24,6 +24,7 @@ public class MenuTests
 		Assert.Contains("75: option ShowTutorial: False", log);
 		Assert.Contains("80: time: running", log);
 		Assert.Empty(Lines(log, "popup: Mission complete!"));
+		Assert.Equal(new[] { "19: popup answer: cancel", "79: popup answer: close", "180: popup answer: confirm" }, Lines(log, "popup answer"));
 		Assert.Contains("180: screen Exit", log);
 		Assert.Equal("180: quit", log[log.Count - 1]);
 	}

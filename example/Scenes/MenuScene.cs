@@ -53,7 +53,8 @@ public static class MenuScene
 
 	public static void Build()
 	{
-		B.Object("SelectionLog").AddComponent<EventLog>().On<MissionSelectedEvent>(e => "mission selected " + e.selectedMission.MissionId);
+		B.Object("SelectionLog").AddComponent<EventLog>().On<MissionSelectedEvent>(e => "mission selected " + e.selectedMission.MissionId)
+			.On<PopupCloseEvent>(e => "popup answer: close").On<PopupCancelEvent>(e => "popup answer: cancel").On<PopupConfirmEvent>(e => "popup answer: confirm");
 		B.Object("Localization").AddComponent<Localization>();
 		Transform ui = B.Object("UI Root").transform;
 

@@ -39,22 +39,19 @@ public class RageAvailableIndicator : MonoBehaviour
 
     #region MonoBehaviour
 
-    private void Start()
+    private void OnEnable()
     {
+        bar = GetComponent<UIProgressBar>();
+
         GameEvents.Subscribe<Rage.RageBecameAvailableEvent>(OnRageAvailable);
         GameEvents.Subscribe<Rage.RageBecameUnavailableEvent>(OnRageUnavailable);
 
         GameEvents.Subscribe<Rage.RageActivatedEvent>(OnRageActivated);
     }
 
-    private void OnEnable()
-    {
-        bar = GetComponent<UIProgressBar>();
-    }
-
     
     /// <summary>
-    /// Subscriptions are made only in Start, so after a disable and enable this indicator no longer
+    /// Subscriptions are made again in OnEnable, so after a disable and enable this indicator still
     /// reacts.
     /// </summary>
     private void OnDisable()

@@ -98,8 +98,10 @@ public class RageButtonUpdater : MonoBehaviour
         normalGraphics.SetActive(!rageActive);
         rageGraphics.SetActive(rageActive);
 
-        if (rageActive)
+        // One Flash at a time, and none on an inactive object: OnEnable starts it there.
+        if (rageActive && gameObject.activeInHierarchy)
         {
+            StopCoroutine("Flash");
             StartCoroutine("Flash");
         }
         else

@@ -33,14 +33,10 @@ public class RageUpdater : MonoBehaviour
 
     #region MonoBehaviour
 
-    private void Start()
-    {
-        GameEvents.Subscribe<RageChangedEvent>(HandleRage);
-    }
-
     private void OnEnable()
     {
         bar = GetComponent<UIProgressBar>();
+        GameEvents.Subscribe<RageChangedEvent>(HandleRage);
     }
 
     void OnDestroy()
@@ -49,7 +45,7 @@ public class RageUpdater : MonoBehaviour
     }
 
     /// <summary>
-    /// Subscription happens only in Start, so after a disable and enable the bar stops updating.
+    /// Subscription happens again in OnEnable, so after a disable and enable the bar updates again.
     /// </summary>
     private void OnDisable()
     {

@@ -104,4 +104,36 @@ public class RageTests
 		Assert.Contains("212: hud: bar 0.00 overlay 0.0 button normal 0.4 icon 1.0", log);
 		Assert.True(log.FindAll(l => l.StartsWith("1") && l.Contains("button raging")).Count > 3);
 	}
+
+	[Fact]
+	public void HudBarAndIndicatorFollowRageAfterTheyAreDisabledAndEnabledAgain()
+	{
+		Host.Reset();
+		UIProgressBar bar = null, overlay = null;
+		Host.Load(() =>
+		{
+			GameObject go = Build.Object("RageBar");
+			bar = go.AddComponent<UIProgressBar>();
+			go.AddComponent<RageUpdater>();
+			overlay = Build.Object("RageAvailable", go.transform).AddComponent<UIProgressBar>();
+			overlay.gameObject.AddComponent<RageAvailableIndicator>();
+		});
+		Host.Step();
+		foreach(Behaviour b in new Behaviour[] { bar.GetComponent<RageUpdater>(), overlay.GetComponent<RageAvailableIndicator>() })
+		{
+			b.enabled = false;
+			b.enabled = true;
+		}
+		GameEvents.Invoke(new RageChangedEvent(1f));
+		GameEvents.Invoke(new Rage.RageBecameAvailableEvent());
+		float pulse = 0f;
+		for(int i = 0; i < 20; i++)
+		{
+			Host.Step();
+			pulse = Mathf.Max(pulse, overlay.overlayColor.a);
+		}
+		Host.Reset();
+		Assert.Equal(1f, bar.primaryProgress);
+		Assert.True(pulse > 0.9f);
+	}
 }

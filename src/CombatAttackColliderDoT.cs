@@ -67,6 +67,8 @@ public class CombatAttackColliderDoT : MonoBehaviour
 
 	public void SetUnlethal()
 	{
+		// A removed collider sends no exit, so the insiders are cleared here too.
+		insiders.Clear();
 		col.RemoveCollider();
 	}
 
@@ -83,8 +85,7 @@ public class CombatAttackColliderDoT : MonoBehaviour
 			
 			if (!insiders.Contains(cdc))
 			{
-				insiders.AddLast(cdc);
-				StartCoroutine(DoHitsOn(cdc));
+				StartCoroutine(DoHitsOn(insiders.AddLast(cdc)));
 			}
 		}
 	}
@@ -105,11 +106,13 @@ public class CombatAttackColliderDoT : MonoBehaviour
 		}
 	}
 
-	IEnumerator DoHitsOn(CombatDamageCollider target)
+	IEnumerator DoHitsOn(LinkedListNode<CombatDamageCollider> node)
 	{
-		// The loop runs while the target stays listed. With damageInterval 1, a target inside for
-		// 2.5 s takes 3 hits, at 0, 1 and 2 s.
-		while(insiders.Contains(target))
+		CombatDamageCollider target = node.Value;
+		// The loop runs while its own entry stays listed (a removed entry has no list), so a target
+		// that leaves and comes back is hit by the new loop alone. With damageInterval 1, a target
+		// inside for 2.5 s takes 3 hits, at 0, 1 and 2 s.
+		while(node.List == insiders)
 		{
 			if (target == null)
 			{

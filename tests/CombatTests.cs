@@ -88,6 +88,13 @@ public class CombatTests
 		Assert.DoesNotContain(log, l => l.StartsWith("85: "));
 	}
 
+	[Fact]
+	public void ADamageOverTimeTargetLeavingAndComingBackWithinAnIntervalIsBurntByOneLoop()
+	{
+		List<string> log = PlayerTests.Run("combat", "10 tap Fight", "80 move Dummy 8 0 4", "90 move Dummy 8 0 0");
+		Assert.Equal(new[] { "40", "71", "90", "121", "152" }, log.FindAll(l => l.Contains(": DamageEvent: Dummy hit by Burner")).ConvertAll(l => l.Split(':')[0]));
+	}
+
 	private static GameObject player, enemy;
 
 	private static CombatDamageCollider Load()

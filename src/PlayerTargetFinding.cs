@@ -66,10 +66,10 @@ public class PlayerTargetFinding : MonoBehaviour
     private void AssignAttackTargets()
     {
         targetInfo.ReleaseAllTargets();
-        // Selects enemies whose flattened direction dot with facing is below the threshold, i.e.
-        // outside the forward cone used for auto-targeting.
+        // Selects enemies whose flattened direction dot with facing is above the threshold, i.e.
+        // inside the forward cone.
         attackTargets = new HashSet<Combatant>(opposingForce
-            .Where(c => Vector3.Dot((c.position - combatant.position).FlattenY().normalized, targetFacing) < minDotForTargetAssignment)
+            .Where(c => Vector3.Dot((c.position - combatant.position).FlattenY().normalized, targetFacing) > minDotForTargetAssignment)
             .ToList());
 
         foreach (var c in attackTargets)

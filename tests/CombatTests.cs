@@ -89,6 +89,12 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void ThePlayersAttackTargetsAreTheEnemiesInFrontOfIt()
+	{
+		Assert.Contains("1: player's attack targets: enemy True, enemy behind False", Fight);
+	}
+
+	[Fact]
 	public void ADamageOverTimeTargetLeavingAndComingBackWithinAnIntervalIsBurntByOneLoop()
 	{
 		List<string> log = PlayerTests.Run("combat", "10 tap Fight", "80 move Dummy 8 0 4", "90 move Dummy 8 0 0");

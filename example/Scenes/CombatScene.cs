@@ -22,6 +22,8 @@ public static class CombatScene
 			+ (enemy.transform.Find("Model/HurtCollider").GetComponent<Collider>().enabled ? "on" : "off"));
 		Status.Watch("enemy alpha", () => enemy == null ? "-" : enemy.GetComponentInChildren<Renderer>().sharedMaterial.color.a.ToString("0.0"));
 		Status.Watch("enemy behind", () => behind == null ? "replaced" : behind.GetComponent<CharacterStatus>().gameStatus.ToString());
+		Combatant front = enemy.GetComponent<Combatant>(), back = behind.GetComponent<Combatant>();
+		Status.Watch("player's attack targets", () => "enemy " + player.GetComponent<TargetInfo>().ContainsTarget(front) + ", enemy behind " + player.GetComponent<TargetInfo>().ContainsTarget(back));
 		Status.Watch("ragdoll colour", () => Object.FindObjectOfType<InertRagdoll>() == null ? "-" : Object.FindObjectOfType<InertRagdoll>().GetComponentInChildren<Renderer>().sharedMaterial.color.ToString());
 		PlayerScene.WatchSounds();
 		Arena();

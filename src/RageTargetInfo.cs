@@ -58,8 +58,7 @@ public class RageTargetInfo : MonoBehaviour
     /// </summary>
     void OnRageActivated(Rage.RageActivatedEvent activatedEvent)
     {
-        // IsRageTarget is never reset here, so after being targeted once this component ignores
-        // all later rage activations.
+        // IsRageTarget holds until the rage ends, so an activation during it is ignored here.
         if (IsRageTarget)
         {
             Debug.LogWarning("Registering a Rage Event when one is already active! Ignoring...");
@@ -83,6 +82,11 @@ public class RageTargetInfo : MonoBehaviour
     void OnRageDeactivated(Rage.RageDeactivatedEvent deactivatedEvent)
     {
         RageInProgress = false;
+        if (IsRageTarget)
+        {
+            IsRageTarget = false;
+            characterStatus.ReleaseInvulnerable(this);
+        }
     }
     
     void RageDie()

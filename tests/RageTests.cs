@@ -101,6 +101,7 @@ public class RageTests
 			log.FindAll(l => l.Contains(": rage ") && !l.Contains("attack B") && !l.Contains("target") || l.StartsWith("247: Enemy")));
 		Assert.Contains("36: hud: bar 0.22 overlay 0.0 button normal 0.1 icon 1.0", log);
 		Assert.Contains("201: rage target Enemy(Clone): marked True, invulnerable True, dead man walking False, active", log);
+		Assert.Contains("247: rage target Enemy(Clone): marked False, invulnerable False, dead man walking True, dead", log);
 		Assert.Contains("212: hud: bar 0.00 overlay 0.0 button normal 0.4 icon 1.0", log);
 		Assert.True(log.FindAll(l => l.StartsWith("1") && l.Contains("button raging")).Count > 3);
 	}

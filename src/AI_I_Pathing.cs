@@ -47,7 +47,9 @@ public class AI_I_Pathing: MonoBehaviour {
 	public void OnNavmeshTeleport (Vector3 newPosition) {
 		UnityEngine.Debug.Log("Hey, I was teleported across the field!", navigationEntity.connectedGameObject);
 		navigationEntity.currentPolygon = NavigationMesh.FindPolygonForPoint(newPosition);
-		navigationEntity.currentPolygon.DrawEdges(Color.green);
+		if (navigationEntity.currentPolygon != null) {
+			navigationEntity.currentPolygon.DrawEdges(Color.green);
+		}
 		OnNavMeshUpdated(navigationEntity.currentPolygon);
 	}
 	

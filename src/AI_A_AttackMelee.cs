@@ -21,6 +21,7 @@ public class AI_A_AttackMelee : AnimatedAction {
 			animator.Blend(currentAnimation, 0f, 0.1f);
 		}
 		isPlaying = false;
+		animPlaying = false;
 	}
 	
 	public float waitAfterAttack;
@@ -48,7 +49,7 @@ public class AI_A_AttackMelee : AnimatedAction {
 		anis.normalizedTime = 0f;
 		animator.CrossFade(currentAnimation, 0.3f);
 		isPlaying = true;
-		animPlaying = false;
+		animPlaying = true;
 		while (animator.IsPlaying(currentAnimation) && anis.normalizedTime < 1f) {
 			yield return null;
 		}

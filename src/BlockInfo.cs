@@ -97,10 +97,13 @@ public class BlockInfo : MonoBehaviour
 		
 		if (victim == null) { return; }
 		
-		// CurrentAttacker is not cleared here and can still point at the dead combatant.
 		if (attackers.Contains(victim))
 		{
 			attackers.Remove(victim);
+			if (victim == CurrentAttacker)
+			{
+				CurrentAttacker = attackers.Count > 0 ? attackers[attackers.Count - 1] : null;
+			}
 		}
 	}
 }

@@ -67,7 +67,7 @@ public class CharacterImpactEffects : MonoBehaviour
         switch (getHitDir)
         {
             case HitDirection.none:
-                rotation = Quaternion.LookRotation(cam.position, Vector3.up);
+                rotation = Quaternion.LookRotation(cam.position - impactTransform.position, Vector3.up);
                 break;
             case  HitDirection.right:
                 vector = info.damager.cachedTransform.right;

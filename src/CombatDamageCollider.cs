@@ -32,6 +32,11 @@ public class CombatDamageCollider : MonoBehaviour {
 		graceTimer = new Timer(graceTime);
 	}
 
+	void OnDestroy () {
+		characterEvents.deathEvent -= Die;
+		characterEvents.statusChangeEvent -= OnStatusChanged;
+	}
+
 	public void OnStatusChanged(CharacterGameStatus newStatus)
 	{
         if (gameObject == null) { return; }

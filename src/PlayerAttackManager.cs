@@ -54,6 +54,7 @@ public class PlayerAttackManager : MonoBehaviour
 
     void OnDrawGizmos()
     {
+        if (attacks.Count == 0) { return; }
         var attack = attacks[0];
         // Normalizes the stored direction in place on the serialized element, not on a copy.
         attack.attackDirection.Normalize();

@@ -108,10 +108,10 @@ public class TargetInfo : MonoBehaviour
 		// The main target is always the first one in the list.
 		mainTarget = attackTargets.Count == 0 ? null : attackTargets[0];
 		
-		// A dead main target is dropped without unregistering it or firing OnTargetReleased.
+		// A dead main target is released: unregistered, reported and dropped.
 		if (mainTarget != null && mainTarget.gameStatus == CharacterGameStatus.dead)
 		{
-			attackTargets.Remove(mainTarget);
+			ReleaseTarget(mainTarget);
 			mainTarget = null;
 		}
 	}

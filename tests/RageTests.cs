@@ -99,42 +99,12 @@ public class RageTests
 		Assert.Equal(new[] { "11: rage denied", "29: rage 0.25", "46: rage 0.50", "66: rage 0.75", "66: rage 1.00", "101: rage denied",
 			"123: rage available", "201: rage 0.00", "201: rage unavailable", "247: Enemy(Clone) died", "247: rage attack over" },
 			log.FindAll(l => l.Contains(": rage ") && !l.Contains("attack B") && !l.Contains("target") || l.StartsWith("247: Enemy")));
+		// The bar was hidden and shown again before the hits (14, 18): the bar and its indicator still follow rage.
 		Assert.Contains("36: hud: bar 0.22 overlay 0.0 button normal 0.1 icon 1.0", log);
+		Assert.Contains("128: hud: bar 1.00 overlay 0.8 button raging 0.1 icon 1.0", log);
 		Assert.Contains("201: rage target Enemy(Clone): marked True, invulnerable True, dead man walking False, active", log);
 		Assert.Contains("247: rage target Enemy(Clone): marked False, invulnerable False, dead man walking True, dead", log);
 		Assert.Contains("212: hud: bar 0.00 overlay 0.0 button normal 0.4 icon 1.0", log);
 		Assert.True(log.FindAll(l => l.StartsWith("1") && l.Contains("button raging")).Count > 3);
-	}
-
-	[Fact]
-	public void HudBarAndIndicatorFollowRageAfterTheyAreDisabledAndEnabledAgain()
-	{
-		Host.Reset();
-		UIProgressBar bar = null, overlay = null;
-		Host.Load(() =>
-		{
-			GameObject go = Build.Object("RageBar");
-			bar = go.AddComponent<UIProgressBar>();
-			go.AddComponent<RageUpdater>();
-			overlay = Build.Object("RageAvailable", go.transform).AddComponent<UIProgressBar>();
-			overlay.gameObject.AddComponent<RageAvailableIndicator>();
-		});
-		Host.Step();
-		foreach(Behaviour b in new Behaviour[] { bar.GetComponent<RageUpdater>(), overlay.GetComponent<RageAvailableIndicator>() })
-		{
-			b.enabled = false;
-			b.enabled = true;
-		}
-		GameEvents.Invoke(new RageChangedEvent(1f));
-		GameEvents.Invoke(new Rage.RageBecameAvailableEvent());
-		float pulse = 0f;
-		for(int i = 0; i < 20; i++)
-		{
-			Host.Step();
-			pulse = Mathf.Max(pulse, overlay.overlayColor.a);
-		}
-		Host.Reset();
-		Assert.Equal(1f, bar.primaryProgress);
-		Assert.True(pulse > 0.9f);
 	}
 }

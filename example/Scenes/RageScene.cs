@@ -1,5 +1,6 @@
 // Scene "rage": the level's navmesh, the player (with Rage and the rage attack) and three enemies from the enemy prefab
-// (with RageTargetInfo), the HUD's rage bar, indicator and button, and an intro segment that disallows rage (job 8).
+// (with RageTargetInfo), the HUD's rage bar, indicator and button, a button that hides and shows the bar, and an intro
+// segment that disallows rage (job 8).
 // The log tells the rage events, deaths, the HUD's values, and the rage target's marks.
 using Spaghetti;
 using UnityEngine;
@@ -29,6 +30,7 @@ public static class RageScene
 		GameObject overlay = B.Object("RageAvailable", bar.transform);
 		UIProgressBar overlayProgress = overlay.AddComponent<UIProgressBar>();
 		overlay.AddComponent<RageAvailableIndicator>();
+		B.Button("HudButton", null, () => bar.SetActive(!bar.activeSelf)).transform.position = new Vector3(0f, -50f, 0f); // hides and shows the bar; out of the world's way
 		GameObject button = B.Object("RageButton");
 		button.AddComponent<UIProgressBar>();
 		UISprite foreground = B.Object("Foreground", button.transform).AddComponent<UISprite>();

@@ -33,6 +33,8 @@ public class AITests
 		Assert.Equal(3, log.Count(l => l.StartsWith("616: ") && l.Contains(" does MoveToClosestEdge")));
 		Assert.Equal(3, log.Count(l => l.StartsWith("669: ") && l.Contains(" targets nobody")));
 		Assert.Equal(3, log.Count(l => l.StartsWith("791: ") && l.Contains(" targets Player(Clone)")));
+		// Behaviours are validated while an enemy has no target (before its first, after giving up) without error.
+		Assert.DoesNotContain(log, l => l.Contains(": Error: "));
 	}
 
 	[Fact]

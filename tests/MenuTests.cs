@@ -32,9 +32,9 @@ public class MenuTests
 	[Fact]
 	public void NoticesShowOneAfterAnotherWithTheImmediateOneFirst()
 	{
-		List<string> log = PlayerTests.Run("menu", "10 notice 0.3 Wave one", "12 notice 0.3 Wave two", "14 notice 0.3 Wave three", "20 notice! 0.3 Retreat!");
+		List<string> log = PlayerTests.Run("menu", "10 notice 0.3 Wave one", "12 notice 0.3 Wave two", "14 notice 0.3 Wave three", "20 notice! 0.3 Retreat!", "150 notice! 1 Regroup!");
 		Assert.Equal(new[] { "18: notice: Wave one", "22: notice: -", "41: notice: Retreat!", "54: notice: -", "74: notice: Wave two",
-			"86: notice: -", "107: notice: Wave three" }, Lines(log, "notice: ").GetRange(1, 7));
+			"86: notice: -", "107: notice: Wave three", "120: notice: -", "159: notice: Regroup!", "193: notice: -" }, Lines(log, "notice: ").GetRange(1, 10));
 	}
 
 	[Fact]

@@ -77,6 +77,9 @@ public class ArrowLauncher : MonoBehaviour
 		Vector3 maxPos = rightmostSpawn.position;
 		// A new random order on every volley; each zone gets exactly one arrow.
 		aimZones = aimZones.Shuffle().ToList();
+		// Counted up for the whole volley here and down on impact, so ArrowRainFinish waits for
+		// arrows not yet launched too.
+		arrowsInAir += aimZones.Count;
 		
 		for (int i = 0; i < aimZones.Count; i++)
 		{
@@ -98,9 +101,6 @@ public class ArrowLauncher : MonoBehaviour
 			ProjectileVerticalMovement pvm = arrow.GetComponentInChildren<ProjectileVerticalMovement>();
 			pvm.Launch(aimPoint);
 			
-			// Counted up here and down on impact; ArrowRainFinish fires from these counts.
-			arrowsInAir++;
-			
 			ProjectileImpact imp = arrow.GetComponentInChildren<ProjectileImpact>();
 			imp.OnImpact += OnArrowImpact;
 			
@@ -116,9 +116,8 @@ public class ArrowLauncher : MonoBehaviour
 	private void OnArrowImpact()
 	{
 		arrowsInAir--;
-		// Finish fires on every impact once 10 or fewer arrows remain, so it can fire many times
-		// per volley.
-		if (arrowsInAir <= 10)
+		// Finish fires once, when the last arrow has landed.
+		if (arrowsInAir == 0)
 		{
 			GameEvents.Invoke(new ArrowRainFinish(this));
 		}

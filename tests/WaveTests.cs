@@ -39,6 +39,7 @@ public class WaveTests
 		List<string> log = PlayerTests.Run("arrows", PlayerTests.InputFile("arrows"));
 		Assert.Equal(new[] { "31", "190", "244", "331" }, log.FindAll(l => l.EndsWith(": volley starts from Launcher")).ConvertAll(l => l.Split(':')[0]));
 		Assert.Equal(20, log.FindAll(l => l.Contains(" launched at (")).Count);
+		Assert.True(Frame(log.FindAll(l => !l.StartsWith("1:")), "notices a rain: no") > Frame(log, "arrow 5 down"), "a rain ends once its last arrow is down");
 		foreach(string part in new[] { ": Player notices a rain: yes, from (0.0, 1.0, -25.0)", ": Soldier health: 75", ": Player health: 75", "after an arc up to y 8.", "stuck in Soldier",
 			"stuck in HurtCollider", "stuck in Wooden target", ": sound splash at", ": sound fly-by at", "removed, alpha 0.5", ": HUD controls: ARCHERY" })
 		{

@@ -44,13 +44,15 @@ public class AttackWave
 
     static int spawnCount;
     FlockCreator _flock;
-    FlockCreator flock => _flock ?? (_flock = GameObject.FindWithTag("FlockManager").GetComponentInChildren<FlockCreator>());
+    FlockCreator flock => _flock ?? (_flock = GameObject.FindWithTag("FlockManager")?.GetComponentInChildren<FlockCreator>());
     List<Combatant> members = new List<Combatant>();
     bool finished;
+    bool spawning;
 
     /// <summary>
     /// Only deaths of this wave's own members count; the finish check runs before OnMemberDied so
-    /// listeners see the wave already finished.
+    /// listeners see the wave already finished. Deaths while members are still spawning never finish
+    /// it, and once all spawned members are gone the wave stops listening.
     /// </summary>
     void OnSomeoneDied(DeathEvent deathEvent)
     {
@@ -61,11 +63,15 @@ public class AttackWave
             members.Remove(victim);
             // With the default 0 the wave finishes when the last member dies; with 2 it finishes
             // as soon as only two remain.
-            if (members.Count <= finishWhenLessOrEqual)
+            if (!spawning && members.Count <= finishWhenLessOrEqual)
             {
                 FinishWave();
             }
             OnMemberDied();
+            if (!spawning && members.Count == 0)
+            {
+                GameEvents.Unsubscribe<DeathEvent>(OnSomeoneDied);
+            }
         }
     }
 
@@ -75,6 +81,8 @@ public class AttackWave
     /// </summary>
     public void StartWave()
     {
+        finished = false;
+        members.Clear();
         GameEvents.Subscribe<DeathEvent>(OnSomeoneDied);
         if (finishAfterSecs > 0)
         {
@@ -113,6 +121,7 @@ public class AttackWave
 
     public void RemoveRemaining()
     {
+        GameEvents.Unsubscribe<DeathEvent>(OnSomeoneDied);
         foreach (Combatant c in members)
         {
             if (c)
@@ -129,6 +138,7 @@ public class AttackWave
     IEnumerator Spawn()
     {
         int total = TotalSpawns;
+        spawning = true;
         Dictionary<SpawnGroup, List<SpawnPoint>> pointsPerSpawnGroup = new Dictionary<SpawnGroup, List<SpawnPoint>>();
         foreach (SpawnSet spawnSet in spawnSets)
         {
@@ -174,8 +184,9 @@ public class AttackWave
                 yield return new WaitForSeconds(sp.WaitBetweenSpawns);
             }
         }
-        // Covers waves whose member count is already at or below the threshold once spawning ends,
-        // such as finishWhenLessOrEqual at or above the total.
+        // Covers waves whose member count is at or below the threshold once spawning ends, such as
+        // finishWhenLessOrEqual at or above the total, or members killed while others still spawned.
+        spawning = false;
         if (members.Count <= finishWhenLessOrEqual)
         {
             FinishWave();

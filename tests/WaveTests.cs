@@ -114,6 +114,42 @@ public class WaveTests
 	}
 
 	[Fact]
+	public void AWaveWithoutAFlockManagerFinishesOnlyWhenAllItsMembersSpawnedAndDiedAndAgainWhenRestarted()
+	{
+		Host.Reset();
+		AttackWave wave = new AttackWave();
+		int finished = 0;
+		Host.Load(() =>
+		{
+			Build.Tagged("CombatantRegistration").AddComponent<CombatantRegistration>();
+			GameObject enemy = Body("Enemy", Entity.Type.ENEMY);
+			Host.MakePrefab(enemy);
+			wave.spawnGroup = Build.Object("Group").AddComponent<SpawnGroup>();
+			Build.Object("A", wave.spawnGroup.transform, Vector3.right);
+			Build.Object("B", wave.spawnGroup.transform, -Vector3.right);
+			wave.spawnSets.Add(new SpawnSet { prefab = enemy, instancesPerSpawn = 2 });
+			wave.OnWaveFinished += () => finished++;
+		});
+		List<CharacterStatus> spawned = new List<CharacterStatus>();
+		wave.OnSpawned += go => spawned.Add(go.GetComponent<CharacterStatus>());
+		System.Action<int> killAndWait = i =>
+		{
+			spawned[i].DoHarm(new DamageInfo(DamageType.melee, 0f) { instantKill = true });
+			for(int frame = 0; frame < 10; frame++) Host.Step();
+		};
+		for(int run = 1; run <= 2; run++)
+		{
+			wave.StartWave();
+			wave.DoSpawn();
+			Host.Step();
+			killAndWait(2 * run - 2);
+			Assert.Equal(run - 1, finished);
+			killAndWait(2 * run - 1);
+			Assert.Equal(run, finished);
+		}
+	}
+
+	[Fact]
 	public void TheBossSubtypeFightingAFriendlyTakesScreenshotsOnlyWhileTheSegmentIsActive()
 	{
 		Host.Reset();

@@ -24,6 +24,8 @@ public class BossAttackWaveSegment : AttackWaveSegment
 	private bool clearRemainingCombatantsOnFinish;
 	
 	private HashSet<AttackWave> _spawnedWaves;
+	
+	private System.Action unsubscribeCurrentWave = () => {};
 	#endregion
 	
 	#region Properties
@@ -59,6 +61,8 @@ public class BossAttackWaveSegment : AttackWaveSegment
 		StartCoroutine ("DoSpawnWaves", supportWaves);
 		yield return SpawnBoss (boss);
 		StopCoroutine ("DoSpawnWaves");
+		// The stopped coroutine never reaches its own unsubscribe.
+		unsubscribeCurrentWave ();
 		
 		// The "Next" event is sent only after the delay, so the flow waits after the boss is
 		// beaten.
@@ -124,6 +128,7 @@ public class BossAttackWaveSegment : AttackWaveSegment
 			
 			System.Action OnFinished = () => {busy = false;};
 			current.OnWaveFinished += OnFinished;
+			unsubscribeCurrentWave = () => {current.OnWaveFinished -= OnFinished;};
 			
 			spawnedWaves.Add(current);
 			

@@ -40,17 +40,20 @@ public class MakeEnemiesFasterWithEverySpawn : MonoBehaviour
 	}
 
 	/// <summary>
-	/// totalGuys is never reset, so a second activation adds the counts again and subscribes
-	/// OnSpawned a second time.
+	/// Each activation counts the waves' spawns afresh and starts the ramp again; OnSpawned is
+	/// subscribed once however often the segment is activated.
 	/// </summary>
 	private void OnSegmentActivated (InterfaceScreen s)
 	{
+		totalGuys = 0;
+		guysSpawned = 0;
 		foreach (AttackWave wave in attackWaveSegment.Waves)
 		{
 			foreach (SpawnSet spawnSet in wave.spawnSets)
 			{
 				totalGuys += spawnSet.instancesPerSpawn;
 			}
+			wave.OnSpawned -= OnSpawned;
 			wave.OnSpawned += OnSpawned;
 		}
 	}

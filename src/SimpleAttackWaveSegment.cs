@@ -172,6 +172,7 @@ public class SimpleAttackWaveSegment : AttackWaveSegment
 		{
 			yield return null;
 		}
+		onMemberDied -= ResetTimer;
 	}
 
 	/// <summary>

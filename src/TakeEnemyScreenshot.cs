@@ -35,12 +35,17 @@ public class TakeEnemyScreenshot : MonoBehaviour
 	{
 		levelFlowSegment.onActivated += OnSegmentActivated;
 		levelFlowSegment.onDeactivated += OnSegmentDeactivated;
+		if (levelFlowSegment.isActive)
+		{
+			GameEvents.Subscribe<DamageEvent>(OnDamageEvent);
+		}
 	}
 	
 	void OnDisable ()
 	{
 		levelFlowSegment.onActivated -= OnSegmentActivated;
 		levelFlowSegment.onDeactivated -= OnSegmentDeactivated;
+		GameEvents.Unsubscribe<DamageEvent>(OnDamageEvent);
 	}
 	#endregion
 	
@@ -52,7 +57,7 @@ public class TakeEnemyScreenshot : MonoBehaviour
 	private bool Dice { get { return Random.value < (pictureWasTaken ? repeatChance : initialChance); } }
 
 	/// <summary>
-	/// Damage is listened to only while the segment is active.
+	/// Damage is listened to only while the segment is active (and this component enabled).
 	/// </summary>
 	private void OnSegmentActivated (InterfaceScreen segment)
 	{

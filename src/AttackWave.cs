@@ -76,8 +76,9 @@ public class AttackWave
     }
 
     /// <summary>
-    /// Spawning is separate (DoSpawn); this only subscribes to deaths and starts the optional
-    /// timeout, which is skipped when finishAfterSecs is zero or negative.
+    /// Spawning is separate (DoSpawn); this only resets the wave (so it can run again), subscribes
+    /// to deaths and starts the optional timeout, which is skipped when finishAfterSecs is zero or
+    /// negative.
     /// </summary>
     public void StartWave()
     {

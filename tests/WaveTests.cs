@@ -39,6 +39,7 @@ public class WaveTests
 		List<string> log = PlayerTests.Run("arrows", PlayerTests.InputFile("arrows"));
 		Assert.Equal(new[] { "31", "190", "244", "331" }, log.FindAll(l => l.EndsWith(": volley starts from Launcher")).ConvertAll(l => l.Split(':')[0]));
 		Assert.Equal(20, log.FindAll(l => l.Contains(" launched at (")).Count);
+		Assert.True(Frame(log.FindAll(l => !l.StartsWith("1:")), "notices a rain: no") > Frame(log, "arrow 5 down"), "a rain ends once its last arrow is down");
 		foreach(string part in new[] { ": Player notices a rain: yes, from (0.0, 1.0, -25.0)", ": Soldier health: 75", ": Player health: 75", "after an arc up to y 8.", "stuck in Soldier",
 			"stuck in HurtCollider", "stuck in Wooden target", ": sound splash at", ": sound fly-by at", "removed, alpha 0.5", ": HUD controls: ARCHERY" })
 		{
@@ -110,6 +111,42 @@ public class WaveTests
 		Assert.InRange(Assert.Single(ends), 3.9f, 4.1f);
 		Assert.True(spawned[1] == null);
 		Assert.Equal(1, finished);
+	}
+
+	[Fact]
+	public void AWaveWithoutAFlockManagerFinishesOnlyWhenAllItsMembersSpawnedAndDiedAndAgainWhenRestarted()
+	{
+		Host.Reset();
+		AttackWave wave = new AttackWave();
+		int finished = 0;
+		Host.Load(() =>
+		{
+			Build.Tagged("CombatantRegistration").AddComponent<CombatantRegistration>();
+			GameObject enemy = Body("Enemy", Entity.Type.ENEMY);
+			Host.MakePrefab(enemy);
+			wave.spawnGroup = Build.Object("Group").AddComponent<SpawnGroup>();
+			Build.Object("A", wave.spawnGroup.transform, Vector3.right);
+			Build.Object("B", wave.spawnGroup.transform, -Vector3.right);
+			wave.spawnSets.Add(new SpawnSet { prefab = enemy, instancesPerSpawn = 2 });
+			wave.OnWaveFinished += () => finished++;
+		});
+		List<CharacterStatus> spawned = new List<CharacterStatus>();
+		wave.OnSpawned += go => spawned.Add(go.GetComponent<CharacterStatus>());
+		System.Action<int> killAndWait = i =>
+		{
+			spawned[i].DoHarm(new DamageInfo(DamageType.melee, 0f) { instantKill = true });
+			for(int frame = 0; frame < 10; frame++) Host.Step();
+		};
+		for(int run = 1; run <= 2; run++)
+		{
+			wave.StartWave();
+			wave.DoSpawn();
+			Host.Step();
+			killAndWait(2 * run - 2);
+			Assert.Equal(run - 1, finished);
+			killAndWait(2 * run - 1);
+			Assert.Equal(run, finished);
+		}
 	}
 
 	[Fact]

@@ -7,11 +7,13 @@ using Xunit;
 public class SetupTests
 {
 	[Fact]
-	public void StrideEventsAreAddedOncePerClipToggleAndLungeWhileRootMotionMoves()
+	public void StrideEventsAreAddedOncePerClipToggleAndLungeWhileRootMotionMovesAtTheEntrysSpeed()
 	{
 		List<string> log = PlayerTests.Run("setup", "10 hold Space", "11 release Space", "30 hold Space", "31 release Space",
 			"50 hold Space", "51 release Space", "150 hold Space", "151 release Space");
 		Assert.Contains("1: stride clip events: 5", log);
+		// Brute 2's entry has a speed multiplier of 1.5.
+		Assert.Contains("1: Brute 2 stride speed: 1.5", log);
 		Assert.DoesNotContain(log, l => l.Contains("stride clip events: 10"));
 		Assert.Contains("4: Brute club active: False", log);
 		Assert.Contains("10: Brute dust drawn: True", log);
@@ -22,13 +24,6 @@ public class SetupTests
 		Assert.Contains("63: player at: (-3.0, 0.0, 1.0)", log);
 		// Five 1.2 s strides: 1.2 m of root motion and a 0.6 m lunge each.
 		Assert.InRange(Vector3.Distance(Brute(log, 30), Brute(log, 210)), 8.85f, 9.15f);
-	}
-
-	[Fact]
-	public void AnEntrysSpeedMultiplierSetsItsStatesSpeed()
-	{
-		List<string> log = PlayerTests.Run("setup");
-		Assert.Contains("1: Brute 2 stride speed: 1.5", log);
 	}
 
 	private static Vector3 Brute(List<string> log, int frame)

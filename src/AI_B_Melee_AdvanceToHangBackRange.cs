@@ -12,11 +12,10 @@ public class AI_B_Melee_AdvanceToHangBackRange : AI_Behaviour, IState
 	public AI_I_MeleeTargeting meleeTargeting;
 
 	/// <summary>
-	/// Despite its name, this returns true while the flattened distance is still beyond
-	/// maxSweetRange, so a caller reading it as "inside" gets the opposite. Only the XZ plane
+	/// True while the flattened distance is still beyond maxSweetRange. Only the XZ plane
 	/// counts: height differences are dropped before measuring.
 	/// </summary>
-	private bool InsideValidRange(Vector3 targetPosition)
+	private bool BeyondHangBackRange(Vector3 targetPosition)
 	{
 		Vector3 current = Math.FlattenY(trans.position);
 		Vector3 target = Math.FlattenY(targetPosition); 
@@ -42,7 +41,7 @@ public class AI_B_Melee_AdvanceToHangBackRange : AI_Behaviour, IState
 
 		/////////////////////////////
 		// Still outside the hang back range?
-		if (!InsideValidRange(targetInfo.mainTarget.navigationEntity.position))
+		if (!BeyondHangBackRange(targetInfo.mainTarget.navigationEntity.position))
 		{
 			return false;
 		}

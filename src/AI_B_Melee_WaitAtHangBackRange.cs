@@ -29,8 +29,8 @@ public class AI_B_Melee_WaitAtHangBackRange : AI_Behaviour, IState
 		float distanceSqr = Vector3.SqrMagnitude(current - target);
 
 		float minSqr = (ranger.meleeRange.minimumRange * ranger.meleeRange.minimumRange);
-		float minimumSqr = (ranger.meleeRange.minSweetRange * ranger.meleeRange.minSweetRange);
-		float maximumSqr = (ranger.meleeRange.maxSweetRange * ranger.meleeRange.maxSweetRange);
+		float minSweetSqr = (ranger.meleeRange.minSweetRange * ranger.meleeRange.minSweetRange);
+		float maxSweetSqr = (ranger.meleeRange.maxSweetRange * ranger.meleeRange.maxSweetRange);
 		float maxSqr = (ranger.meleeRange.maximumRange * ranger.meleeRange.maximumRange);
 
 		// Entry needs the narrower sweet band between minSweetRange and maxSweetRange. Once
@@ -38,7 +38,7 @@ public class AI_B_Melee_WaitAtHangBackRange : AI_Behaviour, IState
 		// prevents oscillation.
 		if (!_wasAlreadyInPosition)
 		{
-			if ((distanceSqr < maximumSqr) && (distanceSqr > minimumSqr))
+			if ((distanceSqr < maxSweetSqr) && (distanceSqr > minSweetSqr))
 			{
 				_wasAlreadyInPosition = true;
 				return true;

@@ -93,9 +93,9 @@ public class AI_B_Melee_WaitAtRangedPosition : AI_Behaviour, IState
 		// If we are waiting to attack, but out of range
 		if (!validRange)
 		{
-			float distanceSqr = combatControl.waitForAttackRange * combatControl.waitForAttackRange;
+			float waitRangeSqr = combatControl.waitForAttackRange * combatControl.waitForAttackRange;
 			float targetDistanceSqr = Math.FlattenY(targetInfo.mainTarget.position - navigationEntity.position).sqrMagnitude;
-			if(targetDistanceSqr > distanceSqr)
+			if(targetDistanceSqr > waitRangeSqr)
 			{
 				combatControl.UnregisterAtRange(navigationEntity);
 			}

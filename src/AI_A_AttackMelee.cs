@@ -44,7 +44,7 @@ public class AI_A_AttackMelee : AnimatedAction {
 	/// it stops playing or reaches normalizedTime 1.
 	/// </summary>
 	IEnumerator DoAttack () {
-		currentAnimation = (string)Collections.PickRandom(attackAnimations);
+		currentAnimation = Collections.PickRandom(attackAnimations);
 		AnimationState anis = animator[currentAnimation];
 		anis.normalizedTime = 0f;
 		animator.CrossFade(currentAnimation, 0.3f);

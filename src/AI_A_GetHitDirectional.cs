@@ -11,7 +11,7 @@ public class AI_A_GetHitDirectional : AI_A_GetHit {
 	protected override IEnumerator DoGetHit (DamageInfo damageInfo) {
 		
 		string[] hurtAnimations = GetDirectionalAnimations(damageInfo);
-		currentAnimation = (string)Collections.PickRandom(hurtAnimations);
+		currentAnimation = Collections.PickRandom(hurtAnimations);
 		AnimationState anis = animation[currentAnimation];
 		anis.normalizedTime = 0f;
 		animation.CrossFade(currentAnimation);

@@ -7,7 +7,7 @@ public class AI_A_GetHit_Simple : AI_A_GetHit {
 	
 	
 	protected override IEnumerator DoGetHit (DamageInfo damageInfo) {
-		currentAnimation = (string)Collections.PickRandom(hurtAnimations);
+		currentAnimation = Collections.PickRandom(hurtAnimations);
 		AnimationState anis = animator[currentAnimation];
 		anis.normalizedTime = 0f;
 		animator.CrossFade(currentAnimation, 0.3f);

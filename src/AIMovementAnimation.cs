@@ -87,8 +87,7 @@ public class AIMovementAnimation : MonoBehaviour {
 				// Facing change per second, measured against the forward stored at the end of the
 				// previous CheckState pass.
 				Vector3 deltaForward = (trans.forward - prevForward) / Time.deltaTime;
-				float magn = deltaForward.magnitude;
-				if (magn > 0.05f) {
+				if (deltaForward.magnitude > 0.05f) {
 					return SpeedType.rotateIdle;
 				}
 				else {

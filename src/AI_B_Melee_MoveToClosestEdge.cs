@@ -142,8 +142,6 @@ public class AI_B_Melee_MoveToClosestEdge : AI_Behaviour, IState
 				polygon = item;
 			}
 		}
-		Vector3 point = polygon.GetClosestPointOnEdges(target);
-
-		return point;
+		return polygon.GetClosestPointOnEdges(target);
 	}
 }

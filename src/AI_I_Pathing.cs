@@ -91,8 +91,7 @@ public class AI_I_Pathing: MonoBehaviour {
 	/// If no polygon is found for the point, the result is false.
 	/// </summary>
 	public bool IsReachable (Vector3 position) {
-		NavigationPolygon pol = NavigationMesh.FindPolygonForPoint(position);
-		return IsReachable(pol);
+		return IsReachable(NavigationMesh.FindPolygonForPoint(position));
 	}
 	
 	/// <summary>

@@ -80,14 +80,12 @@ public class CleanUpAfterDeath : MonoBehaviour
 		GameObject ragpop = ragret.ragdoll;
 
 
-		InertRagdoll piet = ragpop.GetComponentInChildren<InertRagdoll>();
-
-		Rigidbody bob = piet.baseBody;
+		Rigidbody baseBody = ragpop.GetComponentInChildren<InertRagdoll>().baseBody;
 
 		// The push is horizontal only and grows with damage: 20 damage gives a force of 1000 along
 		// the flattened impact direction.
 		Vector3 forceVec = Math.FlattenY(damageInfo.impactInfo.impactVector).normalized * damageInfo.damage * 50;
-		bob.AddForceAtPosition(forceVec, damageInfo.impactInfo.impactPoint);
+		baseBody.AddForceAtPosition(forceVec, damageInfo.impactInfo.impactPoint);
 
 
 		if (damageInfo.damager != null && damageInfo.damager.entity.type == Entity.Type.FRIENDLY)

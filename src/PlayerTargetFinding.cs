@@ -136,17 +136,17 @@ public class PlayerTargetFinding : MonoBehaviour
     }
 
     /// <summary>
-    /// Picks the enemy most aligned with direction within minimumDistance; raising minDot to each
+    /// Picks the enemy most aligned with direction within maxDistance; raising minDot to each
     /// winner's dot means only a straighter enemy can replace it.
     /// </summary>
-    public Combatant FindStraightestTarget(float minimumDistance, Vector3 direction, float minDot)
+    public Combatant FindStraightestTarget(float maxDistance, Vector3 direction, float minDot)
     {
-        float minDist = minimumDistance * minimumDistance;
+        float sqrMaxDistance = maxDistance * maxDistance;
         Combatant bestTarget = null;
         foreach (Combatant c in opposingForce)
         {
             var toTarget = (c.position - combatant.position).FlattenY();
-            if (toTarget.sqrMagnitude < minDist)
+            if (toTarget.sqrMagnitude < sqrMaxDistance)
             {
                 var dot = Vector3.Dot(direction, toTarget.normalized);
                 if (dot > minDot)

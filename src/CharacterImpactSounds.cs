@@ -59,13 +59,13 @@ public class CharacterImpactSounds : MonoBehaviour
         DamageType damageType = damageInfo.damageType;
         // An unlisted damage type falls back to the first set's impact sound, even when blocked,
         // so the list must not be empty.
-        CharacterImpactSoundSet isset = impactSoundSets[0];
-        string impactSound = isset.impactSound;
+        CharacterImpactSoundSet soundSet = impactSoundSets[0];
+        string impactSound = soundSet.impactSound;
 
         if (impactSoundsDic.ContainsKey(damageType)) 
         {
-            isset = impactSoundsDic[damageType]; 
-            impactSound = ( damageInfo.blocked ) ? isset.blockSound : isset.impactSound;
+            soundSet = impactSoundsDic[damageType]; 
+            impactSound = ( damageInfo.blocked ) ? soundSet.blockSound : soundSet.impactSound;
         }
 
         // A set with an empty sound name silences that case.

@@ -57,8 +57,8 @@ public class ArrowRainInfo : MonoBehaviour
 	private IEnumerator WaitAndRespond(bool value)
 	{
 		// The random delay range matches MAX_RESPONSE_TIME, 1 s.
-		responseTimer = new Timer(Random.Range(0f, 1f));
-		while ((bool)responseTimer) { yield return null; }
+		responseTimer = new Timer(Random.Range(0f, MAX_RESPONSE_TIME));
+		while (responseTimer) { yield return null; }
 		ArrowRainInProgress = value;
 	}
 	

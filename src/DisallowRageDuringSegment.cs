@@ -11,8 +11,7 @@ public class DisallowRageDuringSegment : MonoBehaviour
 		{
 			if (_interfaceScreen == null)
 			{
-				InterfaceScreen candidate = GetComponent<InterfaceScreen>();
-				_interfaceScreen = candidate;
+				_interfaceScreen = GetComponent<InterfaceScreen>();
 			}
 			return _interfaceScreen;
 		}

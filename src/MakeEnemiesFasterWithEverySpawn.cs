@@ -22,8 +22,7 @@ public class MakeEnemiesFasterWithEverySpawn : MonoBehaviour
 		{
 			if (_attackWaveSegment == null)
 			{
-				SimpleAttackWaveSegment candidate = GetComponent<SimpleAttackWaveSegment>();
-				_attackWaveSegment = candidate;
+				_attackWaveSegment = GetComponent<SimpleAttackWaveSegment>();
 			}
 			return _attackWaveSegment;
 		}

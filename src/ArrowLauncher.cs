@@ -83,8 +83,7 @@ public class ArrowLauncher : MonoBehaviour
 		
 		for (int i = 0; i < aimZones.Count; i++)
 		{
-			int index = i;
-			ArrowAimZone aaz = aimZones[index];
+			ArrowAimZone aaz = aimZones[i];
 			
 			Vector3 aimPoint = aaz.aimPoint;
 			// Always zero because minPos was just read from the same transform.

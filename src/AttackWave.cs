@@ -151,12 +151,12 @@ public class AttackWave
             }
             if (!pointsPerSpawnGroup.ContainsKey(spawnSet.spawnGroup))
             {
-                pointsPerSpawnGroup.Add(spawnSet.spawnGroup, spawnSet.spawnGroup.GetSpawnPoints(spawnSet.instancesPerSpawn, spawnSet.spawnGroup.IsInFrustum));
+                pointsPerSpawnGroup.Add(spawnSet.spawnGroup, spawnSet.spawnGroup.GetSpawnPoints(spawnSet.instancesPerSpawn, spawnSet.spawnGroup.IsOutsideFrustum));
             }
             else
             {
                 pointsPerSpawnGroup[spawnSet.spawnGroup].AddRange(
-                    spawnSet.spawnGroup.GetSpawnPoints(spawnSet.instancesPerSpawn, spawnSet.spawnGroup.IsInFrustum));
+                    spawnSet.spawnGroup.GetSpawnPoints(spawnSet.instancesPerSpawn, spawnSet.spawnGroup.IsOutsideFrustum));
             }
         }
         foreach (SpawnSet sp in spawnSets)

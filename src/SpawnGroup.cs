@@ -114,7 +114,7 @@ public class SpawnGroup : MonoBehaviour
 		return result.ToList();
 	}
 
-    public bool IsInFrustum(SpawnPoint point)
+    public bool IsOutsideFrustum(SpawnPoint point)
     {
         if (cam == null || !cam.enabled)
         {
@@ -122,8 +122,7 @@ public class SpawnGroup : MonoBehaviour
         }
         Vector3 viewPos = cam.WorldToViewportPoint(point.position);
         // True when the point lies outside the viewport or behind the camera.
-        bool isInFrustum = viewPos.x < 0 || viewPos.x > 1 || viewPos.y < 0 || viewPos.y > 1 || viewPos.z < 0;
-        return isInFrustum;
+        return viewPos.x < 0 || viewPos.x > 1 || viewPos.y < 0 || viewPos.y > 1 || viewPos.z < 0;
     }
 
     public bool IsForward(SpawnPoint point)

@@ -68,7 +68,7 @@ public class WaveTests
 			group = Build.Object("Group").AddComponent<SpawnGroup>();
 			foreach(float z in new[] { -5f, -6f, 5f, 6f }) Build.Object("Point", group.transform, new Vector3(0f, 0f, z));
 		});
-		List<SpawnPoint> points = group.GetSpawnPoints(3, group.IsInFrustum);
+		List<SpawnPoint> points = group.GetSpawnPoints(3, group.IsOutsideFrustum);
 		Assert.Equal(new[] { -6f, -5f }, new[] { points[0].position.z, points[1].position.z }.OrderBy(z => z));
 		Assert.True(points[2].position.z > 0f);
 		Assert.Equal(4, group.GetSpawnPoints(4, p => false).Distinct().Count());

@@ -172,8 +172,7 @@ public class VirtualJoystick : MonoBehaviour
 	
 	protected bool IsWithinBounds(Vector2 pos)
 	{
-		bool isInBounds = (pos - screenCenterPosition).sqrMagnitude <= (screenInputBounds * screenInputBounds);
-		return isInBounds;
+		return (pos - screenCenterPosition).sqrMagnitude <= (screenInputBounds * screenInputBounds);
 	}
 
 	protected Vector2? GetCurrentInputPosition( Vector2 relativeTo, Func<Vector2, bool> rangeCheck )

@@ -23,8 +23,7 @@ public class CharacterMoverTransform : MonoBehaviour
 	
 	private void LateUpdate()
 	{
-		Vector3 delta = navigationEntity.displacement;
-		Move(delta);
+		Move(navigationEntity.displacement);
 	}
 	
 	public void Move(Vector3 delta)

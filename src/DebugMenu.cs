@@ -178,7 +178,7 @@ public class DebugMenu : UnitySingleton<DebugMenu>
 		Timer t = new Timer(0.5f, true);
 		float origValue = menuSlideTime;
 
-		while((bool)t)
+		while(t)
 		{
 			menuSlideTime = Mathf.Lerp(origValue, target, t.progress);
 			yield return null;

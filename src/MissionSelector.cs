@@ -108,7 +108,7 @@ public class MissionSelector : Carousel<MissionInfo>
             instance.transform.parent = scrollGrid.transform;
             instance.transform.localScale = Vector3.one;
             instance.transform.localPosition = Vector3.zero;
-            instance.GetComponent<UITexture>().mainTexture = missionInfo.image as Texture;
+            instance.GetComponent<UITexture>().mainTexture = missionInfo.image;
 
             if (!missionInfo.Unlocked)
             {

@@ -10,8 +10,7 @@ public class SetMissionCompleted : MonoBehaviour
 		{
 			if (_levelFlowSegment == null)
 			{
-				InterfaceScreen candidate = GetComponent<InterfaceScreen>();
-				_levelFlowSegment = candidate;
+				_levelFlowSegment = GetComponent<InterfaceScreen>();
 			}
 			return _levelFlowSegment;
 		}

@@ -147,8 +147,7 @@ public class RageAvailableIndicator : MonoBehaviour
             // 1 and back in 0.6 s.
             float t = Time.time * 2 * Mathf.PI / pulseInterval;
             // Maps sine's range of -1..1 to an alpha of 0..1.
-            float k = Mathf.Sin(t) / 2 + 0.5f;
-            OverlayAlpha = k;
+            OverlayAlpha = Mathf.Sin(t) / 2 + 0.5f;
             yield return null;
         }
     }

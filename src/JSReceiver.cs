@@ -14,9 +14,9 @@ public sealed class JSReceiver : MonoBehaviour {
   public static Transform groupingTransform {
     get {
       if(_groupingTransform == null) {
-        var tranny = new GameObject("JavaScript Receivers");
-        _groupingTransform = tranny.transform;
-        DontDestroyOnLoad(tranny);
+        var go = new GameObject("JavaScript Receivers");
+        _groupingTransform = go.transform;
+        DontDestroyOnLoad(go);
       }
 
       return _groupingTransform;

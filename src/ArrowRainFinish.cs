@@ -1,5 +1,5 @@
 /// <summary>
-/// A launcher's volley is landing: few of its arrows are still in the air.
+/// A launcher's volley is over: its last arrow has landed.
 /// </summary>
 public class ArrowRainFinish
 {
